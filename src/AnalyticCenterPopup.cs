@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MaterialUI;
 using UnityEngine;
 using UnityEngine.UI;
 using UniRx;

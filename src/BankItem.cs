@@ -51,7 +51,7 @@ public class BankItem : MonoBehaviour
             TransactionEnum currentTransactionType = (TransactionEnum)System.Enum.Parse(typeof(TransactionEnum), historyItem.transaction_type, true);
             switch (currentTransactionType)
             {
-                case TransactionEnum.INCOME:
+                case TransactionEnum.sell:
 
                     SetStatusForSell(historyItem);
 

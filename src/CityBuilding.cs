@@ -80,7 +80,7 @@ public class CityBuilding : MonoBehaviour
         buildingLevel = level;
        
         if (buildingType == BuildingType.FACEBOOK_PAGE_PARK || 
-            buildingType == BuildingType.My_Shop || 
+            buildingType == BuildingType.SHOP || 
             buildingType == BuildingType.NEWSLETTER ||
             buildingType == BuildingType.SMS)
         {
@@ -89,7 +89,7 @@ public class CityBuilding : MonoBehaviour
             if (baseBuildingImage != null)
             {
                
-                if (buildingType == BuildingType.NEWSLETTER || buildingType == BuildingType.SMS || buildingType == BuildingType.My_Shop)
+                if (buildingType == BuildingType.NEWSLETTER || buildingType == BuildingType.SMS || buildingType == BuildingType.SHOP)
                 {
                     // These types have no level-0 sprite, so level 0 becomes 1; a shop also
                     // reports level 1 to the server.
@@ -97,7 +97,7 @@ public class CityBuilding : MonoBehaviour
                     {
                         buildingLevel = 1;
                         buildingData.building_level = 1;
-                        if (buildingType == BuildingType.My_Shop)
+                        if (buildingType == BuildingType.SHOP)
                         {
                             var upgradeRequest = new WorldMapBuildingUpdateRequest();
                             upgradeRequest.building_level = 1;
@@ -132,7 +132,7 @@ public class CityBuilding : MonoBehaviour
 
         // Compares the requested level, so only an update to 5 adds the extra tap zone; each such
         // call adds another.
-        if (buildingType == BuildingType.My_Shop && level == 5)
+        if (buildingType == BuildingType.SHOP && level == 5)
         {
             CreateTapZoneForUpgradedShop();
         }

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
 using UniRx;
-using Unity.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using UnityEngine.Experimental.PlayerLoop;
 
 public class CityBuildingClickHandler : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using ElvazaDefinitions;
 using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.UI;

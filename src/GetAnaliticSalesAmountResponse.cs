@@ -1,4 +1,3 @@
-using Backend.BuidlingLaboratory.SerializableScripts;
 using Newtonsoft.Json;
 
 /// <summary>

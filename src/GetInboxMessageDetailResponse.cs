@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Backend.BuidlingLaboratory.SerializableScripts;
 using Newtonsoft.Json;
 
 /// <summary>

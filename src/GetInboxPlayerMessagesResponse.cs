@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Backend.BuidlingLaboratory.SerializableScripts;
 using Newtonsoft.Json;
 
 /// <summary>

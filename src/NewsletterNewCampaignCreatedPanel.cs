@@ -134,7 +134,7 @@ public class NewsletterNewCampaignCreatedPanel : MonoBehaviour
     private void SendToServerGetListOfProducts()
     {
         // A size of 9999 asks for the whole category in a single page starting at offset 0.
-        RestController.Instance.GetProductPreviewRequest(_categoryId.ToString(), offset: 0, size: 9999, assortData: "-");
+        RestController.Instance.GetProductPreviewRequest(_categoryId.ToString(), paginationOffset: 0, paginationCount: 9999, kw: "-");
     }
 
     private void OnGetListOfProductsDone(GetProductPreviewResponse response)

@@ -58,7 +58,7 @@ public class RestController : MonoBehaviour
             },
             ex =>
             {
-                responseHandler.BaseResponseError(ex);
+                responseHandler.BaseResponseError((UniRx.WWWErrorException)ex);
 
             });
 
@@ -79,7 +79,7 @@ public class RestController : MonoBehaviour
             },
             ex =>
             {
-                responseHandler.BaseResponseError(ex);
+                responseHandler.BaseResponseError((UniRx.WWWErrorException)ex);
 
             });
     }
@@ -118,7 +118,7 @@ public class RestController : MonoBehaviour
             },
             ex =>
             {
-                PrintExcepion(ex);
+                PrintExcepion((UniRx.WWWErrorException)ex);
             });
     }
 
@@ -133,7 +133,7 @@ public class RestController : MonoBehaviour
             },
             ex =>
             {
-                PrintExcepion(ex);
+                PrintExcepion((UniRx.WWWErrorException)ex);
             });
     }
 
@@ -221,7 +221,7 @@ public class RestController : MonoBehaviour
             },
             ex =>
             {
-                PrintExcepion(ex);
+                PrintExcepion((UniRx.WWWErrorException)ex);
             });
     }
 
@@ -236,7 +236,7 @@ public class RestController : MonoBehaviour
             },
             ex =>
             {
-                PrintExcepion(ex);
+                PrintExcepion((UniRx.WWWErrorException)ex);
             });
     }
 
@@ -284,7 +284,7 @@ public class RestController : MonoBehaviour
             },
             ex =>
             {    
-                responseHandler.BaseResponseError(ex);
+                responseHandler.BaseResponseError((UniRx.WWWErrorException)ex);
 
             });
     }
@@ -320,7 +320,7 @@ public class RestController : MonoBehaviour
           },
           ex =>
           {
-              responseHandler.BaseResponseError(ex);
+              responseHandler.BaseResponseError((UniRx.WWWErrorException)ex);
           });
     }
 
@@ -337,7 +337,7 @@ public class RestController : MonoBehaviour
           },
           ex =>
           {
-              responseHandler.BaseResponseError(ex);
+              responseHandler.BaseResponseError((UniRx.WWWErrorException)ex);
 
           });
     }
@@ -378,7 +378,7 @@ public class RestController : MonoBehaviour
           },
           ex =>
           {               
-              responseHandler.BaseResponseError(ex);                
+              responseHandler.BaseResponseError((UniRx.WWWErrorException)ex);                
 
           });
     }
@@ -435,7 +435,7 @@ public class RestController : MonoBehaviour
             },
             ex =>
             {                
-                responseHandler.BaseResponseError(ex);
+                responseHandler.BaseResponseError((UniRx.WWWErrorException)ex);
             }
             );
     }
@@ -628,7 +628,7 @@ public class RestController : MonoBehaviour
             ex =>
             {
 
-                PrintExcepion(ex);
+                PrintExcepion((UniRx.WWWErrorException)ex);
             });
 
     }
@@ -645,7 +645,7 @@ public class RestController : MonoBehaviour
             ex =>
             {
 
-                PrintExcepion(ex);
+                PrintExcepion((UniRx.WWWErrorException)ex);
             });
     }
 
@@ -662,7 +662,7 @@ public class RestController : MonoBehaviour
             ex =>
             {
 
-                PrintExcepion(ex);
+                PrintExcepion((UniRx.WWWErrorException)ex);
             });
     }
 
@@ -678,7 +678,7 @@ public class RestController : MonoBehaviour
          },
          ex =>
          {
-             PrintExcepion(ex);
+             PrintExcepion((UniRx.WWWErrorException)ex);
 
          });
     }
@@ -698,7 +698,7 @@ public class RestController : MonoBehaviour
           },
           ex =>
           {
-              responseHandler.BaseResponseError(ex);
+              responseHandler.BaseResponseError((UniRx.WWWErrorException)ex);
 
           });
     }
@@ -716,7 +716,7 @@ public class RestController : MonoBehaviour
           },
           ex =>
           {
-              responseHandler.BaseResponseError(ex);
+              responseHandler.BaseResponseError((UniRx.WWWErrorException)ex);
 
           });
     }
@@ -861,7 +861,7 @@ public class RestController : MonoBehaviour
             },
                 ex =>
                 {
-                    PrintExcepion(ex);
+                    PrintExcepion((UniRx.WWWErrorException)ex);
                 });
     }
 
@@ -875,7 +875,7 @@ public class RestController : MonoBehaviour
             },
                 ex =>
                 {
-                    PrintExcepion(ex);
+                    PrintExcepion((UniRx.WWWErrorException)ex);
                 });
     }
 
@@ -898,7 +898,7 @@ public class RestController : MonoBehaviour
             },
             ex =>
             {
-                PrintExcepion(ex);
+                PrintExcepion((UniRx.WWWErrorException)ex);
             });
     }
 
@@ -943,7 +943,7 @@ public class RestController : MonoBehaviour
         },
         ex =>
         {
-            PrintExcepion(ex);
+            PrintExcepion((UniRx.WWWErrorException)ex);
         });
     }
 
@@ -958,7 +958,7 @@ public class RestController : MonoBehaviour
         },
         ex =>
         {
-            PrintExcepion(ex);
+            PrintExcepion((UniRx.WWWErrorException)ex);
         });
     }
 
@@ -971,7 +971,7 @@ public class RestController : MonoBehaviour
         },
         ex =>
         {
-            PrintExcepion(ex);
+            PrintExcepion((UniRx.WWWErrorException)ex);
         });
     }
 
@@ -986,7 +986,7 @@ public class RestController : MonoBehaviour
         },
         ex =>
         {
-            PrintExcepion(ex);
+            PrintExcepion((UniRx.WWWErrorException)ex);
         });
     }
 
@@ -1000,7 +1000,7 @@ public class RestController : MonoBehaviour
         },
         ex =>
         {
-            PrintExcepion(ex);
+            PrintExcepion((UniRx.WWWErrorException)ex);
         });
     }
 
@@ -1013,7 +1013,7 @@ public class RestController : MonoBehaviour
         },
         ex =>
         {
-            PrintExcepion(ex);
+            PrintExcepion((UniRx.WWWErrorException)ex);
         });
     }
 
@@ -1026,7 +1026,7 @@ public class RestController : MonoBehaviour
         },
         ex =>
         {
-            PrintExcepion(ex);
+            PrintExcepion((UniRx.WWWErrorException)ex);
         });
     }
 
@@ -1123,7 +1123,7 @@ public class RestController : MonoBehaviour
         },
         ex =>
         {
-            PrintExcepion(ex);
+            PrintExcepion((UniRx.WWWErrorException)ex);
         });
     }
 
@@ -1136,7 +1136,7 @@ public class RestController : MonoBehaviour
         },
         ex =>
         {
-            PrintExcepion(ex);
+            PrintExcepion((UniRx.WWWErrorException)ex);
         });
     }
 
@@ -1177,7 +1177,7 @@ public class RestController : MonoBehaviour
     /// Returns the observable without subscribing. The request is sent only when the caller
     /// subscribes, and each subscription sends it again.
     /// </summary>
-    public UniRx.IObservable<string> GetSMProductsRequest()
+    public IObservable<string> GetSMProductsRequest()
     {
         return ObservableWWW.Get(URLHelper.GetSMProductsURL(), URLHelper.GetDefaultAuthoriazationHeadersPost());
     }
@@ -1185,7 +1185,7 @@ public class RestController : MonoBehaviour
     /// The body is serialized now, but the POST is sent only when the returned observable is
     /// subscribed.
     /// </summary>
-    public UniRx.IObservable<string> SMBuyProductsRequest(SMBuyProductRequest request)
+    public IObservable<string> SMBuyProductsRequest(SMBuyProductRequest request)
     {
         UTF8Encoding encoding = new UTF8Encoding();
         var stringPostData = JsonConvert.SerializeObject(request);
@@ -1213,7 +1213,7 @@ public class RestController : MonoBehaviour
                 },
                 ex =>
                 {
-                    PrintExcepion(ex);
+                    PrintExcepion((UniRx.WWWErrorException)ex);
                 });
     }
 
@@ -1301,7 +1301,7 @@ public class RestController : MonoBehaviour
             },
             ex =>
             {
-                PrintExcepion(ex);
+                PrintExcepion((UniRx.WWWErrorException)ex);
             });
     }
 
@@ -1323,7 +1323,7 @@ public class RestController : MonoBehaviour
           },
           ex =>
           {
-              PrintExcepion(ex);
+              PrintExcepion((UniRx.WWWErrorException)ex);
           });
     }
 
@@ -1339,7 +1339,7 @@ public class RestController : MonoBehaviour
             },
             ex =>
             {
-                PrintExcepion(ex);
+                PrintExcepion((UniRx.WWWErrorException)ex);
             });
     }
 
@@ -1354,7 +1354,7 @@ public class RestController : MonoBehaviour
            },
            ex =>
            {
-               PrintExcepion(ex);
+               PrintExcepion((UniRx.WWWErrorException)ex);
            });
     }
 
@@ -1410,7 +1410,7 @@ public class RestController : MonoBehaviour
           },
           ex =>
           {
-              responseHandler.BaseResponseError(ex);
+              responseHandler.BaseResponseError((UniRx.WWWErrorException)ex);
           });
     }
 
@@ -1429,7 +1429,7 @@ public class RestController : MonoBehaviour
           },
           ex =>
           {
-              responseHandler.BaseResponseError(ex);
+              responseHandler.BaseResponseError((UniRx.WWWErrorException)ex);
           });
     }
 
@@ -1449,7 +1449,7 @@ public class RestController : MonoBehaviour
           },
           ex =>
           {
-              responseHandler.BaseResponseError(ex);
+              responseHandler.BaseResponseError((UniRx.WWWErrorException)ex);
           });
     }
 

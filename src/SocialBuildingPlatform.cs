@@ -197,7 +197,7 @@ public class SocialBuildingPlatform : UnityEngine.MonoBehaviour {
             string newTitle = I2.Loc.ScriptLocalization.sm_name_level_up_message;
             newTitle = newTitle.Replace("[sm_name]", names);
             // Shown as a warning toast with duration argument 2.
-            ScreenController.Instance.toast.ShowToast (newTitle, SF.SFErrorType.warning, 2);
+            ScreenController.Instance.toast.ShowToast (newTitle, SFErrorType.warning, 2);
         }
     }
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using SF;
 using UnityEngine.UI;
 /// <summary>
 /// Holds the artwork, logo, tower image and title for each social network. The data is reached

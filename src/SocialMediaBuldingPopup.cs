@@ -248,7 +248,7 @@ public class SocialMediaBuldingPopup : BasePopup
         }
         else if (networkType == SocialNetworkType.twitter)
         {
-            SocialController.Instance.twitterController.InitTwitter();
+            SocialController.Instance.twitterController.InitTwitter(true);
         }
         else if (networkType == SocialNetworkType.vk)
         {

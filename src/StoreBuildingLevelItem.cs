@@ -2,7 +2,6 @@ using I2.Loc;
 using Newtonsoft.Json;
 using System;
 using UniRx;
-using UnityStandardAssets.CrossPlatformInput;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -14,7 +14,7 @@ public static class StringExtensions
 
     /// <param name="baseString">String where to replace brace value</param>
     /// <param name="insertString">insertion string</param>
-    public static string ReplaceTextInBrace(string baseString, string insertString)
+    public static string ReplaceTextInBrace(this string baseString, string insertString)
     {
         if (baseString.Contains("[") && baseString.Contains("]"))
         {
@@ -53,7 +53,7 @@ public static class StringExtensions
 
     /// <param name="baseString">String where to replace the insertion tag</param>
     /// <param name="replaceValue">insertion string</param>
-    public static string ReplaceInsertion(string baseString, string replaceValue)
+    public static string ReplaceInsertion(this string baseString, string replaceValue)
     {
         string additionBrace = "@@!鱀@@";
         if (baseString.Contains(additionBrace))

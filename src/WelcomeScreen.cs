@@ -1,8 +1,7 @@
 using I2.Loc;
 using UnityEngine;
 using UnityEngine.UI;
-using Kamgam.TextHighlight;
-using KellyAnimation;
+using static KellyAnimation;
 
 /// <summary>
 /// Entry screen that decides between starting registration and going straight to the map.

@@ -1,0 +1,96 @@
+// Stand-in for the backend's account API: anonymous sign-up, registration by e-mail and login.
+// Replies are shaped as AnonymousTokenResponse, RegisterByEmailResponse and LoginResponse read them.
+using System.Text.Json.Nodes;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+
+namespace GameServer
+{
+    public static class AccountEndpoints
+    {
+        public static void Map(WebApplication app, GameState state)
+        {
+            // A new anonymous user and its token; the game sends the token from then on.
+            app.MapGet("/api/v1/users/anonymous", () =>
+            {
+                lock (state.Gate)
+                {
+                    var user = state.CreateUser();
+                    return Reply.Ok(new JsonObject { ["is_new_user"] = 1, ["user"] = UserJson(state, user, state.IssueToken(user)) });
+                }
+            });
+
+            // Body: email, password, username, and optionally social_network, social_user_id and
+            // temporary_token. The anonymous user of the request's token becomes this account.
+            app.MapPost("/api/v1/users/register", async (HttpContext context) =>
+            {
+                var body = await Reply.ReadBody(context.Request);
+                string email = Reply.Text(body, "email");
+                string password = Reply.Text(body, "password");
+                if (string.IsNullOrEmpty(email) || string.IsNullOrEmpty(password))
+                {
+                    return Reply.Error(Codes.MissingField, "E-mail and password are required");
+                }
+                lock (state.Gate)
+                {
+                    if (state.FindUserByLogin(email) != null)
+                    {
+                        return Reply.Error(Codes.EmailTaken, "This e-mail is already registered");
+                    }
+                    var user = Server.CurrentUser(context);
+                    if (user == null || !user.IsAnonymous)
+                    {
+                        user = state.CreateUser();
+                    }
+                    user.Email = email;
+                    user.Password = password;
+                    user.Username = Reply.Text(body, "username");
+                    string network = Reply.Text(body, "social_network");
+                    string socialUserId = Reply.Text(body, "social_user_id");
+                    if (!string.IsNullOrEmpty(network) && !string.IsNullOrEmpty(socialUserId))
+                    {
+                        user.SocialIds[network] = socialUserId;
+                    }
+                    return Reply.Ok(new JsonObject { ["is_new_user"] = 1, ["user"] = UserJson(state, user, state.IssueToken(user)) });
+                }
+            });
+
+            // Body: username (the e-mail or the user name) and password.
+            app.MapPost("/api/v1/users/login", async (HttpContext context) =>
+            {
+                var body = await Reply.ReadBody(context.Request);
+                lock (state.Gate)
+                {
+                    var user = state.FindUserByLogin(Reply.Text(body, "username"));
+                    if (user == null || user.Password != Reply.Text(body, "password"))
+                    {
+                        return Reply.Error(Codes.WrongLogin, "Wrong e-mail or password");
+                    }
+                    return Reply.Ok(new JsonObject { ["user"] = UserJson(state, user, state.IssueToken(user)) });
+                }
+            });
+        }
+
+        /// <summary>type_id is 1 for an anonymous user, 2 for one with an e-mail.</summary>
+        static JsonObject UserJson(GameState state, User user, string token)
+        {
+            var start = state.Data["new_user"];
+            return new JsonObject
+            {
+                ["user_id"] = user.Id,
+                ["is_admin"] = 0,
+                ["type_id"] = user.IsAnonymous ? 1 : 2,
+                ["email"] = user.Email,
+                ["username"] = user.Username,
+                ["is_active"] = 1,
+                ["is_confirmed"] = 0,
+                ["max_category"] = (int)start["max_category"],
+                ["max_sub_category"] = (int)start["max_sub_category"],
+                ["level_id"] = user.LevelId,
+                ["xp_balance"] = user.XpBalance,
+                ["sm_balance"] = user.SmBalance,
+                ["access_token"] = token
+            };
+        }
+    }
+}

@@ -1,0 +1,38 @@
+// The start: loads the first scene, runs the frame loop, and reads typed commands from standard
+// input (a script of commands can be piped in). Debug.Log goes to standard error.
+using System;
+using System.Collections.Concurrent;
+using System.Threading;
+using UnityEngine;
+
+namespace Player
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            Console.Error.WriteLine("game server: " + UnityEngine.Networking.WebLayer.GameServerUrl);
+            FirstScene.Load();
+            Engine.RunFrame();
+            var lines = new BlockingCollection<string>();
+            new Thread(() =>
+            {
+                string line;
+                while ((line = Console.ReadLine()) != null) lines.Add(line);
+                lines.CompleteAdding();
+            }) { IsBackground = true }.Start();
+
+            while (!Application.QuitRequested && !lines.IsCompleted)
+            {
+                if (lines.TryTake(out var line, 15))
+                {
+                    var output = Commands.Run(line);
+                    if (output.Length > 0) Console.WriteLine(output);
+                    Console.Out.Flush();
+                }
+                else Engine.RunFrame();
+            }
+            return 0;
+        }
+    }
+}

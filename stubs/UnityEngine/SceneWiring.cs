@@ -1,0 +1,184 @@
+// Stand-in for what Unity's scenes and prefabs held (the scenes are not written): when the
+// stand-in makes a component, every null field Unity would serialize gets an object, as the
+// scene would have given it (see README, "Scene values"):
+// - a component type: the ancestor's component of that type if there is one, else the scene's
+//   singleton of that type (a class with a static Instance) if the scene holds one, else a child
+//   GameObject named after the field holding a new component of that type, wired the same way;
+// - GameObject / Transform: a child GameObject named after the field;
+// - an asset (Sprite, Texture, Font, ...): a blank placeholder;
+// - lists and arrays: empty; strings: ""; [Serializable] classes: a new instance.
+// Values that no rule gives come from src/Resources/<TypeName>.json, read when the object is made.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    internal static class SceneWiring
+    {
+        const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+        internal static IEnumerable<FieldInfo> SerializedFields(Type type)
+        {
+            for (var t = type; t != null && t != typeof(object); t = t.BaseType)
+                foreach (var f in t.GetFields(Fields))
+                    if (!f.IsInitOnly && !f.IsLiteral && !f.IsNotSerialized
+                        && (f.IsPublic || f.IsDefined(typeof(SerializeField)))
+                        && !f.IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute)))
+                        yield return f;
+        }
+
+        static int depth;
+        static readonly List<MonoBehaviour> pending = new List<MonoBehaviour>();
+
+        /// <summary>
+        /// As when Unity loads a scene or a prefab: the whole tree is made and wired first, then
+        /// Awake and OnEnable run, parents before children.
+        /// </summary>
+        public static void Deferred(Action make)
+        {
+            depth++;
+            try { make(); }
+            finally { depth--; }
+            if (depth > 0) return;
+            var batch = pending.OrderBy(Depth).ToList();
+            pending.Clear();
+            foreach (var m in batch)
+                if (!m.destroyed && m.gameObject.activeInHierarchy) m.OnActivated();
+        }
+
+        public static void Activate(MonoBehaviour m)
+        {
+            if (depth > 0) pending.Add(m);
+            else m.OnActivated();
+        }
+
+        static int Depth(Component c)
+        {
+            int d = 0;
+            for (var t = c.transform.parent; t != null; t = t.parent) d++;
+            return d;
+        }
+
+        public static void Wire(Component c)
+        {
+            if (c is Transform) return;
+            Populate(c, c.GetType().Name);
+            WireObject(c, c.GetType(), c.gameObject, 0);
+        }
+
+        static void WireObject(object target, Type type, GameObject owner, int depth)
+        {
+            foreach (var f in SerializedFields(type))
+            {
+                if (f.GetValue(target) is object existing && !(existing is Object o && !o)) continue;
+                if (f.IsDefined(typeof(HideInInspector))) continue;
+                var value = Make(f.FieldType, f.Name, owner, depth);
+                if (value != null) f.SetValue(target, value);
+            }
+        }
+
+        static object Make(Type t, string fieldName, GameObject owner, int depth)
+        {
+            if (t == typeof(string)) return "";
+            if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(t);
+            if (t == typeof(GameObject)) return Child(owner, fieldName);
+            if (t == typeof(Transform) || t == typeof(RectTransform)) return Child(owner, fieldName).transform;
+            if (typeof(Component).IsAssignableFrom(t))
+            {
+                if (t.IsAbstract || t.IsInterface) return null;
+                for (var a = owner.transform; a != null; a = a.parent)
+                {
+                    var found = a.gameObject.components.FirstOrDefault(x => !x.destroyed && t.IsInstanceOfType(x));
+                    if (found != null) return found;
+                }
+                if (IsSingleton(t))
+                    return GameObject.all.Where(g => !g.destroyed).SelectMany(g => g.components).FirstOrDefault(x => !x.destroyed && t.IsInstanceOfType(x));
+                if (depth > 12) return null;
+                return Child(owner, fieldName).AddComponent(t);
+            }
+            if (typeof(Object).IsAssignableFrom(t))
+            {
+                if (t.IsAbstract) return null;
+                var asset = t == typeof(Texture2D) ? new Texture2D(2, 2) : t == typeof(Material) ? new Material((Shader)null)
+                    : (Object)Activator.CreateInstance(t, true);
+                asset.name = fieldName;
+                return asset;
+            }
+            if (t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute)) && !typeof(Delegate).IsAssignableFrom(t)
+                && t.GetConstructor(Type.EmptyTypes) != null && depth < 6 && t.Namespace == null)
+            {
+                var o = Activator.CreateInstance(t);
+                WireObject(o, t, owner, depth + 1);
+                return o;
+            }
+            return null;
+        }
+
+        static bool IsSingleton(Type t) =>
+            t.GetProperty("Instance", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy) != null
+            || t.GetField("Instance", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy) != null;
+
+        static GameObject Child(GameObject owner, string name)
+        {
+            var go = new GameObject(name) { isPlaceholder = true };
+            go.transform.SetParent(owner.transform, false);
+            return go;
+        }
+
+        /// <summary>Instantiate: copies what Unity would copy, pointing references inside the copied tree at the copies.</summary>
+        public static void CopyFields(object from, object to, Dictionary<object, object> map)
+        {
+            foreach (var f in SerializedFields(from.GetType()))
+                f.SetValue(to, CopyValue(f.GetValue(from), map));
+        }
+
+        static object CopyValue(object v, Dictionary<object, object> map)
+        {
+            switch (v)
+            {
+                case null: return null;
+                case Object o: return map.TryGetValue(o, out var mapped) ? mapped : o;
+                case string _: return v;
+                case Array a:
+                    var copy = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
+                    for (int i = 0; i < a.Length; i++) copy.SetValue(CopyValue(a.GetValue(i), map), i);
+                    return copy;
+                case IList l when v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>):
+                    var list = (IList)Activator.CreateInstance(v.GetType());
+                    foreach (var x in l) list.Add(CopyValue(x, map));
+                    return list;
+            }
+            var t = v.GetType();
+            if (t.IsClass && t.IsDefined(typeof(SerializableAttribute)) && t.GetConstructor(Type.EmptyTypes) != null && t.Namespace == null)
+            {
+                var o = Activator.CreateInstance(t);
+                CopyFields(v, o, map);
+                return o;
+            }
+            return v;
+        }
+
+        // Scene values kept as data: src/Resources/<TypeName>.json, an object of field values.
+        static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true, PropertyNameCaseInsensitive = true };
+
+        internal static string ResourcePath(string relative) => Path.Combine(AppContext.BaseDirectory, "Resources", relative);
+
+        static void Populate(object target, string typeName)
+        {
+            var path = ResourcePath(typeName + ".json");
+            if (!File.Exists(path)) return;
+            using var doc = JsonDocument.Parse(File.ReadAllText(path));
+            foreach (var p in doc.RootElement.EnumerateObject())
+            {
+                var f = SerializedFields(target.GetType()).FirstOrDefault(x => x.Name == p.Name);
+                if (f != null) f.SetValue(target, p.Value.Deserialize(f.FieldType, options));
+            }
+        }
+    }
+}
