@@ -1,5 +1,6 @@
 // The start: loads the first scene, runs the frame loop, and reads typed commands from standard
-// input (a script of commands can be piped in). Debug.Log goes to standard error.
+// input (a script of commands can be piped in). Debug.Log goes to standard error. GAME_DATA_PATH
+// sets the device's data folder (PlayerPrefs and the like).
 using System;
 using System.Collections.Concurrent;
 using System.Threading;
@@ -12,6 +13,8 @@ namespace Player
         public static int Main(string[] args)
         {
             Console.Error.WriteLine("game server: " + UnityEngine.Networking.WebLayer.GameServerUrl);
+            var dataPath = System.Environment.GetEnvironmentVariable("GAME_DATA_PATH");
+            if (!string.IsNullOrEmpty(dataPath)) Application.persistentDataPath = dataPath;
             FirstScene.Load();
             Engine.RunFrame();
             var lines = new BlockingCollection<string>();
