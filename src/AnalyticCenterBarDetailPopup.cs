@@ -211,10 +211,10 @@ public class AnalyticCenterBarDetailPopup : BasePopup
             if (analyticType != AnalyticType.SALES_AMOUNT)
             {
 
-                // Filtering and sorting make a new list that is only passed to InitBarChart. The
-                // field that OnBarClick indexes keeps the unfiltered order.
+                // Filtering and sorting make a new list; the field that OnBarClick indexes takes it
+                // too, so bar i names item i.
                 barChartData = barChartData.Where<BarChartData>(r => r.value > 0).ToList();
-                barChartData = barChartData.OrderByDescending<BarChartData, float>(p => p.value).ToList<BarChartData>();
+                barChartData = this.barChartData = barChartData.OrderByDescending<BarChartData, float>(p => p.value).ToList<BarChartData>();
 
             }
 
@@ -243,6 +243,7 @@ public class AnalyticCenterBarDetailPopup : BasePopup
         // Draw 3D Chart
         GraphChart3DController.Instance.InstantiateBarChart();
         GraphChart3DController.Instance.InitBarChart(analyticType, barChartData);
+        StartCoroutine(WaitShowBar());
     }
 
     IEnumerator WaitShowBar()

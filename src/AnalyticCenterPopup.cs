@@ -324,8 +324,6 @@ public class AnalyticCenterPopup : BasePopup
         else
         {
 
-            ScreenController.Instance.toast.ShowToast(I2.Loc.ScriptLocalization.analytic_data_for_chart_not_found_txt, SFErrorType.warning);
-
             return false;
 
         }

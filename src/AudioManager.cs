@@ -4,8 +4,8 @@ using Newtonsoft.Json;
 using UnityEngine;
 
 /// <summary>
-/// Plays the game's sounds by key on the sound or music source, and keeps the player's sound and
-/// music switches in PlayerPrefs.
+/// Plays the game's sounds by key (the clips under Resources/Sounds) on the sound or music source,
+/// and keeps the player's sound and music switches in PlayerPrefs.
 /// </summary>
 public class AudioManager : GenericSingletonClass<AudioManager>
 {
@@ -40,7 +40,7 @@ public class AudioManager : GenericSingletonClass<AudioManager>
         {
             source.Stop();
         }
-        source.clip = new AudioClip { name = key };
+        source.clip = Resources.Load<AudioClip>("Sounds/" + key);
         source.loop = isLoop;
         source.Play();
         if (onComplete != null)

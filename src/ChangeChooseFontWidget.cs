@@ -92,9 +92,9 @@ public class ChangeChooseFontWidget : MonoBehaviour {
                     this.currentFontNumber = 1;
                     for (int i = 0; i < fontsList.Count; i++)
                     {
-                        // Matches the shop font against the first font name; if several match, the
-                        // last one wins, and with no match the first font is kept.
-                        if (fontsList[i].fontNames[0] == shopData.FontName)
+                        // Matches the shop font against the font name SetFontPreview saves; if several
+                        // match, the last one wins, and with no match the first font is kept.
+                        if (fontsList[i].name == shopData.FontName)
                         {
                             currentFontNumber = i + 1;
                         }

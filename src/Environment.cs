@@ -14,41 +14,16 @@ public class Environment : MonoBehaviour
     public CityBuildingClickHandler cityBuildingClickHandler;
     public SocialBuildingPlatform socialBuildingPlatform;
 
-    [SerializeField] private CityBuilding shopBuilding;
-    [SerializeField] private CityBuilding facebookPageParkBuilding;
-    [SerializeField] private CityBuilding academyBuilding;
-    [SerializeField] private CityBuilding analyticsCenterBuilding;
-    [SerializeField] private CityBuilding emailBuilding;
-    [SerializeField] private CityBuilding newsletterBuilding;
-    [SerializeField] private CityBuilding smsBuilding;
-    [SerializeField] private CityBuilding templateDesignsBuilding;
-    [SerializeField] private CityBuilding trophyRoomBuilding;
-    [SerializeField] private CityBuilding virtualWalletBuilding;
-    [SerializeField] private CityBuilding yourProfileBuilding;
+    /// <summary>
+    /// The buildings of the map, each with its buildingType.
+    /// </summary>
+    [SerializeField] private List<CityBuilding> cityBuildings;
 
     /// <summary>
     /// The construction points of the map; a point is shown only while no building stands on it.
     /// </summary>
     [SerializeField] private List<MapBuildingInputCotroller> emptyPoints;
 
-    /// <summary>
-    /// The buildings a player can put up on a construction point, in the order ConstructionPopup
-    /// lists them.
-    /// </summary>
-    private static readonly BuildingType[] constructionTypes =
-    {
-        BuildingType.ACADEMY,
-        BuildingType.ANALYTICS_CENTER,
-        BuildingType.EMAIL,
-        BuildingType.NEWSLETTER,
-        BuildingType.SMS,
-        BuildingType.TEMPLATE_DESIGNS,
-        BuildingType.TROPHY_ROOM,
-        BuildingType.VIRTUAL_WALLET,
-        BuildingType.YOUR_PROFILE
-    };
-
-    private Dictionary<BuildingType, CityBuilding> cityBuildings;
     private List<BuildingType> builtBuildings = new List<BuildingType>();
 
     private static Environment _instance;
@@ -61,54 +36,25 @@ public class Environment : MonoBehaviour
     private void Awake()
     {
         _instance = this;
-
-        cityBuildings = new Dictionary<BuildingType, CityBuilding>
-        {
-            { BuildingType.SHOP, shopBuilding },
-            { BuildingType.FACEBOOK_PAGE_PARK, facebookPageParkBuilding },
-            { BuildingType.ACADEMY, academyBuilding },
-            { BuildingType.ANALYTICS_CENTER, analyticsCenterBuilding },
-            { BuildingType.EMAIL, emailBuilding },
-            { BuildingType.NEWSLETTER, newsletterBuilding },
-            { BuildingType.SMS, smsBuilding },
-            { BuildingType.TEMPLATE_DESIGNS, templateDesignsBuilding },
-            { BuildingType.TROPHY_ROOM, trophyRoomBuilding },
-            { BuildingType.VIRTUAL_WALLET, virtualWalletBuilding },
-            { BuildingType.YOUR_PROFILE, yourProfileBuilding }
-        };
-
-        // Each slot holds the building of its own type.
-        foreach (KeyValuePair<BuildingType, CityBuilding> pair in cityBuildings)
-        {
-            pair.Value.buildingType = pair.Key;
-        }
     }
 
     #region Game world
 
     /// <summary>
-    /// Lays out the map from a game world reply, raw or already parsed by ResponseHandler: every
-    /// building the server lists stands on its cell with its level, every other constructible
-    /// building is hidden, and only the free points are shown. Can be called again to reload.
+    /// Lays out the map from the game world reply: every building the server lists stands on its
+    /// cell with its level, every other building but the store and the park is hidden, and only
+    /// the free points are shown. Can be called again to reload.
     /// </summary>
     public void BuildGameWorld(GetGameWorldResponse gameWorld)
     {
-        if (gameWorld == null || !gameWorld.IsStatusOk())
-        {
-            return;
-        }
-
-        // A raw reply has only the JSON groups; the typed dictionaries and the building list are
+        // Both callers pass the raw reply: the typed dictionaries and the building list are
         // filled here.
-        if (gameWorld.data.items.shopDictionary == null)
-        {
-            gameWorld = RestController.Instance.responseHandler.ParseGameWord(gameWorld);
-        }
+        gameWorld = RestController.Instance.responseHandler.ParseGameWord(gameWorld);
 
         builtBuildings.Clear();
-        foreach (BuildingType type in constructionTypes)
+        foreach (CityBuilding building in cityBuildings)
         {
-            cityBuildings[type].gameObject.SetActive(false);
+            building.gameObject.SetActive(false);
         }
         foreach (MapBuildingInputCotroller point in emptyPoints)
         {
@@ -142,10 +88,7 @@ public class Environment : MonoBehaviour
             PlaceBuilding(BuildingType.FACEBOOK_PAGE_PARK, new GetGameWorldResponse.Building { building_id = GetBuildingId(BuildingType.FACEBOOK_PAGE_PARK) }, null, false);
         }
 
-        if (gameWorld.data.items.marketing_toolsDictionary != null)
-        {
-            socialBuildingPlatform.BuildSocialBuildings(gameWorld);
-        }
+        socialBuildingPlatform.BuildSocialBuildings(gameWorld);
     }
 
     /// <summary>
@@ -154,7 +97,7 @@ public class Environment : MonoBehaviour
     /// </summary>
     private void PlaceBuilding(BuildingType type, GetGameWorldResponse.Building buildingData, MapBuildingInputCotroller point, bool isJustBuilt)
     {
-        CityBuilding building = cityBuildings[type];
+        CityBuilding building = GetCityBuilding(type);
         building.gameObject.SetActive(true);
         building.buildingData = buildingData;
 
@@ -180,9 +123,7 @@ public class Environment : MonoBehaviour
 
     public CityBuilding GetCityBuilding(BuildingType type)
     {
-        CityBuilding building;
-        cityBuildings.TryGetValue(type, out building);
-        return building;
+        return cityBuildings.Find(x => x.buildingType == type);
     }
 
     public bool IsBuild(BuildingType type)
@@ -192,23 +133,15 @@ public class Environment : MonoBehaviour
 
     public void UpdateBuildingLevel(BuildingType type, int level)
     {
-        CityBuilding building = GetCityBuilding(type);
-        if (building != null)
-        {
-            building.UpdateBuildingLevel(level);
-        }
+        GetCityBuilding(type).UpdateBuildingLevel(level);
     }
 
     /// <summary>
     /// Acts as a tap on the building, e.g. to bring its popup back after an inner popup closes.
-    /// A building not on the map yet does nothing.
     /// </summary>
     public void FakeClickOnBuilding(BuildingType type)
     {
-        if (IsBuild(type))
-        {
-            GetCityBuilding(type).OnBuildingClick();
-        }
+        GetCityBuilding(type).OnBuildingClick();
     }
 
     /// <summary>
@@ -216,20 +149,13 @@ public class Environment : MonoBehaviour
     /// </summary>
     public void SetCityButtonsInteractable(bool isInteractable)
     {
-        foreach (CityBuilding building in cityBuildings.Values)
+        foreach (CityBuilding building in cityBuildings)
         {
-            if (building.CityButton != null)
-            {
-                building.CityButton.interactable = isInteractable;
-            }
+            building.CityButton.interactable = isInteractable;
         }
         foreach (MapBuildingInputCotroller point in emptyPoints)
         {
-            Button button = point.GetComponent<Button>();
-            if (button != null)
-            {
-                button.interactable = isInteractable;
-            }
+            point.GetComponent<Button>().interactable = isInteractable;
         }
     }
 
@@ -269,11 +195,11 @@ public class Environment : MonoBehaviour
         ConstructionPopupData data = new ConstructionPopupData();
         data.emptyPointName = point.name;
         data.constructionItemList = new List<ConstructionPopupData.ConstructionItem>();
-        foreach (BuildingType type in constructionTypes)
+        foreach (CityBuilding building in cityBuildings)
         {
-            if (!IsBuild(type))
+            if (!IsBuild(building.buildingType))
             {
-                data.constructionItemList.Add(new ConstructionPopupData.ConstructionItem { buildingType = type });
+                data.constructionItemList.Add(new ConstructionPopupData.ConstructionItem { buildingType = building.buildingType });
             }
         }
 
@@ -292,17 +218,17 @@ public class Environment : MonoBehaviour
     }
 
     /// <summary>
-    /// Puts up the building on the named point and saves it on the server at level 1. A building
-    /// already built is left as it is, so a second call for the same tap does nothing. Every
-    /// building is free (price 0).
+    /// Puts up the building on the named point, saves it on the server at level 1 and tells the
+    /// player it is built. A building already built is left as it is, so the second call for the
+    /// same tap (ConstructionPopup and ConstructionInfoPopup both call) does nothing.
     /// </summary>
     public void OnEmptyPointBuild(string pointName, BuildingType type, int price = 0)
     {
-        MapBuildingInputCotroller point = FindEmptyPoint(pointName);
-        if (IsBuild(type) || point == null || !point.gameObject.activeSelf)
+        if (IsBuild(type))
         {
             return;
         }
+        MapBuildingInputCotroller point = FindEmptyPoint(pointName);
 
         int buildingId = GetBuildingId(type);
         GetGameWorldResponse.Building buildingData = new GetGameWorldResponse.Building();
@@ -312,6 +238,7 @@ public class Environment : MonoBehaviour
 
         PlaceBuilding(type, buildingData, point, true);
         SaveBuildingOnServer(pointName, buildingId, buildingData.building_level);
+        ScreenController.Instance.ShowPopupOnMap("ConstructionCompletePopup");
     }
 
     /// <summary>
@@ -327,10 +254,6 @@ public class Environment : MonoBehaviour
 
     private MapBuildingInputCotroller FindEmptyPoint(string pointName)
     {
-        if (string.IsNullOrEmpty(pointName))
-        {
-            return null;
-        }
         return emptyPoints.Find(x => x.name == pointName);
     }
 
@@ -348,11 +271,11 @@ public class Environment : MonoBehaviour
 
     private bool TryGetBuildingType(int buildingId, out BuildingType type)
     {
-        foreach (BuildingType buildingType in cityBuildings.Keys)
+        foreach (CityBuilding building in cityBuildings)
         {
-            if (GetBuildingId(buildingType) == buildingId)
+            if (GetBuildingId(building.buildingType) == buildingId)
             {
-                type = buildingType;
+                type = building.buildingType;
                 return true;
             }
         }

@@ -177,7 +177,7 @@ public class FontController : MonoBehaviour
 		SetOutlineSize(_outlineSize);
 	}
 
-	private void OnStrokeEnable(bool isStrokeOn)
+	public void OnStrokeEnable(bool isStrokeOn)
 	{
 		if(isStrokeOn)
 		{

@@ -2,7 +2,8 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 
 /// <summary>
-/// The currency packs on sale; each is registered with the store by its SKU.
+/// The currency packs on sale; each is registered with the store by its SKU and shown with its
+/// amount and price.
 /// </summary>
 public class GetSMProductsResponse : BaseResponse
 {
@@ -25,5 +26,14 @@ public class GetSMProductsResponse : BaseResponse
     {
         [JsonProperty("SKU", Required = Required.Default)]
         public string SKU { get; set; }
+
+        /// <summary>
+        /// The Jalvidor money the pack credits.
+        /// </summary>
+        [JsonProperty("sm_amount", Required = Required.Default)]
+        public int sm_amount { get; set; }
+
+        [JsonProperty("price_usd", Required = Required.Default)]
+        public float price_usd { get; set; }
     }
 }

@@ -327,7 +327,7 @@ public class MapScreen : BaseScreen
 
     public void OnShopClick()
     {
-        RestController.Instance.GameWorkdTrackAction(GameWorkdTrackActionType.game_internal_visit.ToString(), "game_internal_visit");
+        RestController.Instance.GameWorkdTrackAction("101", GameWorkdTrackActionType.game_internal_visit.ToString());
         Application.OpenURL("http://" + domainText.text);
     }
 

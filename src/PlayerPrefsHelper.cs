@@ -176,6 +176,7 @@ public static class PlayerPrefsHelper
         return GetObject<ExpirationTokenSettings>(EXPIRATION_TOKEN_TIME);
     }
 
+    public static void SaveLastDailyBonusDate(string date) { SetString(LAST_DAILY_BONUS_DATE, date); }
     public static string GetLastDailyBonusDate() { return GetString(LAST_DAILY_BONUS_DATE); }
 
     #endregion

@@ -44,8 +44,16 @@ public class ScreenController : MonoBehaviour
         OpenScreen(key, bundle);
     }
 
+    /// <summary>
+    /// The screen below is switched off until the one over it is hidden, so only the top screen
+    /// handles events.
+    /// </summary>
     public void ShowScreenOver(string key, Bundle bundle = null)
     {
+        if (screenStack.Count > 0)
+        {
+            screenStack.Peek().gameObject.SetActive(false);
+        }
         OpenScreen(key, bundle);
     }
 
@@ -58,6 +66,7 @@ public class ScreenController : MonoBehaviour
         CloseScreen(screenStack.Pop());
         if (screenStack.Count > 0)
         {
+            screenStack.Peek().gameObject.SetActive(true);
             screenStack.Peek().OnResumeScreen();
         }
     }

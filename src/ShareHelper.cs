@@ -15,11 +15,20 @@ public class ShareHelper : MonoBehaviour
     private void OnEnable()
     {
         MapEvents.Instance.shareSocialLinkAction += ShareSocialLink;
+        MapEvents.Instance.socialLinkPostedAction += OnSocialLinkPosted;
     }
 
     private void OnDisable()
     {
         MapEvents.Instance.shareSocialLinkAction -= ShareSocialLink;
+        MapEvents.Instance.socialLinkPostedAction -= OnSocialLinkPosted;
+    }
+
+    // A post went through: the network's cooldown starts.
+    void OnSocialLinkPosted(SocialNetworkType networkType)
+    {
+        ScreenController.Instance.HideLoader();
+        PlayerPrefsHelper.SaveCooldawnPostTime(networkType, DateFormatHelper.GetCurrentTimeInSeconds());
     }
 
     #endregion

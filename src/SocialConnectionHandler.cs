@@ -1,9 +1,11 @@
+using Facebook.Unity;
 using UnityEngine;
 
 /// <summary>
-/// Connects a social tower's network for SocialMediaBuldingPopup: builds the network's sign-in
-/// address for WebViewPopup, which reads the redirect and asks the server for the follower count;
-/// the count is then handed on through MapEvents.FollowerCountAction, which puts the tower up.
+/// Connects a social tower's network for SocialMediaBuldingPopup: signs in (Facebook through its
+/// SDK, the web networks through WebViewPopup at GenerateUrl, Twitter through TwitterController) and
+/// asks the server for the follower count, which goes on through MapEvents.FollowerCountAction and
+/// puts the tower up.
 /// </summary>
 public class SocialConnectionHandler : MonoBehaviour
 {
@@ -37,10 +39,9 @@ public class SocialConnectionHandler : MonoBehaviour
 	/// Callback of the OAuth 1.0a sign-ins (Flickr, and Twitter, which uses the same handler); the
 	/// redirect to it carries the verifier.
 	/// </summary>
-	public static string FlickrOauthCallback = "https://auth.app.example/__/auth/handler";
-	public static string FlickrOauthVerifierKey = "oauth_verifier=";
+	public static string FlickrOauthCallback = TwitterController.TwitterOauthCallback;
+	public static string FlickrOauthVerifierKey = TwitterController.TwitterOauthVerifierKey;
 
-	private const string FACEBOOK_OAUTH_URL = "https://www.facebook.com/dialog/oauth";
 	private const string VK_OAUTH_URL = "https://oauth.vk.com/authorize";
 	private const string VK_REDIRECT_URL = "https://api.vk.com/blank.html";
 	private const string LINKEDIN_OAUTH_URL = "https://www.linkedin.com/oauth/v2/authorization";
@@ -50,50 +51,56 @@ public class SocialConnectionHandler : MonoBehaviour
 	private void OnEnable()
 	{
 		RestEvents.Instance.getNOFFriendsAction += OnFollowersCountResponse;
+		SocialController.Instance.facebookAuthTokenAction += OnFacebookSignedIn;
+		SocialController.Instance.twitterAuthTokenAction += OnTwitterSignedIn;
 	}
 
 	private void OnDisable()
 	{
 		RestEvents.Instance.getNOFFriendsAction -= OnFollowersCountResponse;
+		SocialController.Instance.facebookAuthTokenAction -= OnFacebookSignedIn;
+		SocialController.Instance.twitterAuthTokenAction -= OnTwitterSignedIn;
 	}
 
 	/// <summary>
-	/// Signs in to Facebook in the web view: the profile for the facebook tower (its friends are
-	/// counted), the pages for the page park (the player then picks a page).
+	/// The facebook tower signs in with read permissions (its friends are counted); the page park
+	/// with the publish permissions, then the player picks a page.
 	/// </summary>
 	public void InitFacebook(SocialNetworkType networkType)
 	{
-		Bundle bundle = new Bundle();
-		bundle.AddKey("web_url_bundle_key", GenerateUrl(networkType));
-		bundle.AddKey("web_social_medial_type_bundle_key", networkType);
-		ScreenController.Instance.ShowPopupOnMapOver("WebViewPopup", bundle);
+		if (networkType == SocialNetworkType.facebook_page_park)
+		{
+			SocialController.Instance.facebookCotroller.LoginWithPublishPermissionsFacebook(result =>
+			{
+				if (FB.IsLoggedIn)
+				{
+					GetFacebookPages();
+				}
+			});
+		}
+		else
+		{
+			SocialController.Instance.facebookCotroller.LoginFacebook();
+		}
 	}
 
 	/// <summary>
-	/// The network's sign-in page; its redirect is the one WebViewPopup waits for. Networks
-	/// without a web sign-in give an empty string.
+	/// The network's sign-in page; its redirect is the one WebViewPopup waits for. LinkedIn and OK
+	/// hand their code to the backend, which is told the player's token in state.
 	/// </summary>
 	public string GenerateUrl(SocialNetworkType networkType)
 	{
 		switch (networkType)
 		{
-			case SocialNetworkType.facebook:
-				return FACEBOOK_OAUTH_URL + "?client_id=YOUR_FACEBOOK_APP_ID&response_type=token&scope=public_profile,user_friends"
-					+ "&redirect_uri=" + UrlHelper.Encode(WebViewPopup.REDIRECT_ULR + "/");
-			case SocialNetworkType.facebook_page_park:
-				return FACEBOOK_OAUTH_URL + "?client_id=YOUR_FACEBOOK_APP_ID&response_type=token&scope=public_profile,manage_pages,publish_pages"
-					+ "&redirect_uri=" + UrlHelper.Encode(WebViewPopup.REDIRECT_ULR + "/");
 			case SocialNetworkType.vk:
 				return VK_OAUTH_URL + "?client_id=YOUR_VK_APP_ID&display=mobile&response_type=token&scope=friends,wall,offline"
 					+ "&redirect_uri=" + UrlHelper.Encode(VK_REDIRECT_URL);
 			case SocialNetworkType.linkedin:
 				return LINKEDIN_OAUTH_URL + "?client_id=YOUR_LINKEDIN_CLIENT_ID&response_type=code&scope=r_basicprofile%20w_share"
-					+ "&redirect_uri=" + UrlHelper.Encode(WebViewPopup.LINKED_IN_REDIRECT);
-			case SocialNetworkType.odnoklasnuku:
-				return OK_OAUTH_URL + "?client_id=YOUR_OK_APP_ID&response_type=code&scope=VALUABLE_ACCESS;LONG_ACCESS_TOKEN"
-					+ "&redirect_uri=" + UrlHelper.Encode(OK_REDIRECT_URL);
+					+ "&redirect_uri=" + UrlHelper.Encode(WebViewPopup.LINKED_IN_REDIRECT) + "&state=" + UrlHelper.Encode(PlayerPrefsHelper.GetToken());
 			default:
-				return string.Empty;
+				return OK_OAUTH_URL + "?client_id=YOUR_OK_APP_ID&response_type=code&scope=VALUABLE_ACCESS;LONG_ACCESS_TOKEN"
+					+ "&redirect_uri=" + UrlHelper.Encode(OK_REDIRECT_URL) + "&state=" + UrlHelper.Encode(PlayerPrefsHelper.GetToken());
 		}
 	}
 
@@ -103,6 +110,16 @@ public class SocialConnectionHandler : MonoBehaviour
 	public void GetFacebookPages()
 	{
 		SocialController.Instance.facebookCotroller.GetFacebookPageList(true, null);
+	}
+
+	private void OnFacebookSignedIn(string accessToken, string userId)
+	{
+		RestController.Instance.GetNofFriendsRequestById(SocialHelper.ConvertLocalType(SocialNetworkType.facebook), userId);
+	}
+
+	private void OnTwitterSignedIn(string oauthToken, string oauthTokenSecret, string userId)
+	{
+		RestController.Instance.GetNofFriendsRequestById(SocialHelper.ConvertLocalType(SocialNetworkType.twitter), userId);
 	}
 
 	/// <summary>

@@ -101,7 +101,7 @@ public class SocialMediaWidget : MonoBehaviour {
 		// that go on show it again.
 		ScreenController.Instance.HideLoader();
 		Debug.Log("LoginToServerFacebookResponse: " + response);
-		LoginResponse loginResponse = JsonConvert.DeserializeObject<LoginResponse>(response);
+		loginResponse = JsonConvert.DeserializeObject<LoginResponse>(response);
 		if (loginResponse.IsStatusOk()) {
 			if (this.loginType == LoginType.LOGIN) {
 				// An empty email means the account has no completed sign-up, so login falls
@@ -142,8 +142,8 @@ public class SocialMediaWidget : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Acts only in LOGIN mode and uses the stored loginResponse field, which the response handlers
-	/// never assign (they use locals).
+	/// Acts only in LOGIN mode and uses the loginResponse field, the last reply of the server's
+	/// social login.
 	/// </summary>
 	public void GetFriendsResponseAction(GetNOFFreindsOrFollowersResponse response) {
 		if (loginType == LoginType.LOGIN) {
@@ -178,7 +178,7 @@ public class SocialMediaWidget : MonoBehaviour {
 
 		ScreenController.Instance.HideLoader();
 		Debug.Log("LoginToServerTwitterResponse: " + response);
-		LoginResponse loginResponse = JsonConvert.DeserializeObject<LoginResponse>(response);
+		loginResponse = JsonConvert.DeserializeObject<LoginResponse>(response);
 		if (loginResponse.IsStatusOk()) {
 			if (this.loginType == LoginType.LOGIN) {
 				// Unlike Facebook, Twitter and Google login with an empty email only show a toast
@@ -233,7 +233,7 @@ public class SocialMediaWidget : MonoBehaviour {
 	public void LoginToServerGoogleResponse(string response) {
 		ScreenController.Instance.HideLoader();
 		Debug.Log("LoginToServerGoogleResponse: " + response);
-		LoginResponse loginResponse = JsonConvert.DeserializeObject<LoginResponse>(response);
+		loginResponse = JsonConvert.DeserializeObject<LoginResponse>(response);
 		if (loginResponse.IsStatusOk()) {
 			if (loginType == LoginType.LOGIN) {
 				if (string.IsNullOrEmpty(loginResponse.data.user.email)) {

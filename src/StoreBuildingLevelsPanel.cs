@@ -37,11 +37,10 @@ public class StoreBuildingLevelsPanel : MonoBehaviour
 
 		// Relies on the dictionary's enumeration order to line levels up with indices.
 		List<BuildingLevel> list = new List<BuildingLevel>(levelDictionary.Values);
-		// Levels 1 to 10 at most; level i needs more than i entries, so the last entry never gets
-		// a tile.
+		// Levels 1 to 10 at most, one tile per entry.
 		for (int i = 1; i < 11; i++)
 		{
-			if (list.Count > i)
+			if (list.Count >= i)
 			{
 				BuidlingUpgradeDetail upgradeDetail = GetUpgradeDetail(availaleUpgradesDict, i);
 

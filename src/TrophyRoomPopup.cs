@@ -25,6 +25,8 @@ public class TrophyRoomPopup : BasePopup
                 achivementList = achivementList.OrderByDescending(o => o.is_achieved).ToList();
 
                 achivementScrollRect.Init(achivementList);                
+                // The grid starts inactive in the popup; enabling it starts the image downloads.
+                achivementScrollRect.gameObject.SetActive(true);
             }
         }
 

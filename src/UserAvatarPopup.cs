@@ -116,7 +116,7 @@ public class UserAvatarPopup : BasePopup
             // Crops a fixed 160 by 160 region from the lower left of the texture; a smaller
             // texture would make this fail.
             Sprite sprite = Sprite.Create(result.Texture, new Rect(0, 0, 160, 160), new Vector2());
-            ProfilePicture.sprite = sprite;
+            customAvatar.sprite = sprite;
             InitAvatar(3);
 
             // Update player's avatar

@@ -1,5 +1,7 @@
-// Stand-in for the backend's account API: anonymous sign-up, registration by e-mail and login.
+// Stand-in for the backend's account API: anonymous sign-up, registration by e-mail, login by
+// e-mail or through a social network's sign-in, and the reset-password request.
 // Replies are shaped as AnonymousTokenResponse, RegisterByEmailResponse and LoginResponse read them.
+using System.Linq;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
@@ -37,7 +39,8 @@ namespace GameServer
                     {
                         return Reply.Error(Codes.EmailTaken, "This e-mail is already registered");
                     }
-                    var user = Server.CurrentUser(context);
+                    // The account a social sign-in made (its token is the temporary token) comes first.
+                    var user = state.FindUserByToken(Reply.Text(body, "temporary_token")) ?? Server.CurrentUser(context);
                     if (user == null || !user.IsAnonymous)
                     {
                         user = state.CreateUser();
@@ -69,6 +72,62 @@ namespace GameServer
                     return Reply.Ok(new JsonObject { ["user"] = UserJson(state, user, state.IssueToken(user)) });
                 }
             });
+
+            // Social login with a token the network's sign-in issued and, when sent, the user's id
+            // there. The account linked to that id, else the one with the network's e-mail (then
+            // linked), else an account without e-mail linked to it, which registration completes
+            // (its token is the game's temporary token).
+            app.MapPost("/api/v1/users/login/facebook", async (HttpContext context) =>
+            {
+                var body = await Reply.ReadBody(context.Request);
+                return SocialLogin(state, "facebook", Reply.Text(body, "access_token"), null, Reply.Text(body, "facebook_id"));
+            });
+            app.MapPost("/api/v1/users/login/google", async (HttpContext context) =>
+            {
+                var body = await Reply.ReadBody(context.Request);
+                return SocialLogin(state, "google", Reply.Text(body, "access_token"), null, Reply.Text(body, "google_id"));
+            });
+            app.MapPost("/api/v1/users/login/twitter", async (HttpContext context) =>
+            {
+                var body = await Reply.ReadBody(context.Request);
+                return SocialLogin(state, "twitter", Reply.Text(body, "oauth_token"), Reply.Text(body, "oauth_token_secret"), Reply.Text(body, "twitter_id"));
+            });
+
+            // Body: email. A reset link goes to a known e-mail.
+            app.MapPost("/api/v1/users/reset-password", async (HttpContext context) =>
+            {
+                var body = await Reply.ReadBody(context.Request);
+                lock (state.Gate)
+                {
+                    var user = state.FindUserByLogin(Reply.Text(body, "email"));
+                    if (user == null || user.Email == null)
+                    {
+                        return Reply.Error(Codes.UnknownEmail, "No account with this e-mail");
+                    }
+                    state.PasswordResetMails.Add(user.Email);
+                    return Reply.Ok(new JsonObject());
+                }
+            });
+        }
+
+        static IResult SocialLogin(GameState state, string network, string token, string secret, string socialId)
+        {
+            lock (state.Gate)
+            {
+                var signedIn = SignInEndpoints.Find(state, token, network);
+                if (signedIn == null || signedIn.Secret != secret || (socialId != null && socialId != signedIn.UserId))
+                {
+                    return Reply.Error(Codes.InvalidSocialToken, "The " + network + " sign-in is not valid");
+                }
+                // A registration may link the id to an account while an earlier sign-in's account without e-mail holds it too.
+                var linked = state.Users.Where(u => u.SocialIds.TryGetValue(network, out string id) && id == signedIn.UserId).ToList();
+                var user = linked.FirstOrDefault(u => !u.IsAnonymous)
+                           ?? (signedIn.Email != null ? state.FindUserByLogin(signedIn.Email) : null)
+                           ?? linked.FirstOrDefault()
+                           ?? state.CreateUser();
+                user.SocialIds[network] = signedIn.UserId;
+                return Reply.Ok(new JsonObject { ["user"] = UserJson(state, user, state.IssueToken(user)) });
+            }
         }
 
         /// <summary>type_id is 1 for an anonymous user, 2 for one with an e-mail.</summary>

@@ -22,6 +22,28 @@ namespace GameServer
         public int SmBalance;
 
         public bool IsAnonymous => Email == null;
+        /// <summary>The city map: buildings, seen level, daily bonus, tracked actions (MapEndpoints).</summary>
+        public MapState Map = new MapState();
+        /// <summary>Achievements, missions, tutorials seen, profile and avatar (ProgressEndpoints).</summary>
+        public ProgressState Progress = new ProgressState();
+        /// <summary>E-mail confirmation, contacts and campaigns (NewsletterEndpoints).</summary>
+        public NewsletterState Newsletter = new NewsletterState();
+        /// <summary>The inbox thread with the support side (InboxEndpoints); null until first read.</summary>
+        public List<InboxMessage> Inbox;
+        /// <summary>Social towers' follower counts and tokens, academy videos watched (SocialEndpoints).</summary>
+        public SocialState Social = new SocialState();
+    }
+
+    /// <summary>A token a sign-in stand-in issued: the network (SocialNetworkType name), the user's id there.</summary>
+    public class SocialToken
+    {
+        public string Network;
+        public string UserId;
+        /// <summary>Twitter's token secret; null for the others.</summary>
+        public string Secret;
+        /// <summary>The e-mail the network gives with this token, or null (Facebook without the email permission).</summary>
+        public string Email;
+        public List<string> Permissions = new List<string>();
     }
 
     public class Shop
@@ -29,6 +51,17 @@ namespace GameServer
         public int Id;
         public int UserId;
         public string Name;
+        public string TempDomain;
+        /// <summary>The other fields the game sent for the shop (font, logo, theme...), as last sent.</summary>
+        public JsonObject Fields = new JsonObject();
+        /// <summary>The chosen categories: category id to its chosen subcategories' ids and margin coefficients.</summary>
+        public Dictionary<string, Dictionary<string, string>> Categories = new Dictionary<string, Dictionary<string, string>>();
+        /// <summary>Ids of the products the player took out of the store.</summary>
+        public HashSet<string> DisabledProducts = new HashSet<string>();
+        /// <summary>The sales the shop's web store reported, oldest first (AnalyticsEndpoints).</summary>
+        public List<Sale> Sales = new List<Sale>();
+        /// <summary>Its payment methods, withdrawals and order shipments (WalletEndpoints).</summary>
+        public Wallet Wallet = new Wallet();
     }
 
     /// <summary>Counts the requests received per path, and keeps them in order.</summary>
@@ -86,6 +119,17 @@ namespace GameServer
         public readonly List<User> Users = new List<User>();
         public readonly List<Shop> Shops = new List<Shop>();
         readonly Dictionary<string, User> tokens = new Dictionary<string, User>();
+        /// <summary>Access tokens the sign-in stand-ins issued, by token.</summary>
+        public readonly Dictionary<string, SocialToken> SocialTokens = new Dictionary<string, SocialToken>();
+        /// <summary>The e-mails a reset-password link was sent to, in order (the mail service's part).</summary>
+        public readonly List<string> PasswordResetMails = new List<string>();
+        /// <summary>The push service's messages per topic (InboxEndpoints).</summary>
+        public readonly PushState Pushes = new PushState();
+        /// <summary>The Piwik stand-in's key and the visits it tracked (AnalyticsEndpoints).</summary>
+        public readonly PiwikState Piwik = new PiwikState();
+        /// <summary>The posts the outside social networks received, and the share links' short codes (SocialEndpoints).</summary>
+        public readonly List<SocialPost> SocialPosts = new List<SocialPost>();
+        public readonly Dictionary<string, string> ShortLinks = new Dictionary<string, string>();
         int lastId;
 
         public GameState(JsonObject data)

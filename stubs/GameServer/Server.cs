@@ -57,7 +57,19 @@ namespace GameServer
             app.MapGet("/__log", () => Results.Json(new { counts = state.Log.Counts(), entries = state.Log.Entries() }));
             app.MapGet("/images/{**path}", () => Results.Bytes(Reply.BlankPng, "image/png"));
             AccountEndpoints.Map(app, state);
+            SignInEndpoints.Map(app, state);
             CatalogEndpoints.Map(app, state);
+            ShopEndpoints.Map(app, state);
+            MapEndpoints.Map(app, state);
+            SettingsEndpoints.Map(app, state);
+            InboxEndpoints.Map(app, state);
+            ProgressEndpoints.Map(app, state);
+            StoreBuildingEndpoints.Map(app, state);
+            DomainEndpoints.Map(app, state);
+            NewsletterEndpoints.Map(app, state);
+            AnalyticsEndpoints.Map(app, state);
+            WalletEndpoints.Map(app, state);
+            SocialEndpoints.Map(app, state);
             app.MapFallback((HttpContext context) =>
             {
                 Console.Error.WriteLine("GameServer: no handler for " + context.Request.Method + " " + context.Request.Path + context.Request.QueryString);
@@ -112,6 +124,8 @@ namespace GameServer
         public const int InvalidToken = 2001;
         public const int WrongLogin = 2002;
         public const int EmailTaken = 2006;
+        public const int UnknownEmail = 2007;
+        public const int InvalidSocialToken = 2008;
     }
 
     /// <summary>

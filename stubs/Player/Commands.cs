@@ -68,6 +68,8 @@ namespace Player
             var toasts = FirstScene.Toasts.ToList();
             FirstScene.Toasts.Clear();
             foreach (var t in toasts) sb.AppendLine("toast " + t);
+            foreach (var sound in AudioSource.Heard) sb.AppendLine("sound " + sound);
+            AudioSource.Heard.Clear();
             return sb.ToString().TrimEnd();
         }
 
@@ -81,6 +83,8 @@ namespace Player
                     case Text x when t.GetComponentInParent<InputField>() == null: sb.AppendLine($"{path}: \"{x.text}\""); break;
                     case Toggle g: sb.AppendLine($"{path}: Toggle {(g.isOn ? "on" : "off")}{(g.interactable ? "" : " (disabled)")}"); break;
                     case Button b: sb.AppendLine($"{path}: Button{(b.interactable ? "" : " (disabled)")}"); break;
+                    case ChartAndGraph.BarChart bar when bar.DataSource.TotalCategories > 0: sb.AppendLine($"{path}: BarChart {bar.DataSource}"); break;
+                    case ChartAndGraph.GraphChartBase graph when graph.DataSource.ToString() != "": sb.AppendLine($"{path}: GraphChart {graph.DataSource}"); break;
                 }
             }
             foreach (Transform child in t)
@@ -142,6 +146,10 @@ namespace Player
             if (t == typeof(string)) return s;
             if (t.IsEnum) return Enum.Parse(t, s, true);
             if (t == typeof(bool)) return bool.Parse(s);
+            // An object (a chart's event data): its constructor's arguments joined by commas.
+            var parts = s.Split(',');
+            var make = typeof(IConvertible).IsAssignableFrom(t) ? null : t.GetConstructors().FirstOrDefault(c => c.GetParameters().Length == parts.Length);
+            if (make != null) return make.Invoke(make.GetParameters().Select((p, i) => Parse(parts[i], p.ParameterType)).ToArray());
             return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
         }
 

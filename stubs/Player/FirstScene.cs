@@ -14,7 +14,7 @@ namespace Player
             "RestEvents", "RegistrationEvents", "NameLogoEvents", "MapEvents", "EconomyEvents", "RestController",
             "EconomyController", "SocialController", "TutorialController", "AudioManager", "LocalizationController",
             "LoadingAssetBundleController", "InternetConnectionChecker", "AppsFlyerController", "PushController",
-            "SocialBuildingResources", "ScreenController",
+            "SocialBuildingResources", "GraphChart3DController", "ScreenController",
         };
 
         /// <summary>Toasts shown since the last time they were taken.</summary>
@@ -24,6 +24,7 @@ namespace Player
         {
             Engine.Reset();
             Toasts.Clear();
+            AudioSource.Heard.Clear();
             foreach (var name in Roots)
             {
                 var type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null);

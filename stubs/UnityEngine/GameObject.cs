@@ -81,7 +81,9 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             var found = components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
-            if (found == null && isPlaceholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface)
+            // A scene's control is of one kind: a placeholder holding a Button is not given a Toggle.
+            var otherControl = typeof(UI.Selectable).IsAssignableFrom(type) && components.Any(c => !c.destroyed && c is UI.Selectable);
+            if (found == null && isPlaceholder && !otherControl && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface)
                 found = AddComponent(type);
             return found;
         }

@@ -59,6 +59,7 @@ namespace UnityEngine
         public static void UnloadAsset(Object asset) { }
         public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
         internal static void Clear() { loaded.Clear(); holder = null; }
+        internal static bool InPrefab(GameObject go) => holder && go.transform.root == holder.transform;
     }
 }
 

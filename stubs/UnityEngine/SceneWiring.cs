@@ -2,7 +2,8 @@
 // stand-in makes a component, every null field Unity would serialize gets an object, as the
 // scene would have given it (see README, "Scene values"):
 // - a component type: the ancestor's component of that type if there is one, else the scene's
-//   singleton of that type (a class with a static Instance) if the scene holds one, else a child
+//   singleton of that type (a class with a static Instance) if the scene holds one (outside a
+//   prefab, one the scene has not made yet stays null), else a child
 //   GameObject named after the field holding a new component of that type, wired the same way;
 // - GameObject / Transform: a child GameObject named after the field;
 // - an asset (Sprite, Texture, Font, ...): a blank placeholder;
@@ -87,7 +88,7 @@ namespace UnityEngine
             if (t == typeof(string)) return "";
             if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(t);
-            if (t == typeof(GameObject)) return Child(owner, fieldName);
+            if (t == typeof(GameObject)) return ChildNamed(owner, fieldName);
             if (t == typeof(Transform) || t == typeof(RectTransform)) return Child(owner, fieldName).transform;
             if (typeof(Component).IsAssignableFrom(t))
             {
@@ -98,7 +99,11 @@ namespace UnityEngine
                     if (found != null) return found;
                 }
                 if (IsSingleton(t))
-                    return GameObject.all.Where(g => !g.destroyed).SelectMany(g => g.components).FirstOrDefault(x => !x.destroyed && t.IsInstanceOfType(x));
+                {
+                    var held = GameObject.all.Where(g => !g.destroyed).SelectMany(g => g.components).FirstOrDefault(x => !x.destroyed && t.IsInstanceOfType(x));
+                    // A prefab holds its own (a screen's widget); the scene's roots wait for theirs.
+                    if (held != null || !Resources.InPrefab(owner)) return held;
+                }
                 if (depth > 12) return null;
                 return Child(owner, fieldName).AddComponent(t);
             }
@@ -164,8 +169,19 @@ namespace UnityEngine
             return v;
         }
 
-        // Scene values kept as data: src/Resources/<TypeName>.json, an object of field values.
-        static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true, PropertyNameCaseInsensitive = true };
+        // Scene values kept as data: src/Resources/<TypeName>.json, an object of field values. Enums
+        // by name; a component or GameObject as a string is the prefab at that Resources path; a
+        // GameObject field takes the owner's child of its name when there is one; a component as an
+        // object is the owner's child of that "name" holding it, with
+        // the object's other fields; "_children" names child objects and the components they hold
+        // (a type name, or {"Type": {field values}});
+        // "_active": false leaves the object inactive, as the scene saved it.
+        static readonly JsonSerializerOptions options = new JsonSerializerOptions
+        {
+            IncludeFields = true, PropertyNameCaseInsensitive = true,
+            Converters = { new System.Text.Json.Serialization.JsonStringEnumConverter(), new ComponentConverter() }
+        };
+        [ThreadStatic] static GameObject populating;
 
         internal static string ResourcePath(string relative) => Path.Combine(AppContext.BaseDirectory, "Resources", relative);
 
@@ -174,10 +190,67 @@ namespace UnityEngine
             var path = ResourcePath(typeName + ".json");
             if (!File.Exists(path)) return;
             using var doc = JsonDocument.Parse(File.ReadAllText(path));
-            foreach (var p in doc.RootElement.EnumerateObject())
+            Apply((Component)target, doc.RootElement);
+        }
+
+        static void Apply(Component target, JsonElement values)
+        {
+            var saved = populating;
+            populating = target.gameObject;
+            try
             {
-                var f = SerializedFields(target.GetType()).FirstOrDefault(x => x.Name == p.Name);
-                if (f != null) f.SetValue(target, p.Value.Deserialize(f.FieldType, options));
+                foreach (var p in values.EnumerateObject())
+                {
+                    if (p.Name == "_active")
+                    {
+                        target.gameObject.SetActive(p.Value.GetBoolean());
+                        continue;
+                    }
+                    if (p.Name == "_children")
+                    {
+                        foreach (var child in p.Value.EnumerateObject())
+                            foreach (var held in child.Value.EnumerateArray())
+                                if (held.ValueKind == JsonValueKind.String)
+                                    ChildNamed(target.gameObject, child.Name).GetComponent(Resources.FindType(held.GetString()));
+                                else
+                                    foreach (var typed in held.EnumerateObject())
+                                        Apply(ChildNamed(target.gameObject, child.Name).GetComponent(Resources.FindType(typed.Name)), typed.Value);
+                        continue;
+                    }
+                    var f = SerializedFields(target.GetType()).FirstOrDefault(x => x.Name == p.Name);
+                    if (f != null) f.SetValue(target, f.FieldType == typeof(GameObject) && p.Value.ValueKind == JsonValueKind.String
+                        ? Resources.Load<GameObject>(p.Value.GetString()) : p.Value.Deserialize(f.FieldType, options));
+                }
+            }
+            finally { populating = saved; }
+        }
+
+        /// <summary>The child at that path ("a/b"; a copy made by Instantiate is kept), else new placeholders along it.</summary>
+        static GameObject ChildNamed(GameObject owner, string name)
+        {
+            foreach (var part in name.Split('/')) owner = owner.transform.Find(part)?.gameObject ?? Child(owner, part);
+            return owner;
+        }
+
+        sealed class ComponentConverter : System.Text.Json.Serialization.JsonConverterFactory
+        {
+            public override bool CanConvert(Type t) => typeof(Component).IsAssignableFrom(t) && !t.IsAbstract;
+            public override System.Text.Json.Serialization.JsonConverter CreateConverter(Type t, JsonSerializerOptions o) =>
+                (System.Text.Json.Serialization.JsonConverter)Activator.CreateInstance(typeof(Of<>).MakeGenericType(t));
+
+            sealed class Of<T> : System.Text.Json.Serialization.JsonConverter<T> where T : Component
+            {
+                public override T Read(ref Utf8JsonReader reader, Type type, JsonSerializerOptions o)
+                {
+                    // A string is a prefab's Resources path (a prefab field holds an asset, not a scene object).
+                    if (reader.TokenType == JsonTokenType.String) return Resources.Load<T>(reader.GetString());
+                    using var doc = JsonDocument.ParseValue(ref reader);
+                    var name = doc.RootElement.TryGetProperty("name", out var n) ? n.GetString() : typeof(T).Name;
+                    var component = (T)ChildNamed(populating, name).GetComponent(typeof(T));
+                    Apply(component, doc.RootElement);
+                    return component;
+                }
+                public override void Write(Utf8JsonWriter writer, T value, JsonSerializerOptions o) => throw new NotSupportedException();
             }
         }
     }

@@ -80,8 +80,10 @@ namespace UnityEngine
         public bool Play(string animation) => true;
         public void Stop() { }
     }
+    /// <summary>The device's audio: Heard records each clip played while it could be heard (source not muted, volumes above 0).</summary>
     public class AudioSource : Behaviour
     {
+        public static readonly List<string> Heard = new List<string>();
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1;
         public float pitch { get; set; } = 1;
@@ -89,7 +91,11 @@ namespace UnityEngine
         public bool mute { get; set; }
         public bool playOnAwake { get; set; }
         public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = clip != null;
+        public void Play()
+        {
+            isPlaying = clip != null;
+            if (isPlaying && !mute && volume > 0 && AudioListener.volume > 0) Heard.Add(clip.name);
+        }
         public void Stop() => isPlaying = false;
         public void Pause() => isPlaying = false;
         public void UnPause() => isPlaying = clip != null;
@@ -233,7 +239,8 @@ namespace UnityEngine.UI
         public Navigation navigation { get; set; }
         public Graphic targetGraphic { get => target ?? GetComponent<Graphic>(); set => target = value; }
         Graphic target;
-        public Image image { get => targetGraphic as Image; set => targetGraphic = value; }
+        // A scene's button has its Image as target graphic.
+        public Image image { get => targetGraphic as Image ?? GetComponent<Image>(); set => targetGraphic = value; }
         public virtual bool IsInteractable() => interactable && (GetComponentsInParent<CanvasGroup>().All(g => g.interactable));
         public virtual void Select() => EventSystem.current.SetSelectedGameObject(gameObject);
         public virtual void OnPointerDown(PointerEventData eventData) { }
@@ -354,9 +361,10 @@ namespace UnityEngine.UI
         [Serializable] public class SliderEvent : UnityEvent<float> { }
         float current;
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
-        public float minValue { get; set; } = 0;
-        public float maxValue { get; set; } = 1;
-        public bool wholeNumbers { get; set; }
+        // Fields, as Unity serializes them: a scene value (src/Resources/<TypeName>.json) may set them.
+        public float minValue = 0;
+        public float maxValue = 1;
+        public bool wholeNumbers;
         public RectTransform fillRect { get; set; }
         public RectTransform handleRect { get; set; }
         public float value { get => current; set => Set(value, true); }

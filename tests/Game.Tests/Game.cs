@@ -44,6 +44,32 @@ namespace Game.Tests
 
         public string Show() => Player.Commands.Run("show");
 
+        /// <summary>
+        /// A registered player with a shop, made in the server stand-in's state, logged in through
+        /// the game's login form until MapScreen has loaded. Returns what `show` prints then.
+        /// </summary>
+        public string RegisteredPlayerOnMap(string email = "player@example.com", string password = "secret1")
+        {
+            lock (State.Gate)
+            {
+                var user = State.CreateUser();
+                user.Email = email;
+                user.Password = password;
+                user.Username = email.Split('@')[0];
+                State.Shops.Add(new GameServer.Shop { Id = State.NextId(), UserId = user.Id, Name = "My Store", TempDomain = "mystore.example.com" });
+            }
+            return LogIn(email, password);
+        }
+
+        /// <summary>From the WelcomeScreen, through the game's login form, until MapScreen has loaded.</summary>
+        public string LogIn(string email, string password = "secret1")
+        {
+            Run("wait", "call WelcomeScreen.OnLoginClick",
+                "set LoginFormScreen.emailInputField " + email, "set LoginFormScreen.passwordInputField " + password,
+                "call LoginFormScreen.OnLoginClick", "wait", "wait");
+            return Show();
+        }
+
         public void Dispose()
         {
             Engine.Reset();

@@ -45,6 +45,9 @@ namespace ChartAndGraph
             values[(category, group)] = amount;
         }
         public double GetValue(string category, string group) => values.TryGetValue((category, group), out var v) ? v : 0;
+        /// <summary>"category=value ..." in category order (values of several groups joined by '/').</summary>
+        public override string ToString() => string.Join(" ", categories.Select(c =>
+            c + "=" + string.Join("/", groups.Select(g => GetValue(c, g).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)))));
     }
 
     public abstract class BarChart : AnyChart
@@ -78,6 +81,9 @@ namespace ChartAndGraph
 
         public int GetPointCount(string category) => Points(category).Count;
         public (double x, double y) GetPoint(string category, int index) => Points(category)[index];
+        /// <summary>"category: y y ..." for each category, points in order.</summary>
+        public override string ToString() => string.Join("; ", categories.Select(c =>
+            c.Key + ": " + string.Join(" ", c.Value.Select(p => p.y.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)))));
 
         List<(double x, double y)> Points(string category)
         {

@@ -1,9 +1,10 @@
 // Stand-in for I2 Localization's runtime LocalizationManager (I2.Loc). The game's language source
 // asset (its term table) is not here: a term with no translation is returned as it is, the term
-// itself. Translations can be supplied as src/Resources/I2Languages.json
-// ({"German": {"term": "text", ...}, ...}); none ship. The languages are a small fixed list; the
-// current one is chosen as I2 does (the saved "I2 Language" setting, else the device language,
-// else the first) and switched through CurrentLanguage, which re-localizes every Localize.
+// itself. Translations come from src/Resources/I2Languages.json ({"German": {"term": "text", ...},
+// ...}): only the terms a job shows. The languages are a small fixed list; the current one is
+// chosen as I2 does when the app starts on a device (the saved "I2 Language" setting, else the
+// device language, else the first) and switched through CurrentLanguage, which re-localizes
+// every Localize.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,7 +23,7 @@ namespace I2.Loc
         static readonly string[] rightToLeftCodes = { "ar", "he", "fa", "ur" };
         const string SavedLanguageKey = "I2 Language";
 
-        static string currentLanguage, currentCode;
+        static string currentLanguage, currentCode, dataFolder;
         static bool rightToLeft;
         static Dictionary<string, Dictionary<string, string>> translations;
 
@@ -141,7 +142,8 @@ namespace I2.Loc
 
         static void InitializeIfNeeded()
         {
-            if (translations != null) return;
+            if (translations != null && dataFolder == Application.persistentDataPath) return;
+            dataFolder = Application.persistentDataPath;
             var asset = Resources.Load<TextAsset>("I2Languages");
             translations = asset != null
                 ? JsonConvert.DeserializeObject<Dictionary<string, Dictionary<string, string>>>(asset.text)
