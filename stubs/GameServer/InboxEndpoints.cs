@@ -103,7 +103,7 @@ namespace GameServer
                     var shop = state.Shops.FirstOrDefault(s => s.UserId == user.Id && s.Id.ToString() == Reply.Text(body, "shop_id"));
                     if (shop == null)
                     {
-                        return Reply.Error(2051, "Shop not found");
+                        return Reply.Error(ShopEndpoints.ShopNotFound, "Shop not found");
                     }
                     if (string.IsNullOrWhiteSpace(subject) || string.IsNullOrWhiteSpace(text))
                     {

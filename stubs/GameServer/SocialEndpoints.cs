@@ -59,6 +59,7 @@ namespace GameServer
         {
             var user = state.Data["signin_user"];
             var codes = new Dictionary<string, (int Id, User Player)>();
+            MapAcademy(app, state);
 
             // GetNOFFreindsOrFollowersResponse: the count of the network user whose id is given, or
             // (without user_id) of the one whose token the backend holds for the player.
@@ -236,6 +237,76 @@ namespace GameServer
                                    + request.Query["st.signature"] + "&result=" + (posted ? "ok" : "error"));
                 }
             });
+        }
+
+        static void MapAcademy(WebApplication app, GameState state)
+        {
+            // GetAcademySocialNetworkVideosResponse: each network with how many of its videos the player watched.
+            app.MapGet("/api/v1/academy/social-networks", (HttpContext context) =>
+            {
+                lock (state.Gate)
+                {
+                    var watched = Server.CurrentUser(context).Social.WatchedVideos;
+                    var networks = new JsonArray();
+                    foreach (var network in state.Data["academy"].AsArray())
+                    {
+                        var videos = network["videos"].AsArray();
+                        networks.Add(new JsonObject
+                        {
+                            ["social_network_id"] = (int)network["social_network_id"], ["social_network_name"] = (string)network["social_network_name"],
+                            ["viewed_videos"] = videos.Count(v => watched.Contains((int)v["id"])), ["total_videos"] = videos.Count
+                        });
+                    }
+                    return Reply.Ok(new JsonObject { ["social_networks"] = networks });
+                }
+            });
+
+            // GetAcademyVideosResponse: the network's videos with the player's watched state.
+            app.MapGet("/api/v1/academy/social-networks/{id:int}/videos", (HttpContext context, int id) =>
+            {
+                lock (state.Gate)
+                {
+                    var watched = Server.CurrentUser(context).Social.WatchedVideos;
+                    var network = state.Data["academy"].AsArray().FirstOrDefault(n => (int)n["social_network_id"] == id);
+                    var videos = new JsonArray();
+                    foreach (var video in network?["videos"].AsArray() ?? new JsonArray())
+                    {
+                        var item = Reply.WithServer(video, context.Request).AsObject();
+                        item["is_watched"] = watched.Contains((int)video["id"]);
+                        item["social_network_name"] = (string)network["social_network_name"];
+                        videos.Add(item);
+                    }
+                    return Reply.Ok(new JsonObject { ["videos"] = videos });
+                }
+            });
+
+            // A video watched: its reward goes to the coins the first time only; a video is open once
+            // the one before it in its network's order was watched.
+            app.MapPost("/api/v1/academy/videos/{id:int}/watch", (HttpContext context, int id) =>
+            {
+                lock (state.Gate)
+                {
+                    var player = Server.CurrentUser(context);
+                    var videos = state.Data["academy"].AsArray().Select(n => n["videos"].AsArray()).FirstOrDefault(v => v.Any(x => (int)x["id"] == id));
+                    if (videos == null)
+                    {
+                        return Reply.Error(UnknownVideo, "Unknown video " + id);
+                    }
+                    var video = videos.First(x => (int)x["id"] == id);
+                    if (videos.Any(x => (int)x["order_id"] < (int)video["order_id"] && !player.Social.WatchedVideos.Contains((int)x["id"])))
+                    {
+                        return Reply.Error(UnknownVideo, "The video before this one is not watched yet");
+                    }
+                    if (player.Social.WatchedVideos.Add(id))
+                    {
+                        player.SmBalance += (int)video["reward"];
+                    }
+                    return Reply.Ok(new JsonObject());
+                }
+            });
+
+            // The video page the web view opens.
+            app.MapGet("/www.youtube.com/watch", () => Results.Content("<html><body>Video</body></html>", "text/html; charset=utf-8"));
         }
 
         /// <summary>

@@ -25,7 +25,14 @@ namespace UnityEngine
 
         internal static float Now => (float)clock.Elapsed.TotalSeconds;
 
-        public static void Post(Action action) => mainThreadQueue.Enqueue(action);
+        /// <summary>Counts the scenes Reset made; work begun for an earlier scene is dropped.</summary>
+        public static int Generation { get; private set; }
+
+        public static void Post(Action action)
+        {
+            var generation = Generation;
+            mainThreadQueue.Enqueue(() => { if (generation == Generation) action(); });
+        }
 
         /// <summary>Counts work that will come back through Post (a web request in flight).</summary>
         public static void BeginWork() => System.Threading.Interlocked.Increment(ref pendingWork);
@@ -96,6 +103,7 @@ namespace UnityEngine
             destroyQueue.Clear();
             while (mainThreadQueue.TryDequeue(out _)) { }
             pendingWork = 0;
+            Generation++;
             OnFrame = null;
             Timer.Clear();
             Resources.Clear();

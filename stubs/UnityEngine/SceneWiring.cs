@@ -171,7 +171,8 @@ namespace UnityEngine
 
         // Scene values kept as data: src/Resources/<TypeName>.json, an object of field values. Enums
         // by name; a component or GameObject as a string is the prefab at that Resources path; a
-        // GameObject field takes the owner's child of its name when there is one; a component as an
+        // GameObject field takes the owner's child of its name when there is one, and as an object
+        // {"name": "a/b"} the owner's child at that path; a component as an
         // object is the owner's child of that "name" holding it, with
         // the object's other fields; "_children" names child objects and the components they hold
         // (a type name, or {"Type": {field values}});
@@ -218,6 +219,13 @@ namespace UnityEngine
                         continue;
                     }
                     var f = SerializedFields(target.GetType()).FirstOrDefault(x => x.Name == p.Name);
+                    if (f != null && f.FieldType == typeof(GameObject) && p.Value.ValueKind == JsonValueKind.Object)
+                    {
+                        var child = ChildNamed(target.gameObject, p.Value.GetProperty("name").GetString());
+                        if (p.Value.TryGetProperty("_active", out var active)) child.SetActive(active.GetBoolean());
+                        f.SetValue(target, child);
+                        continue;
+                    }
                     if (f != null) f.SetValue(target, f.FieldType == typeof(GameObject) && p.Value.ValueKind == JsonValueKind.String
                         ? Resources.Load<GameObject>(p.Value.GetString()) : p.Value.Deserialize(f.FieldType, options));
                 }

@@ -41,11 +41,15 @@ namespace UnityEngine.Networking
         /// <summary>Sends the request on a worker thread and calls onReply on the main thread.</summary>
         public static void Send(string method, string url, byte[] body, IDictionary<string, string> headers, Action<WebReply> onReply)
         {
+            var generation = Engine.Generation;
+            var reply = onReply;
+            // A reply for an earlier scene (Engine.Reset) is dropped.
+            onReply = r => { if (generation != Engine.Generation) return; Engine.EndWork(); reply(r); };
             Engine.BeginWork();
             var target = Route(url);
             if (target == null)
             {
-                Engine.Post(() => { Engine.EndWork(); onReply(new WebReply { error = "Cannot resolve destination host", isNetworkError = true }); });
+                Engine.Post(() => onReply(new WebReply { error = "Cannot resolve destination host", isNetworkError = true }));
                 return;
             }
             SendRouted(method, target, body, headers, onReply, 10);
@@ -95,7 +99,7 @@ namespace UnityEngine.Networking
                     reply.isNetworkError = true;
                     reply.error = (e.InnerException ?? e).InnerException?.Message ?? (e.InnerException ?? e).Message;
                 }
-                Engine.Post(() => { Engine.EndWork(); onReply(reply); });
+                Engine.Post(() => onReply(reply));
             });
         }
     }

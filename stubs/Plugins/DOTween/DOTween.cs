@@ -188,8 +188,12 @@ namespace DG.Tweening
         public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
             => Tweener.Make(null, getter, setter, endValue, duration, (a, b, k) => a + (b - a) * k, (a, b) => a + b);
 
+        static int generation;
+
         internal static void Play(Tween t)
         {
+            // Tweens of an earlier scene (Engine.Reset) are dropped.
+            if (generation != Engine.Generation) { playing.Clear(); generation = Engine.Generation; }
             playing.Add(t);
             // Hooked again each time: Engine.Reset drops the frame's listeners.
             Engine.OnFrame -= Update;

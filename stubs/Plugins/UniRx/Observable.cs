@@ -64,7 +64,8 @@ namespace UniRx
         {
             var cancel = new BooleanDisposable();
             var work = new SingleAssignmentDisposable();
-            void Run() { if (!cancel.IsDisposed) work.Disposable = action(this, state); }
+            var generation = Engine.Generation;
+            void Run() { if (!cancel.IsDisposed && generation == Engine.Generation) work.Disposable = action(this, state); }
 
             var wait = Scheduler.Normalize(dueTime);
             if (wait == TimeSpan.Zero) Engine.Post(Run);
