@@ -1418,7 +1418,7 @@ public class RestController : MonoBehaviour
     public void UpdateCampaignEmailAddProducts(UpdateCampaignAddProductsRequest request)
     {
         var utmCampaign = request.utmCampaign;
-        var productsArr = JsonUtility.ToJson(request.products);
+        var productsArr = JsonConvert.SerializeObject(request.products);
 
         ObservableWWW.Post(URLHelper.UpdateCampaignEmailsSmsURL(UserData.Instance.NewsletterSmsBuildingType), URLHelper.UpdateCampaignAddProductsBody(utmCampaign, productsArr),
             URLHelper.GetDefaultAuthoriazationHeaders()).

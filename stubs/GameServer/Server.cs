@@ -29,7 +29,12 @@ namespace GameServer
         /// </summary>
         public static WebApplication Build(string url, string dataPath = null)
         {
-            var builder = WebApplication.CreateBuilder(new WebApplicationOptions { ContentRootPath = AppContext.BaseDirectory });
+            var builder = WebApplication.CreateBuilder(new WebApplicationOptions
+            {
+                ContentRootPath = AppContext.BaseDirectory,
+                // No file watchers: the tests start a server each, and watchers use up the machine's inotify instances.
+                Args = new[] { "--hostBuilder:reloadConfigOnChange=false" }
+            });
             builder.WebHost.UseUrls(url);
             builder.Logging.SetMinimumLevel(LogLevel.Warning);
             var state = GameState.Load(dataPath ?? Path.Combine(AppContext.BaseDirectory, "data.json"));

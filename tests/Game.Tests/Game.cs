@@ -74,6 +74,7 @@ namespace Game.Tests
         {
             Engine.Reset();
             Server?.StopAsync().Wait();
+            Server?.DisposeAsync().AsTask().Wait();
         }
     }
 }

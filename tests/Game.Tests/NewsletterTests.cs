@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -14,6 +16,35 @@ namespace Game.Tests
             user.Map.Buildings[104] = new GameServer.MapBuilding { Level = 1, CellId = "point_1" };
             game.Run("call MapScreen.GetMapUserData", "wait");
             return user;
+        }
+
+        /// <summary>A confirmed player whose shop sells Electronics (Phones, Audio), with the newsletter building open.</summary>
+        static GameServer.User InTheNewsletterBuilding(Game game)
+        {
+            var user = PlayerWithNewsletter(game);
+            user.Newsletter.EmailConfirmed = true;
+            game.State.Shops.First(s => s.UserId == user.Id).Categories["1"] = new Dictionary<string, string> { ["11"] = "1.3", ["12"] = "1.3" };
+            game.Run("call CityBuilding[2].OnBuildingClick", "wait", "wait 0.5");
+            return user;
+        }
+
+        /// <summary>The first template's campaign for the Audio collection, created through the game.</summary>
+        static GameServer.User WithAnAudioCampaign(Game game)
+        {
+            var user = InTheNewsletterBuilding(game);
+            game.Run("call NewsletterMarketingMessageItem[0].OnItemClick", "wait", "wait 0.5",
+                     "call NewsletterCollectionItem[1].OnItemClick", "wait", "wait", "wait 0.5");
+            return user;
+        }
+
+        /// <summary>Contacts the player imported earlier, one address book each (phone 100, Gmail 2, Yahoo 12).</summary>
+        static void WithContacts(GameServer.User user)
+        {
+            foreach (var (name, mail, phone, network) in new[] { ("Ann Lee", "ann@example.com", "+15550001", 100), ("Bob Ray", "bob@example.com", null, 2),
+                                                                ("Cy Doe", "cy@example.com", "+15550003", 12), ("Di Fox", "di@example.com", "+15550004", 100) })
+            {
+                user.Newsletter.Contacts.Add(new GameServer.Contact { NetworkId = network, FullName = name, Email = mail, Phone = phone });
+            }
         }
 
         [Fact]
@@ -45,6 +76,83 @@ namespace Game.Tests
             Assert.DoesNotContain("loader: shown", screen);
             Assert.Contains("NewsletterMarketingMessageItem(Clone)/_title: \"1. New collection\"", screen);
             Assert.Contains("NewsletterMarketingMessageItem(Clone)/_title: \"2. Weekly picks\"", screen);
+        }
+
+        [Fact]
+        public void ATemplateOpensTheShopsCollectionsAndOneBecomesACampaignWithProductsPickedUpToTheTemplatesNumber()
+        {
+            using var game = new Game();
+            var user = InTheNewsletterBuilding(game);
+            game.Run("call NewsletterMarketingMessageItem[0].OnItemClick", "wait", "wait 0.5");
+            var screen = game.Show();
+            Assert.DoesNotContain("loader: shown", screen);
+            Assert.Contains("NewsletterCollectionItem(Clone)/_categoryNameText: \"Audio\"", screen);
+            Assert.Contains("NewsletterCollectionItem(Clone)/_numberOfItemsText: \"3 sms_details_select_category_items\"", screen);
+
+            game.Run("call NewsletterCollectionItem[0].OnInfoClick", "wait", "wait 0.5");
+            Assert.Contains("NewsletterProductItem(Clone)/descritpionText: \"Phone case\"", game.Show());
+            game.Run("call NewsletterListOfProductsPopup.OnBackClick", "wait 0.5");
+
+            game.Run("call NewsletterCollectionItem[1].OnItemClick", "wait", "wait", "wait 0.5");
+            Assert.Contains("newsletterNewCampaignCreatedPanel/_numberOfItems: \"2 / 2 sms_details_select_category_items\"", game.Show());
+            var campaign = Assert.Single(user.Newsletter.Campaigns);
+            Assert.Equal(("12", "Audio campaign", 1), (campaign.CategoryId, campaign.Name, campaign.TemplateId));
+
+            game.Run("call NewsletterNewCampaignCreatedPanel.OnCategoryItemClick", "wait", "wait 0.5",
+                     "call NewsletterProductToSelectItem[0].OnItemClick", "call NewsletterProductToSelectItem[2].OnItemClick",
+                     "call NewsletterProductToSelectItem[1].OnItemClick");
+            Assert.Contains("listOfProductsToSelectPanel/_numberOfSelectedText: \"2 / 2\"", game.Show());
+            Assert.Equal(new[] { 1201, 1203 }, NewsletterAddCollectionPopup.Instance.ListOfProductsId.OrderBy(id => id));
+        }
+
+        [Fact]
+        public void RecipientsComeFromEveryAddressBookAndTheChosenOnesAreCountedOnTheCampaign()
+        {
+            using var game = new Game();
+            var user = WithAnAudioCampaign(game);
+            WithContacts(user);
+            game.Run("call NewsletterNewCampaignCreatedPanel.OnListOfContactsClick", "wait", "wait 0.5");
+            var screen = game.Show();
+            foreach (var name in new[] { "Ann Lee", "Bob Ray", "Cy Doe", "Di Fox" })
+            {
+                Assert.Contains("NewsletterRecipientItem(Clone)/_name: \"" + name + "\"", screen);
+            }
+
+            game.Run("call NewsletterRecipientItem[0].OnItemClick", "call NewsletterRecipientItem[1].OnItemClick", "call NewsletterRecipientItem[3].OnItemClick");
+            Assert.Contains("newsletterAddRecipientsSelectedPanel/_numberOfSelectedContactsText: \"3 / 5\"", game.Show());
+            game.Run("call NewsletterAddRecipientsSelectedPanel.OnDoneClick", "wait 0.5");
+            screen = game.Show();
+            Assert.DoesNotContain("NewsletterAddRecipientsPopup", screen);
+            Assert.Contains("newsletterNewCampaignCreatedPanel/_numberOfSelectedContactsText: \"3 / 5\"", screen);
+        }
+
+        [Fact]
+        public void SendingQueuesTheCampaignWithItsProductsAndRecipientsAndASecondSendWaitsForTheCooldown()
+        {
+            using var game = new Game();
+            var user = WithAnAudioCampaign(game);
+            WithContacts(user);
+            game.Run("call NewsletterNewCampaignCreatedPanel.OnListOfContactsClick", "wait", "wait 0.5",
+                     "call NewsletterRecipientItem[0].OnItemClick", "call NewsletterRecipientItem[1].OnItemClick", "call NewsletterRecipientItem[2].OnItemClick",
+                     "call NewsletterAddRecipientsSelectedPanel.OnDoneClick", "wait 0.5",
+                     "call NewsletterNewCampaignCreatedPanel.OnSendMessageClick", "wait", "wait", "wait 0.5");
+            var screen = game.Show();
+            Assert.Contains("popups: NewsletterSmsPopup(Clone) > NewsletterMessagesSentPopup(Clone)", screen);
+            Assert.Contains("NewsletterMessagesSentPopup(Clone)/_messagesSentText: \"3 sms_newsletter_messages_str\"", screen);
+            var sent = Assert.Single(user.Newsletter.Campaigns);
+            Assert.Equal(3, sent.Status);
+            Assert.Equal(2, sent.Products.Count);
+            Assert.Equal(new[] { "ann@example.com", "bob@example.com", "di@example.com" }, sent.Recipients.Select(r => (string)r["email"]).OrderBy(e => e));
+
+            game.Run("wait 2", "call NewsletterMarketingMessageItem[1].OnItemClick", "wait", "wait 0.5",
+                     "call NewsletterCollectionItem[0].OnItemClick", "wait", "wait", "wait 0.5",
+                     "call NewsletterNewCampaignCreatedPanel.OnListOfContactsClick", "wait", "wait 0.5",
+                     "call NewsletterRecipientItem[0].OnItemClick", "call NewsletterAddRecipientsSelectedPanel.OnDoneClick", "wait 0.5",
+                     "call NewsletterNewCampaignCreatedPanel.OnSendMessageClick", "wait", "wait 0.5");
+            screen = game.Show();
+            Assert.Matches("toast warning: popup_cooldown_newsletter_1_part 35\\d\\d popup_cooldown_newsletter_2_part", screen);
+            Assert.DoesNotContain("NewsletterMessagesSentPopup", screen);
+            Assert.Equal(new[] { 3, 1 }, user.Newsletter.Campaigns.Select(c => c.Status));
         }
     }
 }

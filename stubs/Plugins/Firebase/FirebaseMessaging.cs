@@ -71,6 +71,7 @@ namespace Firebase.Messaging
         static EventHandler<MessageReceivedEventArgs> messageReceived;
         static float nextPoll, pollStarted;
         static bool polling;
+        static int pollGeneration;
 
         /// <summary>Messages that came before any listener wait for the first one, as the SDK keeps them.</summary>
         public static event EventHandler<MessageReceivedEventArgs> MessageReceived
@@ -106,10 +107,11 @@ namespace Firebase.Messaging
 
         static void Tick()
         {
-            // A poll whose reply was dropped (Engine.Reset empties the queue) is given up after a minute.
-            if (polling && Time.realtimeSinceStartup - pollStarted < 60) return;
+            // A poll whose reply was dropped is given up: at once after Engine.Reset, else after a minute.
+            if (polling && pollGeneration == Engine.Generation && Time.realtimeSinceStartup - pollStarted < 60) return;
             if (topics.Count == 0 || Time.realtimeSinceStartup < nextPoll) return;
             polling = true;
+            pollGeneration = Engine.Generation;
             pollStarted = Time.realtimeSinceStartup;
             var url = "https://fcm.googleapis.com/__poll?token=" + token + "&topics=" + Uri.EscapeDataString(string.Join(",", topics));
             WebLayer.Send("GET", url, null, null, reply =>
