@@ -27,6 +27,7 @@ public class ConnectToPanel : MonoBehaviour
         NewsletterSmsEvents.OnUpdatePhoneConnectStateAction += SetCurrentStatePhone;
         NewsletterSmsEvents.OnUpdateGmailConnectStateAction += SetCurrentStateGmail;
         NewsletterSmsEvents.OnUpdateYahooConnectStateAction += SetCurrentStateYahoo;
+        NewsletterSmsEvents.OnLoadContactsFromServerAction += OnContactsSavedOnServer;
     }
 
 
@@ -35,6 +36,15 @@ public class ConnectToPanel : MonoBehaviour
         NewsletterSmsEvents.OnUpdatePhoneConnectStateAction -= SetCurrentStatePhone;
         NewsletterSmsEvents.OnUpdateGmailConnectStateAction -= SetCurrentStateGmail;
         NewsletterSmsEvents.OnUpdateYahooConnectStateAction -= SetCurrentStateYahoo;
+        NewsletterSmsEvents.OnLoadContactsFromServerAction -= OnContactsSavedOnServer;
+    }
+
+    private void OnContactsSavedOnServer(bool showUpdatedPopup)
+    {
+        if (showUpdatedPopup)
+        {
+            ScreenController.Instance.ShowPopupOnMapOver("NewsletterSmsContactsUpdatedPopup");
+        }
     }
 
     private void Start()

@@ -28,13 +28,15 @@ public class ListOfItemsToConnectUnsubscribedPanel : ListOfItemsCommonBehaviour
         SetUpListView(_unsubscribed.Count);
     }
 
-    private void OnEnable()
+    protected override void OnEnable()
     {
+        base.OnEnable();
         RestEvents.Instance.RestoreContactResponseAction += OnContactRestored;
     }
 
-    private void OnDisable()
+    protected override void OnDisable()
     {
+        base.OnDisable();
         RestEvents.Instance.RestoreContactResponseAction -= OnContactRestored;
     }
 

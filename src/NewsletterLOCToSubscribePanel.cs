@@ -28,13 +28,15 @@ public class NewsletterLOCToSubscribePanel : ListOfItemsCommonBehaviour
         LoadAllContactsFromServer();
     }
 
-    void OnEnable()
+    protected override void OnEnable()
     {
+        base.OnEnable();
         RestEvents.Instance.DeleteContactResponseAction += OnContactUnsubscribed;
     }
 
-    void OnDisable()
+    protected override void OnDisable()
     {
+        base.OnDisable();
         RestEvents.Instance.DeleteContactResponseAction -= OnContactUnsubscribed;
     }
 

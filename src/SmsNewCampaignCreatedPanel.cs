@@ -47,7 +47,7 @@ public class SmsNewCampaignCreatedPanel : MonoBehaviour
     private void OnEnable()
     {
         RestEvents.Instance.CreateNewCampaignEmailSmsResponseAction += OnNewCampaignCreated;
-        NewsletterSmsEvents.OnSelectedContactToBeSendAction += SetSelectecContactsState;
+        NewsletterSmsEvents.OnSelectedContactsDoneAction += SetSelectecContactsState;
         RestEvents.Instance.UpdateCampaignEmailsSmsResponseAction += OnAddRecipientsSent;
         RestEvents.Instance.UpdateCampaignPutIntoQueueResponseAction += OnPutInQueueSent;
     }
@@ -55,7 +55,7 @@ public class SmsNewCampaignCreatedPanel : MonoBehaviour
     private void OnDisable()
     {
         RestEvents.Instance.CreateNewCampaignEmailSmsResponseAction -= OnNewCampaignCreated;
-        NewsletterSmsEvents.OnSelectedContactToBeSendAction -= SetSelectecContactsState;
+        NewsletterSmsEvents.OnSelectedContactsDoneAction -= SetSelectecContactsState;
         RestEvents.Instance.UpdateCampaignEmailsSmsResponseAction -= OnAddRecipientsSent;
         RestEvents.Instance.UpdateCampaignPutIntoQueueResponseAction -= OnPutInQueueSent;
     }
@@ -73,7 +73,7 @@ public class SmsNewCampaignCreatedPanel : MonoBehaviour
         _titleText.text = SmsCreateCampaignPopup.Instance.SmsCampaignItemData.GetValueStr("newsletter_add_collection_title_bundle_key");
         _messageText.text = SmsCreateCampaignPopup.Instance.SmsCampaignItemData.GetValueStr("newsletter_add_collection_description_bundle_key");
 
-        _maxNumberOfRecipients = UserData.Instance.NewsletterMaxNofRecipients;
+        _maxNumberOfRecipients = UserData.Instance.SmsMaxNofRecipients;
     }
 
     private void SendToServerCreateNewCampaign()
@@ -107,10 +107,11 @@ public class SmsNewCampaignCreatedPanel : MonoBehaviour
     }
 
     /// <summary>
-    /// Both counts come from the selection event. With zero selected, the empty-state panel shows
-    /// and sending is refused, yet the label still reads "0 / max".
+    /// The count comes from the done event and the maximum from the building level. With zero
+    /// selected, the empty-state panel shows and sending is refused, yet the label still reads
+    /// "0 / max".
     /// </summary>
-    private void SetSelectecContactsState(int numberOfSelectedContacts, int maxNumber)
+    private void SetSelectecContactsState(int numberOfSelectedContacts)
     {
         _numberOfSelectedContacts = numberOfSelectedContacts;
 
@@ -123,7 +124,7 @@ public class SmsNewCampaignCreatedPanel : MonoBehaviour
             DeactivateSendMessagesState();
         }
 
-        _numberOfSelectedContactsText.text = _numberOfSelectedContacts + " / " + maxNumber;
+        _numberOfSelectedContactsText.text = _numberOfSelectedContacts + " / " + _maxNumberOfRecipients;
     }
 
     private void ActivateSendMessagesState()

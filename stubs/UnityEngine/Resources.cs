@@ -1,6 +1,8 @@
 // Stand-in for UnityEngine.Resources: a prefab path gives a GameObject holding the component class
-// named by the path's last segment; other assets are blank placeholders, text assets come from
-// src/Resources when a file is there. Prefabs live under an inactive holder, outside the scene.
+// named by the path's last segment (a name that is no class: the components that
+// src/Resources/<name>.json lists under "_components"); other assets are blank placeholders,
+// text assets come from src/Resources when a file is there. Prefabs live under an inactive
+// holder, outside the scene.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -34,6 +36,7 @@ namespace UnityEngine
                 go.transform.SetParent(holder.transform, false);
                 var componentType = FindType(name);
                 if (componentType != null) go.AddComponent(componentType);
+                else foreach (var held in SceneWiring.PrefabComponents(name)) go.AddComponent(held);
                 return type == typeof(GameObject) ? go : (Object)go.GetComponent(type);
             }
             if (type == typeof(TextAsset))

@@ -175,7 +175,8 @@ namespace UnityEngine
         // {"name": "a/b"} the owner's child at that path; a component as an
         // object is the owner's child of that "name" holding it, with
         // the object's other fields; "_children" names child objects and the components they hold
-        // (a type name, or {"Type": {field values}});
+        // (a type name, or {"Type": {field values}}); "_type" gives the class of a component
+        // object whose field type is abstract;
         // "_active": false leaves the object inactive, as the scene saved it.
         static readonly JsonSerializerOptions options = new JsonSerializerOptions
         {
@@ -185,6 +186,16 @@ namespace UnityEngine
         [ThreadStatic] static GameObject populating;
 
         internal static string ResourcePath(string relative) => Path.Combine(AppContext.BaseDirectory, "Resources", relative);
+
+        /// <summary>A prefab named by no class: the component types its file lists under "_components".</summary>
+        internal static IEnumerable<Type> PrefabComponents(string prefabName)
+        {
+            var path = ResourcePath(prefabName + ".json");
+            if (!File.Exists(path)) return new Type[0];
+            using var doc = JsonDocument.Parse(File.ReadAllText(path));
+            return doc.RootElement.TryGetProperty("_components", out var held)
+                ? held.EnumerateArray().Select(t => Resources.FindType(t.GetString())).Where(t => t != null).ToList() : new List<Type>();
+        }
 
         static void Populate(object target, string typeName)
         {
@@ -242,7 +253,7 @@ namespace UnityEngine
 
         sealed class ComponentConverter : System.Text.Json.Serialization.JsonConverterFactory
         {
-            public override bool CanConvert(Type t) => typeof(Component).IsAssignableFrom(t) && !t.IsAbstract;
+            public override bool CanConvert(Type t) => typeof(Component).IsAssignableFrom(t);
             public override System.Text.Json.Serialization.JsonConverter CreateConverter(Type t, JsonSerializerOptions o) =>
                 (System.Text.Json.Serialization.JsonConverter)Activator.CreateInstance(typeof(Of<>).MakeGenericType(t));
 
@@ -254,7 +265,9 @@ namespace UnityEngine
                     if (reader.TokenType == JsonTokenType.String) return Resources.Load<T>(reader.GetString());
                     using var doc = JsonDocument.ParseValue(ref reader);
                     var name = doc.RootElement.TryGetProperty("name", out var n) ? n.GetString() : typeof(T).Name;
-                    var component = (T)ChildNamed(populating, name).GetComponent(typeof(T));
+                    // "_type" names the component's class where the field's type is abstract (a Graphic).
+                    var held = doc.RootElement.TryGetProperty("_type", out var k) ? Resources.FindType(k.GetString()) : typeof(T);
+                    var component = (T)ChildNamed(populating, name).GetComponent(held);
                     Apply(component, doc.RootElement);
                     return component;
                 }

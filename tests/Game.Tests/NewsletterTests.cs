@@ -154,5 +154,131 @@ namespace Game.Tests
             Assert.DoesNotContain("NewsletterMessagesSentPopup", screen);
             Assert.Equal(new[] { 3, 1 }, user.Newsletter.Campaigns.Select(c => c.Status));
         }
+
+        [Fact]
+        public void AddressBooksAreImportedFromThePhoneGmailAndYahooAndSavedOnTheServer()
+        {
+            using var game = new Game();
+            var user = InTheNewsletterBuilding(game);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, "contacts.json"),
+                "[{\"name\": \"Ann Lee\", \"phones\": [\"+15550100\"], \"emails\": [\"ann@example.com\"]}, {\"name\": \"Pat Kim\", \"phones\": [\"+15550101\"]}]");
+            game.Run("call ConnectToPanel.OnPhoneClick", "wait 0.5");
+            Assert.Contains("NewsletterConnectToPhonePopup(Clone)/_updateContactsButton: Button (disabled)", game.Show());
+            game.Run("call ConnectToPhoneController.OnConnectClick", "wait", "wait 0.5");
+            Assert.Contains("NewsletterConnectToPhonePopup(Clone)/_updateContactsButton: Button\n", game.Show());
+
+            game.Run("call NewsletterConnectToPopup.OnClosePopup", "wait 0.5", "call ConnectToPanel.OnGmailClick", "wait 0.5",
+                     "call ConnectToGmailController.OnConnectClick", "wait", "wait", "wait 0.5",
+                     "call NewsletterConnectToPopup.OnClosePopup", "wait 0.5", "call ConnectToPanel.OnYahooClick", "wait 0.5",
+                     "call ConnectToYahooController.OnConnectClick", "wait", "wait", "wait 0.5");
+            Assert.Equal(new[] { "100 Ann Lee ann@example.com +15550100", "100 Pat Kim  +15550101", "2 Grace Hall grace@example.com +15550101",
+                                 "2 Gary Stone gary@example.com ", "12 Yara  Lopez yara@example.com +15550201" },
+                         user.Newsletter.Contacts.Select(c => c.NetworkId + " " + c.FullName + " " + c.Email + " " + c.Phone));
+
+            game.Run("call ConnectToYahooController.OnUpdateContactsClick", "wait", "wait", "wait 0.5");
+            Assert.Contains("popups: NewsletterSmsPopup(Clone) > NewsletterConnectToYahooPopup(Clone) > NewsletterSmsContactsUpdatedPopup(Clone)", game.Show());
+            Assert.Equal(5, user.Newsletter.Contacts.Count);
+        }
+
+        [Fact]
+        public void AContactFoundBySearchIsUnsubscribedAndRestoredFromTheContactLists()
+        {
+            using var game = new Game();
+            var user = InTheNewsletterBuilding(game);
+            WithContacts(user);
+            game.Run("call ConnectToPanel.OnListOfContactsClick", "wait", "wait 0.5",
+                     "set NewsletterLOCSearchPanel._inputField bob", "call NewsletterLOCSearchPanel.OnSearchClick", "wait", "wait 0.5");
+            var screen = game.Show();
+            Assert.Contains("ListOfContactsItem(Clone)/_name: \"Bob Ray\"", screen);
+            Assert.DoesNotContain("ListOfContactsItem(Clone)/_name: \"Ann Lee\"", screen);
+
+            game.Run("call ListOfContactsItem[0].OnSubscribeChange", "wait", "wait 0.5");
+            Assert.DoesNotContain("ListOfContactsItem(Clone)", game.Show());
+            Assert.True(user.Newsletter.Contacts.Single(c => c.FullName == "Bob Ray").Deleted);
+
+            game.Run("call NewsletterLOCToSubscribePanel.OnUnsubscribedClick", "wait", "wait 0.5");
+            Assert.Contains("ListOfContactsUnsubscribedItem(Clone)/_name: \"Bob Ray\"", game.Show());
+            game.Run("call ListOfContactsUnsubscribedItem[0].OnSubscribeChange", "wait", "wait 0.5");
+            Assert.DoesNotContain("ListOfContactsUnsubscribedItem(Clone)", game.Show());
+            Assert.DoesNotContain(user.Newsletter.Contacts, c => c.Deleted);
+
+            game.Run("call NewsletterLOCUnsubscribedPopup.OnBackClick", "wait", "wait 0.5");
+            Assert.Equal(4, System.Text.RegularExpressions.Regex.Matches(game.Show(), "ListOfContactsItem\\(Clone\\)/_name").Count);
+        }
+
+        [Fact]
+        public void TheArchiveListsTheSentCampaignsAndResendsOneIntoTheQueue()
+        {
+            using var game = new Game();
+            var user = InTheNewsletterBuilding(game);
+            user.Newsletter.Campaigns.Add(new GameServer.Campaign
+            {
+                Type = "email", Utm = "email_90", TemplateId = 1, CategoryId = "12", Name = "Audio campaign", Status = 10, SentDate = 1797000000,
+                Recipients = { new System.Text.Json.Nodes.JsonObject { ["name"] = "Ann Lee", ["email"] = "ann@example.com" },
+                               new System.Text.Json.Nodes.JsonObject { ["name"] = "Di Fox", ["email"] = "di@example.com" } }
+            });
+            user.Newsletter.Campaigns.Add(new GameServer.Campaign { Type = "email", Utm = "email_91", TemplateId = 2, CategoryId = "11", Name = "Phones campaign" });
+            game.Run("call NewsletterSmsPopup.OnTabAchiveClick", "wait", "wait", "wait 1");
+            var screen = game.Show();
+            Assert.DoesNotContain("loader: shown", screen);
+            Assert.Contains("emailArchiveBodyPanel/_content/NewsletterArchiveItem(Clone)/_title: \"1. New collection\"", screen);
+            Assert.Contains("NewsletterArchiveItem(Clone)/_categoryName: \"Audio\"", screen);
+            Assert.Contains("NewsletterArchiveItem(Clone)/_sentTo: \"2 title_newsletter_archive_people\"", screen);
+            Assert.DoesNotContain("Weekly picks", screen);
+
+            game.Run("call NewsletterArchiveItem[0].OnResendMessageClick", "wait 0.5");
+            Assert.Contains("popups: NewsletterSmsPopup(Clone) > NewsletterArchiveResendPopup(Clone)", game.Show());
+            game.Run("call NewsletterArchiveResendPopup.OnResendClick", "wait", "wait 0.5");
+            Assert.DoesNotContain("NewsletterArchiveResendPopup", game.Show());
+            Assert.Equal(3, user.Newsletter.Campaigns[0].Status);
+            Assert.True(user.Newsletter.Campaigns[0].SentDate > 1797000000);
+        }
+
+        /// <summary>A confirmed player with contacts, in the SMS building (the map's third building), on the "Sale" template's campaign.</summary>
+        static GameServer.User WithAnSmsCampaign(Game game)
+        {
+            game.RegisteredPlayerOnMap();
+            var user = Player(game);
+            user.Map.Buildings[103] = new GameServer.MapBuilding { Level = 1, CellId = "point_2" };
+            user.Newsletter.EmailConfirmed = true;
+            WithContacts(user);
+            game.Run("call MapScreen.GetMapUserData", "wait", "call CityBuilding[2].OnBuildingClick", "wait", "wait 0.5",
+                     "call SmsMarketingMessageItem[0].OnItemClick", "wait", "wait 0.5",
+                     "call SmsNewCampaignCreatedPanel.OnListOfContactsClick", "wait", "wait 0.5");
+            return user;
+        }
+
+        [Fact]
+        public void AnSmsCampaignGoesToTheChosenPhoneNumbers()
+        {
+            using var game = new Game();
+            var user = WithAnSmsCampaign(game);
+            var screen = game.Show();
+            Assert.Contains("SmsCreateCampaignPopup(Clone)/smsNewCampaignCreatedPanel/_titleText: \"1. Sale\"", screen);
+            Assert.Contains("SmsCreateCampaignPopup(Clone)/smsNewCampaignCreatedPanel/_messageText: \"Tell your customers about a sale\"", screen);
+            Assert.DoesNotContain("NewsletterRecipientItem(Clone)/_name: \"Bob Ray\"", screen);
+
+            game.Run("call NewsletterRecipientItem[0].OnItemClick", "call NewsletterRecipientItem[2].OnItemClick",
+                     "call NewsletterAddRecipientsSelectedPanel.OnDoneClick", "wait 0.5");
+            Assert.Contains("smsNewCampaignCreatedPanel/_numberOfSelectedContactsText: \"2 / 3\"", game.Show());
+            game.Run("call SmsNewCampaignCreatedPanel.OnSendMessageClick", "wait", "wait", "wait 0.5");
+            Assert.Contains("NewsletterMessagesSentPopup(Clone)/_messagesSentText: \"2 sms_newsletter_sms_messages_str\"", game.Show());
+            var sent = Assert.Single(user.Newsletter.Campaigns);
+            Assert.Equal(("sms", 11, 3), (sent.Type, sent.TemplateId, sent.Status));
+            Assert.Equal(new[] { "+15550001", "+15550003" }, sent.Recipients.Select(r => (string)r["phone_number"]).OrderBy(p => p));
+        }
+
+        [Fact]
+        public void ClosingTheRecipientsLeavesTheSmsCampaignWithNoneToSendTo()
+        {
+            using var game = new Game();
+            var user = WithAnSmsCampaign(game);
+            game.Run("call NewsletterRecipientItem[0].OnItemClick", "call NewsletterAddRecipientsSelectedPanel.OnCloseClick", "wait 0.5",
+                     "call SmsNewCampaignCreatedPanel.OnSendMessageClick", "wait", "wait 0.5");
+            var screen = game.Show();
+            Assert.Contains("toast warning: sms_newsletter_camaign_choose_contact_hint", screen);
+            Assert.DoesNotContain("NewsletterMessagesSentPopup", screen);
+            Assert.Equal(1, Assert.Single(user.Newsletter.Campaigns).Status);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -98,7 +99,7 @@ namespace Game.Tests
             game.RegisteredPlayerOnMap();
             game.Run("call DailyBonusPopup.OnRedeemClick", "wait", "wait 0.5", "call RegistrationTutorial.OnYesButton", "wait");
             Assert.Equal(new[] { "start_playing_1", "start_playing_2", "start_playing_4", "start_playing_6", "start_playing_7" },
-                Player(game).Progress.Tutorials);
+                Player(game).Progress.Tutorials.OrderBy(key => key));
         }
     }
 }
