@@ -112,7 +112,8 @@ namespace GameServer
                         {
                             building["social_network_id"] = pair.Key;
                             building["building_level"] = pair.Value.Level.ToString();
-                            building["social_network_info"] = new JsonObject { ["nof_friends"] = "0", ["nof_followers"] = "0", ["unique_visitors"] = "0" };
+                            string followers = Server.CurrentUser(context).Social.Followers.TryGetValue(pair.Key, out int count) ? count.ToString() : "0";
+                            building["social_network_info"] = new JsonObject { ["nof_friends"] = followers, ["nof_followers"] = followers, ["unique_visitors"] = followers };
                             items["marketing_tools"][id] = building;
                         }
                     }

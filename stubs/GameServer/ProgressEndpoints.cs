@@ -373,7 +373,8 @@ namespace GameServer
                 ["rank"] = 1 + state.Users.Count(u => u.XpBalance > user.XpBalance),
                 ["store_position"] = shop == null ? 0 : 1 + withShops.Count(u => u.XpBalance > user.XpBalance),
                 ["store_position_by_category"] = shop == null ? 0 : 1 + sameCategory.Count(u => u.XpBalance > user.XpBalance),
-                ["nof_clients"] = 0,
+                // A client is an order the web store reported.
+                ["nof_clients"] = shop == null ? 0 : shop.Sales.Select(sale => sale.OrderId).Distinct().Count(),
                 ["last_achievement"] = lastAchievement
             };
         }

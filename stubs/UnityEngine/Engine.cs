@@ -20,8 +20,6 @@ namespace UnityEngine
         /// <summary>Raised once a frame after Updates and coroutines (tweens hang on it).</summary>
         public static event Action OnFrame;
 
-        /// <summary>Requests sent and not yet handed back to the main thread.</summary>
-        public static int PendingWork => pendingWork;
 
         internal static float Now => (float)clock.Elapsed.TotalSeconds;
 
