@@ -32,6 +32,18 @@ namespace GameServer
         {
             // The order ids already credited, for this run.
             var orders = new HashSet<string>();
+            // The store's own record of the purchases it was paid for (the billing stand-in reports
+            // each one, as the store's server knows them): order id -> the purchase's JSON.
+            var paid = new Dictionary<string, string>();
+            app.MapPost("/androidpublisher.googleapis.com/__purchases", async (HttpContext context) =>
+            {
+                string purchase = await new System.IO.StreamReader(context.Request.Body).ReadToEndAsync();
+                lock (state.Gate)
+                {
+                    paid[(string)JsonNode.Parse(purchase)["orderId"]] = purchase;
+                }
+                return Results.Ok();
+            });
 
             // ?is_for_free=1 asks for a zone that is free after the first sale, for a shop granted one.
             app.MapGet("/api/v1/shops/mine/domains/{name}", (HttpContext context, string name, int? is_for_free) =>
@@ -125,7 +137,8 @@ namespace GameServer
             app.MapGet("/api/v1/store/products", () => Reply.Ok(new JsonObject { ["products"] = state.CopyOf("sm_products") }));
 
             // Body: SMBuyProductRequest. Google Play's (platform 2): purchase_data, the purchase's
-            // JSON (orderId, productId, purchaseState), with its data_signature.
+            // JSON (orderId, productId, purchaseState), with its data_signature. Only a purchase the
+            // store recorded as paid, with that same JSON, is credited.
             app.MapPost("/api/v1/store/purchases", async (HttpContext context) =>
             {
                 var body = await Reply.ReadBody(context.Request);
@@ -153,7 +166,8 @@ namespace GameServer
                     {
                         code = TransactionExists;
                     }
-                    else if (product == null || Reply.Text(purchase, "purchaseState") != "0")
+                    else if (product == null || Reply.Text(purchase, "purchaseState") != "0"
+                        || !paid.TryGetValue(orderId, out string recorded) || recorded != Reply.Text(body, "purchase_data"))
                     {
                         code = TransactionNotValid;
                     }

@@ -1,9 +1,15 @@
 // Billing stand-in for UnityEngine.Purchasing (Unity IAP): the store initializes, but every
 // purchase answers unpaid (PaymentDeclined). Only a test's own call may change that:
-// UnityPurchasing.ApproveNextPurchase(receipt) makes the next purchase go through with that receipt.
+// UnityPurchasing.ApproveNextPurchase() lets the next purchase through. The store then records it
+// with the store's server (androidpublisher.googleapis.com, which the game's server asks to verify
+// a purchase) and hands the game the Google Play receipt for it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.Json;
+using UnityEngine.Networking;
 
 namespace UnityEngine.Purchasing
 {
@@ -75,10 +81,10 @@ namespace UnityEngine.Purchasing
 
     public static class UnityPurchasing
     {
-        static readonly Queue<string> approved = new Queue<string>();
+        static int approved;
 
-        /// <summary>For tests only: the next purchase succeeds and carries this receipt.</summary>
-        public static void ApproveNextPurchase(string receipt) => approved.Enqueue(receipt);
+        /// <summary>For tests only: the next purchase is paid.</summary>
+        public static void ApproveNextPurchase() => approved++;
 
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
@@ -99,10 +105,27 @@ namespace UnityEngine.Purchasing
             {
                 Engine.Post(() =>
                 {
-                    if (approved.Count == 0) { listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined); return; }
-                    product.receipt = approved.Dequeue();
-                    product.transactionID = Guid.NewGuid().ToString("N");
-                    listener.ProcessPurchase(new PurchaseEventArgs(product));
+                    if (approved == 0) { listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined); return; }
+                    approved--;
+                    var orderId = "GPA." + Guid.NewGuid().ToString("N");
+                    var purchase = JsonSerializer.Serialize(new
+                    {
+                        orderId, packageName = Application.identifier, productId = product.definition.id,
+                        purchaseTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), purchaseState = 0, purchaseToken = Guid.NewGuid().ToString("N")
+                    });
+                    var headers = new Dictionary<string, string> { ["Content-Type"] = "application/json" };
+                    WebLayer.Send("POST", "https://androidpublisher.googleapis.com/__purchases", Encoding.UTF8.GetBytes(purchase), headers, reply =>
+                    {
+                        if (reply.error != null) { listener.OnPurchaseFailed(product, PurchaseFailureReason.PurchasingUnavailable); return; }
+                        product.transactionID = orderId;
+                        var signature = Convert.ToBase64String(SHA256.HashData(Encoding.UTF8.GetBytes(purchase)));
+                        product.receipt = JsonSerializer.Serialize(new
+                        {
+                            Store = "GooglePlay", TransactionID = orderId,
+                            Payload = JsonSerializer.Serialize(new { json = purchase, signature })
+                        });
+                        listener.ProcessPurchase(new PurchaseEventArgs(product));
+                    });
                 });
             }
             public void ConfirmPendingPurchase(Product product) { }

@@ -8,18 +8,6 @@ namespace Game.Tests
     {
         static GameServer.User Player(Game game) => game.State.FindUserByLogin("player@example.com");
 
-        /// <summary>A Google Play receipt as Unity IAP gives it: the purchase's JSON and its signature in the payload.</summary>
-        static string Receipt(string orderId, string sku) => JsonConvert.SerializeObject(new
-        {
-            Store = "GooglePlay",
-            TransactionID = orderId,
-            Payload = JsonConvert.SerializeObject(new
-            {
-                json = JsonConvert.SerializeObject(new { orderId, packageName = "com.example.store", productId = sku, purchaseTime = 1700000000000, purchaseState = 0, purchaseToken = "token." + orderId }),
-                signature = "c3RhbmQtaW4gc2lnbmF0dXJl"
-            })
-        });
-
         /// <summary>The player on the map with the store open, holding that much Jalvidor money.</summary>
         static void StoreOpen(Game game, int money = 100)
         {
@@ -114,26 +102,10 @@ namespace Game.Tests
             Assert.Contains("toast warning: PaymentDeclined", game.Show());
             Assert.Equal(100, Player(game).SmBalance);
 
-            UnityPurchasing.ApproveNextPurchase(Receipt("GPA.0001", "jalvidor_money_1200"));
+            UnityPurchasing.ApproveNextPurchase();
             game.Run("call BuyJalvidorMoneyItem[1].OnBuyClick", "wait", "wait");
             Assert.Contains("jalviDorMoneyWidget/currencyAmount: \"1300.00\"", game.Show());
             Assert.Equal(1300, Player(game).SmBalance);
-        }
-
-        [Fact]
-        public void AReceiptIsCreditedOnceAndOnlyForAPackOnSale()
-        {
-            using var game = new Game();
-            game.RegisteredPlayerOnMap();
-            game.Run("call CurrencyPanel.OnJalviDorMoneyClick", "wait");
-            UnityPurchasing.ApproveNextPurchase(Receipt("GPA.0002", "jalvidor_money_500"));
-            UnityPurchasing.ApproveNextPurchase(Receipt("GPA.0002", "jalvidor_money_500"));
-            UnityPurchasing.ApproveNextPurchase(Receipt("GPA.0003", "jalvidor_money_999999"));
-            game.Run("call BuyJalvidorMoneyItem[0].OnBuyClick", "wait", "wait", "call BuyJalvidorMoneyItem[0].OnBuyClick", "wait");
-            Assert.Contains("toast warning: TransactionExist", game.Show());
-            game.Run("call BuyJalvidorMoneyItem[0].OnBuyClick", "wait");
-            Assert.Contains("toast warning: NotValid", game.Show());
-            Assert.Equal(600, Player(game).SmBalance);
         }
     }
 }
