@@ -6,15 +6,12 @@ namespace UnityEngine
 {
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject => Activator.CreateInstance<T>();
     }
 
     public class Texture : Object
     {
         public virtual int width { get; set; } = 2;
         public virtual int height { get; set; } = 2;
-        public FilterMode filterMode { get; set; }
-        public TextureWrapMode wrapMode { get; set; }
     }
     public enum FilterMode { Point, Bilinear, Trilinear }
     public enum TextureWrapMode { Repeat, Clamp }
@@ -26,14 +23,7 @@ namespace UnityEngine
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
         public bool LoadImage(byte[] bytes) { data = bytes; ReadPngSize(bytes); return bytes != null && bytes.Length > 0; }
-        public void Apply() { }
         public byte[] EncodeToPNG() => data ?? Blank.Png;
-        public byte[] EncodeToJPG() => data ?? Blank.Png;
-        public void SetPixel(int x, int y, Color c) { }
-        public void SetPixels(Color[] colors) { }
-        public Color GetPixel(int x, int y) => Color.white;
-        public void ReadPixels(Rect source, int x, int y) { }
-        public static Texture2D whiteTexture => new Texture2D(2, 2);
         void ReadPngSize(byte[] b)
         {
             if (b != null && b.Length > 24 && b[1] == 'P' && b[2] == 'N' && b[3] == 'G')
@@ -49,20 +39,14 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; } = new Texture2D(2, 2);
-        public Rect rect => new Rect(0, 0, texture.width, texture.height);
-        public Vector4 border => default;
         public Vector2 pivot { get; private set; }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, pivot = pivot, name = texture?.name };
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) => Create(texture, rect, pivot);
     }
 
     public class Font : Object
     {
         public Font() { }
         public Font(string name) { this.name = name; }
-        public int fontSize => 14;
-        public string[] fontNames { get; set; } = new string[0];
-        public bool dynamic => true;
     }
     public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
@@ -72,14 +56,8 @@ namespace UnityEngine
         public Material(Material source) { shader = source?.shader; color = source?.color ?? Color.white; }
         public Shader shader { get; set; }
         public Color color { get; set; } = Color.white;
-        public Texture mainTexture { get; set; }
-        public void SetColor(string name, Color value) { if (name == "_Color") color = value; }
-        public Color GetColor(string name) => color;
-        public void SetFloat(string name, float value) { }
-        public float GetFloat(string name) => 0;
-        public void SetTexture(string name, Texture value) => mainTexture = value;
     }
-    public class Shader : Object { public static Shader Find(string name) => new Shader { name = name }; }
+    public class Shader : Object { }
 
     public class AudioClip : Object { public float length => 1; }
     public class TextAsset : Object
@@ -87,7 +65,6 @@ namespace UnityEngine
         public TextAsset() { }
         public TextAsset(string text) { this.text = text; }
         public string text { get; internal set; } = "";
-        public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(text);
     }
     public class Mesh : Object { }
     public class GUISkin : ScriptableObject { }

@@ -12,14 +12,9 @@ namespace UnityEngine
     {
         static float last;
         public static float time { get; private set; }
-        public static float unscaledTime => time;
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime => deltaTime;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float timeScale { get; set; } = 1;
         public static int frameCount { get; private set; }
         public static float realtimeSinceStartup => Engine.Now;
-        public static float timeSinceLevelLoad => time;
         internal static void Advance(float now)
         {
             deltaTime = frameCount == 0 ? 0 : now - last;
@@ -36,23 +31,14 @@ namespace UnityEngine
             if (logEnabled) Console.Error.WriteLine(level + message);
         }
         public static void Log(object message) => Write("", message);
-        public static void Log(object message, Object context) => Write("", message);
-        public static void LogFormat(string format, params object[] args) => Write("", string.Format(format, args));
         public static void LogWarning(object message) => Write("warning: ", message);
-        public static void LogWarning(object message, Object context) => Write("warning: ", message);
         public static void LogError(object message) => Write("error: ", message);
-        public static void LogError(object message, Object context) => Write("error: ", message);
-        public static void LogErrorFormat(string format, params object[] args) => Write("error: ", string.Format(format, args));
         public static void LogException(Exception e)
         {
             while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
             Exceptions.Add(e);
             Write("exception: ", e);
         }
-        public static void LogException(Exception e, Object context) => LogException(e);
-        public static void Assert(bool condition, object message = null) { if (!condition) LogError("Assertion failed " + message); }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c = default, float d = 0) { }
-        public static bool isDebugBuild => true;
         /// <summary>Exceptions the game's scripts threw (the tests check that none did).</summary>
         public static readonly List<Exception> Exceptions = new List<Exception>();
     }
@@ -66,29 +52,18 @@ namespace UnityEngine
         static string dataFolder;
         public static RuntimePlatform platform => RuntimePlatform.Android;
         public static SystemLanguage systemLanguage => SystemLanguage.English;
-        public static bool isEditor => false;
-        public static bool isPlaying => true;
-        public static bool isMobilePlatform => true;
-        public static string version => "1.0";
         public static string identifier => "com.game.store";
-        public static string productName => "Game";
-        public static int targetFrameRate { get; set; }
-        public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
         /// <summary>Settable by the Player and the tests; PlayerPrefs live here.</summary>
         public static string persistentDataPath
         {
             get => dataFolder ??= Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "game-store");
             set { dataFolder = value; PlayerPrefs.Reload(); }
         }
-        public static string temporaryCachePath => Path.Combine(persistentDataPath, "cache");
-        public static string dataPath => AppContext.BaseDirectory;
-        public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
         /// <summary>Opened addresses, most recent last (the device's browser is not here).</summary>
         public static readonly List<string> OpenedUrls = new List<string>();
         public static void OpenURL(string url) { OpenedUrls.Add(url); Console.Out.WriteLine("[browser] " + url); }
         public static bool QuitRequested { get; private set; }
         public static void Quit() { QuitRequested = true; }
-        public static event Action<bool> focusChanged;
     }
 
     public static class Screen
@@ -96,37 +71,14 @@ namespace UnityEngine
         public static int width => 1080;
         public static int height => 1920;
         public static float dpi => 420;
-        public static bool fullScreen { get; set; } = true;
-        public static int sleepTimeout { get; set; }
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
-        public static Rect safeArea => new Rect(0, 0, width, height);
     }
     public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = LandscapeLeft }
-    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
     public enum KeyCode { None, Escape = 27, Space = 32, Return = 13, Mouse0 = 323 }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public struct Touch
-    {
-        public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public TouchPhase phase { get; set; }
-        public int fingerId { get; set; }
-    }
     public static class Input
     {
         public static bool multiTouchEnabled { get; set; } = true;
-        public static int touchCount => 0;
-        public static Touch GetTouch(int index) => default;
-        public static Touch[] touches => new Touch[0];
-        public static Vector3 mousePosition => Vector3.zero;
         public static bool GetKeyDown(KeyCode key) => false;
-        public static bool GetKey(KeyCode key) => false;
-        public static bool GetKeyUp(KeyCode key) => false;
-        public static bool GetMouseButtonDown(int button) => false;
-        public static bool GetMouseButton(int button) => false;
-        public static bool GetMouseButtonUp(int button) => false;
-        public static float GetAxis(string axis) => 0;
     }
 
     public static class PlayerPrefs
@@ -154,15 +106,10 @@ namespace UnityEngine
         }
         public static void SetString(string key, string value) => Put(key, value ?? "");
         public static void SetInt(string key, int value) => Put(key, value);
-        public static void SetFloat(string key, float value) => Put(key, value);
         public static string GetString(string key, string defaultValue = "") =>
             Values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue;
         public static int GetInt(string key, int defaultValue = 0) =>
             Values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number && v.TryGetInt32(out var i) ? i : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0) =>
-            Values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? v.GetSingle() : defaultValue;
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
         public static void DeleteAll() { Values.Clear(); Save(); }
         public static void Save()
         {

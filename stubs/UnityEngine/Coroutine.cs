@@ -14,7 +14,6 @@ namespace UnityEngine
         object waitingOn;
         readonly MonoBehaviour owner;
         internal IEnumerator Routine { get; }
-        internal string MethodName => Routine.GetType().Name.Split('>')[0].TrimStart('<');
         internal bool IsDone { get; private set; }
 
         internal Coroutine(IEnumerator routine, MonoBehaviour owner)
@@ -100,9 +99,6 @@ namespace UnityEngine
     {
         bool done;
         public bool isDone => done;
-        public float progress => done ? 1 : 0;
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         public event Action<AsyncOperation> completed;
         internal void Complete() { done = true; completed?.Invoke(this); }
     }

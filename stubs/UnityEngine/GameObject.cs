@@ -31,8 +31,6 @@ namespace UnityEngine
         public int layer { get; set; }
         public bool activeSelf => activeSelfValue;
         public bool activeInHierarchy => !destroyed && activeSelfValue && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public bool CompareTag(string t) => tag == t;
-        public SceneManagement.Scene scene => default;
 
         public void SetActive(bool value)
         {
@@ -87,8 +85,6 @@ namespace UnityEngine
                 found = AddComponent(type);
             return found;
         }
-        public Component GetComponent(string type) => components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
-        public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
         public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
@@ -113,29 +109,6 @@ namespace UnityEngine
         {
             foreach (var c in components.OfType<MonoBehaviour>().ToList()) c.Send(methodName, false, value);
         }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (var g in Descendants().ToList()) g.SendMessage(methodName, value, options);
-        }
-
-        public static GameObject Find(string name)
-        {
-            if (name.Contains("/"))
-            {
-                var parts = name.Trim('/').Split('/');
-                foreach (var root in all.Where(g => !g.destroyed && g.transform.parent == null && g.name == parts[0] && g.activeInHierarchy))
-                {
-                    var t = root.transform.Find(string.Join("/", parts.Skip(1)));
-                    if (parts.Length == 1) return root;
-                    if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-                }
-                return null;
-            }
-            return all.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.name == name);
-        }
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject FindGameObjectWithTag(string tag) => all.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.tag == tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => all.Where(g => !g.destroyed && g.activeInHierarchy && g.tag == tag).ToArray();
 
         internal override void DestroyNow()
         {

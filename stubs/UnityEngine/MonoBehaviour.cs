@@ -14,7 +14,6 @@ namespace UnityEngine
         readonly List<Coroutine> coroutines = new List<Coroutine>();
         readonly List<(string method, float at, float repeat)> invokes = new List<(string, float, float)>();
 
-        public bool useGUILayout { get; set; }
         public static void print(object message) => Debug.Log(message);
 
         static MethodInfo FindMethod(Type type, string name, int argCount)
@@ -84,9 +83,6 @@ namespace UnityEngine
             var m = FindMethod(GetType(), methodName, value == null ? 0 : 1);
             return StartCoroutine((IEnumerator)m.Invoke(this, value == null ? null : new[] { value }));
         }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) { routine.Stop(); coroutines.Remove(routine); } }
-        public void StopCoroutine(IEnumerator routine) { foreach (var c in coroutines.Where(c => c.Routine == routine).ToList()) StopCoroutine(c); }
-        public void StopCoroutine(string methodName) { foreach (var c in coroutines.Where(c => c.MethodName == methodName).ToList()) StopCoroutine(c); }
         public void StopAllCoroutines() { foreach (var c in coroutines.ToList()) c.Stop(); coroutines.Clear(); }
 
         internal void StepCoroutines()
@@ -101,11 +97,8 @@ namespace UnityEngine
 
         // Invoke
         public void Invoke(string methodName, float time) => invokes.Add((methodName, Time.time + time, -1));
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => invokes.Add((methodName, Time.time + time, repeatRate));
         public void CancelInvoke() => invokes.Clear();
         public void CancelInvoke(string methodName) => invokes.RemoveAll(i => i.method == methodName);
-        public bool IsInvoking(string methodName) => invokes.Any(i => i.method == methodName);
-        public bool IsInvoking() => invokes.Count > 0;
 
         internal void RunInvokes()
         {

@@ -22,7 +22,6 @@ namespace UnityEngine.Purchasing
     {
         public ProductDefinition(string id, ProductType type) { this.id = id; this.type = type; }
         public string id { get; }
-        public string storeSpecificId => id;
         public ProductType type { get; }
     }
 
@@ -33,14 +32,12 @@ namespace UnityEngine.Purchasing
         public bool availableToPurchase => true;
         public string receipt { get; internal set; }
         public string transactionID { get; internal set; }
-        public bool hasReceipt => receipt != null;
     }
 
     public class ProductCollection
     {
         internal readonly List<Product> items = new List<Product>();
         public Product WithID(string id) => items.FirstOrDefault(p => p.definition.id == id);
-        public Product[] all => items.ToArray();
     }
 
     public class PurchaseEventArgs

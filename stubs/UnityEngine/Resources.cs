@@ -57,9 +57,6 @@ namespace UnityEngine
                 .SelectMany(a => { try { return a.GetTypes(); } catch { return new Type[0]; } })
                 .FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract);
 
-        public static T[] LoadAll<T>(string path) where T : Object => new T[0];
-        public static Object[] LoadAll(string path) => new Object[0];
-        public static void UnloadAsset(Object asset) { }
         public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
         internal static void Clear() { loaded.Clear(); holder = null; }
         internal static bool InPrefab(GameObject go) => holder && go.transform.root == holder.transform;
@@ -70,27 +67,13 @@ namespace UnityEngine.SceneManagement
 {
     public struct Scene
     {
-        public string name => SceneManager.activeSceneName;
-        public int buildIndex => 0;
-        public bool isLoaded => true;
     }
     public enum LoadSceneMode { Single, Additive }
 
     /// <summary>The game has one scene; loading it again is left to the Player (it is not rebuilt here).</summary>
     public static class SceneManager
     {
-        internal static string activeSceneName = "Main";
-        public static Scene GetActiveScene() => default;
-        public static event Action<Scene, LoadSceneMode> sceneLoaded;
         /// <summary>Set by the Player: what loading a scene does (it builds the first scene again).</summary>
         public static Action<string> LoadSceneHandler;
-        public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) { activeSceneName = sceneName; LoadSceneHandler?.Invoke(sceneName); }
-        public static void LoadScene(int index) => LoadScene(activeSceneName);
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
-        {
-            var op = new AsyncOperation();
-            Engine.Post(() => { LoadScene(sceneName, mode); op.Complete(); });
-            return op;
-        }
     }
 }

@@ -15,14 +15,10 @@ namespace UnityEngine
         public Vector3 localPosition { get; set; }
         public Vector3 position { get => localPosition; set => localPosition = value; }
         public Vector3 localScale { get; set; } = Vector3.one;
-        public Vector3 lossyScale => localScale;
         public Quaternion localRotation { get; set; } = Quaternion.identity;
         public Quaternion rotation { get => localRotation; set => localRotation = value; }
         public Vector3 localEulerAngles { get; set; }
         public Vector3 eulerAngles { get => localEulerAngles; set => localEulerAngles = value; }
-        public Vector3 forward => new Vector3(0, 0, 1);
-        public Vector3 up => new Vector3(0, 1, 0);
-        public Vector3 right => new Vector3(1, 0, 0);
 
         public Transform parent { get => parentValue; set => SetParent(value); }
         public Transform root { get { var t = this; while (t.parentValue != null) t = t.parentValue; return t; } }
@@ -63,18 +59,8 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string name) => Find(name);
-        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentValue) if (t == p) return true; return false; }
-        public void DetachChildren() { foreach (var c in children.ToList()) c.SetParent(null); }
 
-        public void Translate(Vector3 v) => localPosition += v;
-        public void Translate(float x, float y, float z) => localPosition += new Vector3(x, y, z);
         public void Rotate(Vector3 euler) => localEulerAngles += euler;
-        public void Rotate(float x, float y, float z) => localEulerAngles += new Vector3(x, y, z);
-        public void LookAt(Transform target) { }
-        public void LookAt(Vector3 target) { }
-        public Vector3 TransformPoint(Vector3 p) => p + position;
-        public Vector3 InverseTransformPoint(Vector3 p) => p - position;
 
         internal virtual void CopyValues(Transform other)
         {
@@ -94,18 +80,6 @@ namespace UnityEngine
         public Vector2 offsetMin { get; set; }
         public Vector2 offsetMax { get; set; }
         public Rect rect => new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y);
-        public enum Axis { Horizontal, Vertical }
-        public enum Edge { Left, Right, Top, Bottom }
-        public void SetSizeWithCurrentAnchors(Axis axis, float size) =>
-            sizeDelta = axis == Axis.Horizontal ? new Vector2(size, sizeDelta.y) : new Vector2(sizeDelta.x, size);
-        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size) { }
-        public void GetWorldCorners(Vector3[] corners)
-        {
-            var r = rect;
-            corners[0] = position + new Vector3(r.xMin, r.yMin); corners[1] = position + new Vector3(r.xMin, r.yMax);
-            corners[2] = position + new Vector3(r.xMax, r.yMax); corners[3] = position + new Vector3(r.xMax, r.yMin);
-        }
-        public void GetLocalCorners(Vector3[] corners) => GetWorldCorners(corners);
 
         internal override void CopyValues(Transform other)
         {

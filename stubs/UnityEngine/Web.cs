@@ -107,15 +107,11 @@ namespace UnityEngine.Networking
     public class DownloadHandler
     {
         internal WebReply reply;
-        public byte[] data => reply?.bytes;
         public string text => reply?.text;
-        public bool isDone => reply != null;
     }
     public class DownloadHandlerBuffer : DownloadHandler { }
     public class DownloadHandlerTexture : DownloadHandler
     {
-        public Texture2D texture { get { var t = new Texture2D(2, 2); t.LoadImage(data); return t; } }
-        public static Texture2D GetContent(UnityWebRequest www) => ((DownloadHandlerTexture)www.downloadHandler).texture;
     }
     public class UploadHandler { internal byte[] payload; public byte[] data => payload; public string contentType { get; set; } }
     public class UploadHandlerRaw : UploadHandler { public UploadHandlerRaw(byte[] data) { payload = data; } }
@@ -127,7 +123,6 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequest : IDisposable
     {
-        public const string kHttpVerbGET = "GET", kHttpVerbPOST = "POST", kHttpVerbPUT = "PUT", kHttpVerbDELETE = "DELETE";
         readonly Dictionary<string, string> headers = new Dictionary<string, string>();
         WebReply reply;
 
@@ -141,21 +136,10 @@ namespace UnityEngine.Networking
         public string method { get; set; } = "GET";
         public DownloadHandler downloadHandler { get; set; }
         public UploadHandler uploadHandler { get; set; }
-        public bool chunkedTransfer { get; set; }
-        public int timeout { get; set; }
-        public bool isDone => reply != null;
         public bool isNetworkError => reply?.isNetworkError ?? false;
-        public bool isHttpError => reply != null && !reply.isNetworkError && reply.responseCode >= 400;
         public string error => reply?.error;
-        public long responseCode => reply?.responseCode ?? 0;
-        public float downloadProgress => isDone ? 1 : 0;
-        public float uploadProgress => isDone ? 1 : 0;
-        public Result result => reply == null ? Result.InProgress : reply.isNetworkError ? Result.ConnectionError : reply.error != null ? Result.ProtocolError : Result.Success;
-        public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
 
         public void SetRequestHeader(string name, string value) => headers[name] = value;
-        public string GetResponseHeader(string name) => reply != null && reply.headers.TryGetValue(name.ToUpperInvariant(), out var v) ? v : null;
-        public Dictionary<string, string> GetResponseHeaders() => reply?.headers;
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
@@ -172,33 +156,16 @@ namespace UnityEngine.Networking
             return op;
         }
         public UnityWebRequestAsyncOperation Send() => SendWebRequest();
-        public void Abort() { }
         public void Dispose() { }
 
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, "GET", new DownloadHandlerBuffer(), null);
         public static UnityWebRequest Delete(string uri) => new UnityWebRequest(uri, "DELETE");
         public static UnityWebRequest Put(string uri, byte[] body) => new UnityWebRequest(uri, "PUT", new DownloadHandlerBuffer(), new UploadHandlerRaw(body));
         public static UnityWebRequest Put(string uri, string body) => Put(uri, Encoding.UTF8.GetBytes(body));
-        public static UnityWebRequest Post(string uri, string postData)
-        {
-            var r = new UnityWebRequest(uri, "POST", new DownloadHandlerBuffer(), new UploadHandlerRaw(Encoding.UTF8.GetBytes(EscapeURL(postData ?? ""))));
-            r.SetRequestHeader("Content-Type", "application/x-www-form-urlencoded");
-            return r;
-        }
-        public static UnityWebRequest Post(string uri, WWWForm form)
-        {
-            var r = new UnityWebRequest(uri, "POST", new DownloadHandlerBuffer(), new UploadHandlerRaw(form.data));
-            foreach (var h in form.headers) r.SetRequestHeader(h.Key, h.Value);
-            return r;
-        }
-        public static string EscapeURL(string s) => Uri.EscapeDataString(s ?? "");
-        public static string UnEscapeURL(string s) => Uri.UnescapeDataString(s ?? "");
     }
 
     public static class UnityWebRequestTexture
     {
-        public static UnityWebRequest GetTexture(string uri) => new UnityWebRequest(uri, "GET", new DownloadHandlerTexture(), null);
-        public static UnityWebRequest GetTexture(string uri, bool nonReadable) => GetTexture(uri);
     }
 }
 
@@ -214,7 +181,6 @@ namespace UnityEngine
         bool multipart;
 
         public void AddField(string fieldName, string value) => fields.Add((fieldName, Encoding.UTF8.GetBytes(value ?? ""), null, null));
-        public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
         public void AddBinaryData(string fieldName, byte[] contents, string fileName = null, string mimeType = null)
         {
             multipart = true;
@@ -265,17 +231,11 @@ namespace UnityEngine
         public string url { get; }
         public bool isDone => reply != null;
         public override bool keepWaiting => !isDone;
-        public float progress => isDone ? 1 : 0;
         public string error => reply?.error;
         public string text => reply?.text ?? "";
         public byte[] bytes => reply?.bytes ?? new byte[0];
-        public int bytesDownloaded => bytes.Length;
         public Dictionary<string, string> responseHeaders => reply?.headers ?? new Dictionary<string, string>();
         public Texture2D texture { get { var t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
-        public Texture2D textureNonReadable => texture;
-        public void LoadImageIntoTexture(Texture2D tex) => tex.LoadImage(bytes);
-        public AudioClip GetAudioClip(bool threeD = false) => new AudioClip();
-        public static string EscapeURL(string s) => Uri.EscapeDataString(s ?? "");
         public static string UnEscapeURL(string s) => Uri.UnescapeDataString(s ?? "");
         public void Dispose() { }
     }

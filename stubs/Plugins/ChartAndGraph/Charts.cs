@@ -22,7 +22,6 @@ namespace ChartAndGraph
         public double MaxValue { get => AutomaticMaxValue ? (values.Count == 0 ? 0 : values.Values.Max()) : maxValue; set => maxValue = value; }
         double maxValue;
         public int TotalCategories => categories.Count;
-        public int TotalGroups => groups.Count;
 
         public void AddCategory(string category, Material material)
         {
@@ -79,8 +78,6 @@ namespace ChartAndGraph
         public void AddPointToCategory(string category, DateTime x, double y)
             => AddPointToCategory(category, (x.ToUniversalTime() - DateTime.UnixEpoch).TotalSeconds, y);
 
-        public int GetPointCount(string category) => Points(category).Count;
-        public (double x, double y) GetPoint(string category, int index) => Points(category)[index];
         /// <summary>"category: y y ..." for each category, points in order.</summary>
         public override string ToString() => string.Join("; ", categories.Select(c =>
             c.Key + ": " + string.Join(" ", c.Value.Select(p => p.y.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)))));
@@ -104,7 +101,7 @@ namespace ChartAndGraph
     public class ChartDivisionInfo { public int Total { get; set; } = 3; }
     public class VerticalAxis : MonoBehaviour { public ChartDivisionInfo MainDivisions { get; } = new ChartDivisionInfo(); }
 
-    public class TextFormatting { public string Prefix { get; set; } = ""; public string Suffix { get; set; } = ""; }
+    public class TextFormatting { public string Prefix { get; set; } = ""; }
     public class ItemLabels : MonoBehaviour
     {
         public TextFormatting TextFormat { get; } = new TextFormatting();

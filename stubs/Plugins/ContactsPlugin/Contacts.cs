@@ -12,7 +12,7 @@ using UnityEngine;
 
 namespace ContactsPlugin
 {
-    public class PhoneContact { public string Number; public string Type = ""; }
+    public class PhoneContact { public string Number; }
     public class EmailContact { public string Address; }
 
     public class Contact

@@ -132,7 +132,6 @@ namespace DG.Tweening
             sorted = false;
             return this;
         }
-        public Sequence Append(Tween t) => Insert(duration, t);
         public Sequence AppendInterval(float interval) { duration += interval; return this; }
         public Sequence InsertCallback(float atPosition, TweenCallback callback)
         {

@@ -44,27 +44,10 @@ namespace I2.Loc
             }
         }
 
-        public static string CurrentLanguageCode
-        {
-            get { InitializeIfNeeded(); return currentCode; }
-            set
-            {
-                InitializeIfNeeded();
-                var match = languages.FirstOrDefault(l => l.code.Equals(value, StringComparison.OrdinalIgnoreCase));
-                if (match.name != null && match.name != currentLanguage) SetLanguage(match.name, true);
-            }
-        }
-
         public static List<string> GetAllLanguages(bool SkipDisabled = true) => languages.Select(l => l.name).ToList();
 
         public static bool HasLanguage(string Language, bool AllowDiscartingRegion = true, bool Initialize = true, bool SkipDisabled = true)
             => FindLanguage(Language, AllowDiscartingRegion) != null;
-
-        public static string GetLanguageCode(string Language)
-        {
-            var name = FindLanguage(Language, true);
-            return languages.FirstOrDefault(l => l.name == name).code ?? "";
-        }
 
         /// <summary>The list's name for a language given by name or code, ignoring case (and the region when needed).</summary>
         public static string GetSupportedLanguage(string Language)

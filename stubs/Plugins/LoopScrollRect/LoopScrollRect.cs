@@ -53,7 +53,6 @@ namespace UnityEngine.UI
         protected abstract bool Vertical { get; }
 
         public float horizontalNormalizedPosition { get => Vertical ? 0 : position; set { if (!Vertical) ScrollTo(value); } }
-        public float verticalNormalizedPosition { get => Vertical ? 1 - position : 0; set { if (Vertical) ScrollTo(1 - value); } }
 
         /// <summary>Removes every cell and empties the list (totalCount 0), as the asset does.</summary>
         public void ClearCells()

@@ -17,8 +17,6 @@ namespace UnityEngine.Purchasing
             catch (JsonException) { return null; }
         }
 
-        public static string JsonEncode(object json) => JsonConvert.SerializeObject(json);
-
         static object Plain(JToken token)
         {
             switch (token)

@@ -5,5 +5,4 @@ public static class UniPasteBoard
     static string clipboard = "";
 
     public static void SetClipBoardString(string text) => clipboard = text ?? "";
-    public static string GetClipBoardString() => clipboard;
 }

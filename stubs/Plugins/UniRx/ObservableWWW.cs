@@ -18,17 +18,11 @@ namespace UniRx
         public static IObservable<string> Get(string url, Dictionary<string, string> headers = null, IProgress<float> progress = null)
             => Request("GET", url, null, headers, r => r.text);
 
-        public static IObservable<byte[]> GetAndGetBytes(string url, Dictionary<string, string> headers = null, IProgress<float> progress = null)
-            => Request("GET", url, null, headers, r => r.bytes);
-
         public static IObservable<string> Post(string url, byte[] postData, IProgress<float> progress = null)
             => Request("POST", url, postData, null, r => r.text);
 
         public static IObservable<string> Post(string url, byte[] postData, Dictionary<string, string> headers, IProgress<float> progress = null)
             => Request("POST", url, postData, headers, r => r.text);
-
-        public static IObservable<string> Post(string url, WWWForm content, IProgress<float> progress = null)
-            => Request("POST", url, content.data, content.headers, r => r.text);
 
         /// <summary>The form's own headers, overridden by the given ones (as UniRx merges them).</summary>
         public static IObservable<string> Post(string url, WWWForm content, Dictionary<string, string> headers, IProgress<float> progress = null)

@@ -39,7 +39,6 @@ public class UniWebView : MonoBehaviour
     public void SetUseWideViewPort(bool flag) { }
     public void SetShowSpinnerWhileLoading(bool flag) { }
     public bool Show() { Shown = true; return true; }
-    public bool Hide() { Shown = false; return true; }
 
     public void Load(string url, bool skipEncoding = false, string readAccessURL = null) => Navigate(url);
 
