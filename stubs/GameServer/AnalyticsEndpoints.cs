@@ -109,7 +109,7 @@ namespace GameServer
             {
                 lock (state.Gate)
                 {
-                    var shop = FindShop(state, context);
+                    var shop = ShopEndpoints.FindShop(state, Server.CurrentUser(context));
                     if (shop == null)
                     {
                         return Reply.Error(ShopEndpoints.ShopNotFound, "The store was not found");
@@ -134,7 +134,7 @@ namespace GameServer
             {
                 lock (state.Gate)
                 {
-                    var shop = FindShop(state, context);
+                    var shop = ShopEndpoints.FindShop(state, Server.CurrentUser(context));
                     if (shop == null)
                     {
                         return Reply.Error(ShopEndpoints.ShopNotFound, "The store was not found");
@@ -154,7 +154,7 @@ namespace GameServer
                 var body = await Reply.ReadBody(context.Request);
                 lock (state.Gate)
                 {
-                    var shop = FindShop(state, context);
+                    var shop = ShopEndpoints.FindShop(state, Server.CurrentUser(context));
                     if (shop == null)
                     {
                         return Reply.Error(ShopEndpoints.ShopNotFound, "The store was not found");
@@ -269,11 +269,6 @@ namespace GameServer
             });
         }
 
-        static Shop FindShop(GameState state, HttpContext context)
-        {
-            var user = Server.CurrentUser(context);
-            return user == null ? null : state.Shops.FirstOrDefault(s => s.UserId == user.Id);
-        }
 
         static IResult PiwikError(string message)
         {

@@ -50,7 +50,7 @@ namespace GameServer
             {
                 lock (state.Gate)
                 {
-                    var shop = FindShop(state, Server.CurrentUser(context));
+                    var shop = ShopEndpoints.FindShop(state, Server.CurrentUser(context));
                     if (shop == null)
                     {
                         return Reply.Error(ShopEndpoints.ShopNotFound, "The store was not found");
@@ -102,7 +102,7 @@ namespace GameServer
                 lock (state.Gate)
                 {
                     var user = Server.CurrentUser(context);
-                    var shop = FindShop(state, user);
+                    var shop = ShopEndpoints.FindShop(state, user);
                     if (shop == null)
                     {
                         return Reply.Error(ShopEndpoints.ShopNotFound, "The store was not found");
@@ -184,11 +184,6 @@ namespace GameServer
                     });
                 }
             });
-        }
-
-        static Shop FindShop(GameState state, User user)
-        {
-            return user == null ? null : state.Shops.FirstOrDefault(s => s.UserId == user.Id);
         }
 
         static IEnumerable<JsonNode> Zones(GameState state)

@@ -246,7 +246,7 @@ namespace GameServer
                 ["facebook_id"] = user.SocialIds.GetValueOrDefault("facebook"),
                 ["google_id"] = user.SocialIds.GetValueOrDefault("google"),
                 ["twitter_id"] = user.SocialIds.GetValueOrDefault("twitter"),
-                ["balance"] = WalletEndpoints.BalanceJson(state.Shops.FirstOrDefault(s => s.UserId == user.Id)),
+                ["balance"] = WalletEndpoints.BalanceJson(ShopEndpoints.FindShop(state, user)),
                 ["updates"] = new JsonObject
                 {
                     ["level_id"] = new JsonObject { ["prev_value"] = user.Map.SeenLevelId, ["current_value"] = user.LevelId }

@@ -109,7 +109,7 @@ namespace GameServer
                 lock (state.Gate)
                 {
                     var user = Server.CurrentUser(context);
-                    var shop = state.Shops.FirstOrDefault(s => s.UserId == user.Id);
+                    var shop = ShopEndpoints.FindShop(state, user);
                     var campaigns = new JsonArray();
                     foreach (var campaign in user.Newsletter.Campaigns.Where(c => c.Type == type))
                     {
@@ -207,7 +207,7 @@ namespace GameServer
                 lock (state.Gate)
                 {
                     var user = Server.CurrentUser(context);
-                    int shopId = state.Shops.FirstOrDefault(s => s.UserId == user.Id)?.Id ?? 0;
+                    int shopId = ShopEndpoints.FindShop(state, user)?.Id ?? 0;
                     var page = user.Newsletter.Contacts
                         .Where(c => c.NetworkId == social_network_id && !string.IsNullOrEmpty(channel == "email" ? c.Email : c.Phone))
                         .Where(c => string.IsNullOrEmpty(kw) || c.FullName.Contains(kw, StringComparison.OrdinalIgnoreCase)

@@ -344,7 +344,7 @@ namespace GameServer
         static JsonObject ProfileJson(GameState state, User user)
         {
             var progress = user.Progress;
-            var shop = state.Shops.FirstOrDefault(s => s.UserId == user.Id);
+            var shop = ShopEndpoints.FindShop(state, user);
             var withShops = state.Users.Where(u => state.Shops.Any(s => s.UserId == u.Id)).ToList();
             var sameCategory = shop == null ? new List<User>() : withShops.Where(u => state.Shops.Any(s => s.UserId == u.Id
                 && s.Categories.Keys.Intersect(shop.Categories.Keys).Any())).ToList();

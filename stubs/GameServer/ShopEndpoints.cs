@@ -235,7 +235,7 @@ namespace GameServer
             });
         }
 
-        static Shop FindShop(GameState state, User user)
+        public static Shop FindShop(GameState state, User user)
         {
             return user == null ? null : state.Shops.FirstOrDefault(s => s.UserId == user.Id);
         }

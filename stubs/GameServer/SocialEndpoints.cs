@@ -86,7 +86,7 @@ namespace GameServer
                 var body = await Reply.ReadBody(context.Request);
                 lock (state.Gate)
                 {
-                    var shop = state.Shops.FirstOrDefault(s => s.UserId == Server.CurrentUser(context).Id);
+                    var shop = ShopEndpoints.FindShop(state, Server.CurrentUser(context));
                     if (shop == null)
                     {
                         return Reply.Error(2051, "Shop not found");

@@ -23,7 +23,7 @@ namespace GameServer
                 lock (state.Gate)
                 {
                     var user = Server.CurrentUser(context);
-                    var shop = state.Shops.FirstOrDefault(s => s.UserId == user.Id);
+                    var shop = ShopEndpoints.FindShop(state, user);
                     var upgrades = new JsonObject();
                     foreach (var building in user.Map.Buildings)
                     {

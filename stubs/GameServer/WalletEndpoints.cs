@@ -45,7 +45,7 @@ namespace GameServer
             {
                 lock (state.Gate)
                 {
-                    var shop = FindShop(state, context);
+                    var shop = ShopEndpoints.FindShop(state, Server.CurrentUser(context));
                     if (shop == null)
                     {
                         return Reply.Error(ShopEndpoints.ShopNotFound, "The store was not found");
@@ -69,7 +69,7 @@ namespace GameServer
                 var body = await Reply.ReadBody(context.Request);
                 lock (state.Gate)
                 {
-                    var shop = FindShop(state, context);
+                    var shop = ShopEndpoints.FindShop(state, Server.CurrentUser(context));
                     if (shop == null)
                     {
                         return Reply.Error(ShopEndpoints.ShopNotFound, "The store was not found");
@@ -92,7 +92,7 @@ namespace GameServer
                 var body = await Reply.ReadBody(context.Request);
                 lock (state.Gate)
                 {
-                    var shop = FindShop(state, context);
+                    var shop = ShopEndpoints.FindShop(state, Server.CurrentUser(context));
                     if (shop == null)
                     {
                         return Reply.Error(ShopEndpoints.ShopNotFound, "The store was not found");
@@ -127,7 +127,7 @@ namespace GameServer
             {
                 lock (state.Gate)
                 {
-                    var shop = FindShop(state, context);
+                    var shop = ShopEndpoints.FindShop(state, Server.CurrentUser(context));
                     if (shop == null)
                     {
                         return Reply.Error(ShopEndpoints.ShopNotFound, "The store was not found");
@@ -201,7 +201,7 @@ namespace GameServer
             {
                 lock (state.Gate)
                 {
-                    var shop = FindShop(state, context);
+                    var shop = ShopEndpoints.FindShop(state, Server.CurrentUser(context));
                     if (shop == null)
                     {
                         return Reply.Error(ShopEndpoints.ShopNotFound, "The store was not found");
@@ -242,10 +242,5 @@ namespace GameServer
 
         static string Money(decimal amount) => amount.ToString("0.00", CultureInfo.InvariantCulture);
 
-        static Shop FindShop(GameState state, HttpContext context)
-        {
-            var user = Server.CurrentUser(context);
-            return user == null ? null : state.Shops.FirstOrDefault(s => s.UserId == user.Id);
-        }
     }
 }
