@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop: one main thread, frames run on demand.
 // The Player (and the tests) call Engine.RunFrame(); web replies and other threads' work reach the
-// game's code through Engine.Post, drained at the start of each frame.
+// game's code through Engine.Post; each frame begins with the work queued before it.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -39,7 +39,8 @@ namespace UnityEngine
         public static void RunFrame()
         {
             Time.Advance(Now);
-            while (mainThreadQueue.TryDequeue(out var action)) Guard(action);
+            // Only the work queued when the frame began: what it posts waits for the next frame, as in Unity.
+            for (int n = mainThreadQueue.Count; n > 0 && mainThreadQueue.TryDequeue(out var action); n--) Guard(action);
 
             foreach (var b in Live())
                 if (!b.started && b.isActiveAndEnabled) { b.started = true; Guard(() => b.Send("Start", true)); }

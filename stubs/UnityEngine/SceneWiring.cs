@@ -5,7 +5,8 @@
 //   singleton of that type (a class with a static Instance) if the scene holds one (outside a
 //   prefab, one the scene has not made yet stays null), else a child
 //   GameObject named after the field holding a new component of that type, wired the same way;
-// - GameObject / Transform: a child GameObject named after the field;
+// - GameObject / Transform: a child GameObject named after the field; a field named "...Prefab"
+//   holds a prefab outside the scene (Resources' prefab holder) instead;
 // - an asset (Sprite, Texture, Font, ...): a blank placeholder;
 // - lists and arrays: empty; strings: ""; [Serializable] classes: a new instance.
 // Values that no rule gives come from src/Resources/<TypeName>.json, read when the object is made.
@@ -88,6 +89,12 @@ namespace UnityEngine
             if (t == typeof(string)) return "";
             if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(t);
+            if (fieldName.EndsWith("Prefab", StringComparison.OrdinalIgnoreCase) && (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)) && !t.IsAbstract)
+            {
+                // A prefab field holds an asset outside the scene, not a scene object.
+                var prefab = Resources.Load<GameObject>(owner.name + "/" + fieldName);
+                return t == typeof(GameObject) ? prefab : t == typeof(Transform) || t == typeof(RectTransform) ? prefab.transform : prefab.GetComponent(t);
+            }
             if (t == typeof(GameObject)) return ChildNamed(owner, fieldName);
             if (t == typeof(Transform) || t == typeof(RectTransform)) return Child(owner, fieldName).transform;
             if (typeof(Component).IsAssignableFrom(t))
