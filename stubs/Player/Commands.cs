@@ -26,8 +26,9 @@ namespace Player
                     case "call": return Call(parts[1], parts.Skip(2).ToArray());
                     case "set": return Set(parts[1], string.Join(" ", parts.Skip(2)));
                     case "wait":
+                        // The time given, then until the requests begun meanwhile have come back.
                         if (parts.Count > 1) Engine.Run(float.Parse(parts[1], CultureInfo.InvariantCulture));
-                        else Engine.RunUntilIdle(10);
+                        Engine.RunUntilIdle(10);
                         return "";
                     case "quit": Application.Quit(); return "";
                     default: return "unknown command: " + parts[0] + " (show, call Type.Method [args], set Type.field value, wait [seconds], quit)";

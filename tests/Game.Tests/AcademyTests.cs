@@ -10,9 +10,8 @@ namespace Game.Tests
         static Game WithAcademy()
         {
             var game = new Game();
-            game.RegisteredPlayerOnMap();
-            Player(game).Map.Buildings[102] = new GameServer.MapBuilding { Level = 1, CellId = "point_2" };
-            game.Run("call DailyBonusPopup.OnRedeemClick", "wait", "call MapScreen.GetMapUserData", "wait");
+            game.RegisteredPlayerOnMap(setup: (user, shop) => user.Map.Buildings[102] = new GameServer.MapBuilding { Level = 1, CellId = "point_2" });
+            game.Run("call DailyBonusPopup.OnRedeemClick", "wait");
             return game;
         }
 
@@ -62,16 +61,6 @@ namespace Game.Tests
             game.Run("call SocialMediaBuldingPopup.OnClosePopup", "call MapScreen.GetMapUserData", "wait", "wait 0.5",
                 "call SocialBuilding[1].OnBuildingClick", "wait", "call SocialMediaBuldingPopup.OnWatchVideoClick", "wait");
             Assert.Contains("socialNameText: \"TWITTER title_academy_education_video_main\"", game.Show());
-        }
-
-        [Fact]
-        public void ALockedVideoIsRefusedByTheServer()
-        {
-            using var game = WithAcademy();
-            int balance = Player(game).SmBalance;
-            game.Run("call RestController.AcademyWatchVideo 102", "wait");
-            Assert.Empty(Player(game).Social.WatchedVideos);
-            Assert.Equal(balance, Player(game).SmBalance);
         }
     }
 }

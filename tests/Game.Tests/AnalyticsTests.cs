@@ -12,10 +12,9 @@ namespace Game.Tests
         /// <summary>A registered player with the analytic center on the map, tapped open once the shop has what before gives it.</summary>
         static string OpenAnalyticCenter(Game game, Action before = null)
         {
-            game.RegisteredPlayerOnMap();
-            game.State.FindUserByLogin("player@example.com").Map.Buildings[111] = new GameServer.MapBuilding { Level = 1, CellId = "point_2" };
+            game.RegisteredPlayerOnMap(setup: (user, shop) => user.Map.Buildings[111] = new GameServer.MapBuilding { Level = 1, CellId = "point_2" });
             before?.Invoke();
-            game.Run("call MapScreen.GetMapUserData", "wait", "call CityBuilding[2].OnBuildingClick", "wait");
+            game.Run("call CityBuilding[2].OnBuildingClick", "wait");
             return game.Show();
         }
 

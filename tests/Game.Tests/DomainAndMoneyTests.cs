@@ -11,11 +11,13 @@ namespace Game.Tests
         /// <summary>The player on the map with the store open, holding that much Jalvidor money.</summary>
         static void StoreOpen(Game game, int money = 100)
         {
-            game.RegisteredPlayerOnMap();
-            Player(game).Map.Buildings[101] = new GameServer.MapBuilding { Level = 1 };
-            Player(game).SmBalance = money;
-            Shop(game).Categories["1"] = new System.Collections.Generic.Dictionary<string, string> { ["11"] = "1.3" };
-            game.Run("call MapScreen.GetMapUserData", "wait", "call CityBuilding[0].OnBuildingClick", "wait", "wait 1",
+            game.RegisteredPlayerOnMap(setup: (user, shop) =>
+            {
+                user.Map.Buildings[101] = new GameServer.MapBuilding { Level = 1 };
+                user.SmBalance = money;
+                shop.Categories["1"] = new System.Collections.Generic.Dictionary<string, string> { ["11"] = "1.3" };
+            });
+            game.Run("call CityBuilding[0].OnBuildingClick", "wait", "wait 1",
                 "call StoreBuildingPopup.OnPurchaseDomainButtonClick", "wait");
         }
 

@@ -45,10 +45,12 @@ namespace Game.Tests
         public string Show() => Player.Commands.Run("show");
 
         /// <summary>
-        /// A registered player with a shop, made in the server stand-in's state, logged in through
-        /// the game's login form until MapScreen has loaded. Returns what `show` prints then.
+        /// A registered player with a shop, made in the server stand-in's state (with what setup
+        /// adds: a returning player's buildings, money, ...), logged in through the game's login
+        /// form until MapScreen has loaded. Returns what `show` prints then.
         /// </summary>
-        public string RegisteredPlayerOnMap(string email = "player@example.com", string password = "secret1")
+        public string RegisteredPlayerOnMap(string email = "player@example.com", string password = "secret1",
+            Action<GameServer.User, GameServer.Shop> setup = null)
         {
             lock (State.Gate)
             {
@@ -56,7 +58,9 @@ namespace Game.Tests
                 user.Email = email;
                 user.Password = password;
                 user.Username = email.Split('@')[0];
-                State.Shops.Add(new GameServer.Shop { Id = State.NextId(), UserId = user.Id, Name = "My Store", TempDomain = "mystore.example.com" });
+                var shop = new GameServer.Shop { Id = State.NextId(), UserId = user.Id, Name = "My Store", TempDomain = "mystore.example.com" };
+                State.Shops.Add(shop);
+                setup?.Invoke(user, shop);
             }
             return LogIn(email, password);
         }

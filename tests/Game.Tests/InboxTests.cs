@@ -11,9 +11,8 @@ namespace Game.Tests
         /// <summary>A registered player on the map with the e-mail building, its inbox opened by tapping the building.</summary>
         static string OpenInbox(Game game)
         {
-            game.RegisteredPlayerOnMap();
-            Player(game).Map.Buildings[105] = new GameServer.MapBuilding { Level = 1, CellId = "point_4" };
-            game.Run("call MapScreen.GetMapUserData", "wait", "call CityBuilding[2].OnBuildingClick", "wait");
+            game.RegisteredPlayerOnMap(setup: (user, shop) => user.Map.Buildings[105] = new GameServer.MapBuilding { Level = 1, CellId = "point_4" });
+            game.Run("call CityBuilding[2].OnBuildingClick", "wait");
             return game.Show();
         }
 
@@ -86,10 +85,8 @@ namespace Game.Tests
         public void EachPushTypeSentToThePlayersTopicDoesWhatItCodes()
         {
             using var game = new Game();
-            game.RegisteredPlayerOnMap();
+            game.RegisteredPlayerOnMap(setup: (user, shop) => user.Map.Buildings[105] = new GameServer.MapBuilding { Level = 1, CellId = "point_4" });
             var user = Player(game);
-            user.Map.Buildings[105] = new GameServer.MapBuilding { Level = 1, CellId = "point_4" };
-            game.Run("call MapScreen.GetMapUserData", "wait");
             Assert.DoesNotContain("newMessages", game.Show());
             int worldLoads = game.State.Log.Count("/api/v1/world");
 

@@ -10,29 +10,33 @@ namespace Game.Tests
         public void MapLoadShowsTheBuildingsLevelXpAndMoneyTheServerHolds()
         {
             using var game = new Game();
-            game.RegisteredPlayerOnMap();
-            var user = Player(game);
-            user.Map.Buildings[105] = new GameServer.MapBuilding { Level = 1, CellId = "point_4" };
-            GameServer.MapEndpoints.AddExperience(game.State, user, 150);
-            user.SmBalance = 250;
-            game.Run("call MapScreen.GetMapUserData", "wait");
-            var screen = game.Show();
+            var screen = game.RegisteredPlayerOnMap(setup: (user, shop) =>
+            {
+                user.Map.Buildings[105] = new GameServer.MapBuilding { Level = 1, CellId = "point_4" };
+                GameServer.MapEndpoints.AddExperience(game.State, user, 150);
+                user.SmBalance = 250;
+            });
+            Assert.Contains("popups: DailyBonusPopup", screen); // the map load's last step
+            Assert.Contains("_shopName: \"My Store\"", screen);
+            game.Run("call TopPanel.OpenCategoriesWidget", "wait 0.5");
+            screen = game.Show();
+            Assert.Contains("TopPanel/background/categoryWidgetPrefab(Clone)/localizedText: \"airport_delivery_building_name\"", screen);
             Assert.Contains("MapScreen(Clone)/map/shop: Button", screen);
             Assert.Contains("MapScreen(Clone)/map/email: Button", screen);
             Assert.DoesNotContain("MapScreen(Clone)/map/academy", screen);
             Assert.Contains("domainText: \"mystore.example.com\"", screen);
+            var player = Player(game); // with the first building's achievement reward
             Assert.Contains("levelValue: \"2\"", screen);
-            Assert.Contains("_experienceValue: \"150\"", screen);
-            Assert.Contains("jalviDorMoneyWidget/currencyAmount: \"250.00\"", screen);
+            Assert.Contains("_experienceValue: \"" + player.XpBalance + "\"", screen);
+            Assert.Contains("jalviDorMoneyWidget/currencyAmount: \"" + player.SmBalance + ".00\"", screen);
         }
 
         [Fact]
         public void TappingABuildingOpensItsPopup()
         {
             using var game = new Game();
-            game.RegisteredPlayerOnMap();
-            Player(game).Map.Buildings[106] = new GameServer.MapBuilding { Level = 1, CellId = "point_1" };
-            game.Run("call MapScreen.GetMapUserData", "wait", "call CityBuilding[2].OnBuildingClick", "wait");
+            game.RegisteredPlayerOnMap(setup: (user, shop) => user.Map.Buildings[106] = new GameServer.MapBuilding { Level = 1, CellId = "point_1" });
+            game.Run("call CityBuilding[2].OnBuildingClick", "wait");
             Assert.Contains("popups: DesignTemplatePopup", game.Show());
         }
 
@@ -77,8 +81,8 @@ namespace Game.Tests
             using var game = new Game();
             game.RegisteredPlayerOnMap();
             GameServer.MapEndpoints.AddExperience(game.State, Player(game), 100);
-            game.Run("call MapScreen.GetMapUserData", "wait");
-            var screen = game.Show();
+            game.Run("call MapScreen.OnLogoutClick", "wait");
+            var screen = game.LogIn("player@example.com");
             Assert.Contains("LevelUpPopup", screen);
             Assert.Contains("levelValue: \"2\"", screen);
             Assert.Equal(2, Player(game).Map.SeenLevelId);

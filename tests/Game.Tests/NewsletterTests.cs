@@ -11,10 +11,8 @@ namespace Game.Tests
         /// <summary>A registered player on the map with the newsletter building (the map's third building).</summary>
         static GameServer.User PlayerWithNewsletter(Game game)
         {
-            game.RegisteredPlayerOnMap();
+            game.RegisteredPlayerOnMap(setup: (user, shop) => user.Map.Buildings[104] = new GameServer.MapBuilding { Level = 1, CellId = "point_1" });
             var user = Player(game);
-            user.Map.Buildings[104] = new GameServer.MapBuilding { Level = 1, CellId = "point_1" };
-            game.Run("call MapScreen.GetMapUserData", "wait");
             return user;
         }
 
@@ -237,15 +235,16 @@ namespace Game.Tests
         /// <summary>A confirmed player with contacts, in the SMS building (the map's third building), on the "Sale" template's campaign.</summary>
         static GameServer.User WithAnSmsCampaign(Game game)
         {
-            game.RegisteredPlayerOnMap();
-            var user = Player(game);
-            user.Map.Buildings[103] = new GameServer.MapBuilding { Level = 1, CellId = "point_2" };
-            user.Newsletter.EmailConfirmed = true;
-            WithContacts(user);
-            game.Run("call MapScreen.GetMapUserData", "wait", "call CityBuilding[2].OnBuildingClick", "wait", "wait 0.5",
+            game.RegisteredPlayerOnMap(setup: (user, shop) =>
+            {
+                user.Map.Buildings[103] = new GameServer.MapBuilding { Level = 1, CellId = "point_2" };
+                user.Newsletter.EmailConfirmed = true;
+                WithContacts(user);
+            });
+            game.Run("call CityBuilding[2].OnBuildingClick", "wait", "wait 0.5",
                      "call SmsMarketingMessageItem[0].OnItemClick", "wait", "wait 0.5",
                      "call SmsNewCampaignCreatedPanel.OnListOfContactsClick", "wait", "wait 0.5");
-            return user;
+            return Player(game);
         }
 
         [Fact]

@@ -11,13 +11,14 @@ namespace Game.Tests
         static Game OnMapWithBuildings(params int[] buildingIds)
         {
             var game = new Game();
-            game.RegisteredPlayerOnMap();
             int point = 1;
-            foreach (int id in buildingIds)
+            game.RegisteredPlayerOnMap(setup: (user, shop) =>
             {
-                Player(game).Map.Buildings[id] = new GameServer.MapBuilding { Level = 1, CellId = "point_" + point++ };
-            }
-            game.Run("call MapScreen.GetMapUserData", "wait");
+                foreach (int id in buildingIds)
+                {
+                    user.Map.Buildings[id] = new GameServer.MapBuilding { Level = 1, CellId = "point_" + point++ };
+                }
+            });
             return game;
         }
 

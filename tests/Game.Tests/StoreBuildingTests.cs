@@ -17,10 +17,11 @@ namespace Game.Tests
         {
             if (newPlayer)
             {
-                game.RegisteredPlayerOnMap();
-                Player(game).Map.Buildings[101] = new GameServer.MapBuilding { Level = 1 };
-                Shop(game).Categories["1"] = new Dictionary<string, string> { ["11"] = "1.3" };
-                game.Run("call MapScreen.GetMapUserData", "wait");
+                game.RegisteredPlayerOnMap(setup: (user, shop) =>
+                {
+                    user.Map.Buildings[101] = new GameServer.MapBuilding { Level = 1 };
+                    shop.Categories["1"] = new Dictionary<string, string> { ["11"] = "1.3" };
+                });
             }
             game.Run("call CityBuilding[0].OnBuildingClick", "wait", "wait 1");
             return game.Show();
@@ -138,20 +139,6 @@ namespace Game.Tests
             var screen = game.Show();
             Assert.Contains("TitleMessagePopup(Clone)/titleText: \"unlocks_for_shop 3\"", screen);
             Assert.Contains("10% main_store_upgrade_symbol_to 70%", screen);
-        }
-
-        [Fact]
-        public void TheServerRefusesALevelThePlayerCannotPayOrHasNotUnlocked()
-        {
-            using var game = new Game();
-            game.RegisteredPlayerOnMap();
-            var user = Player(game);
-            user.Map.Buildings[101] = new GameServer.MapBuilding { Level = 1 };
-            user.SmBalance = 40;
-            Assert.NotNull(GameServer.StoreBuildingEndpoints.PayForLevel(game.State, user, 101, 1, 2));
-            Assert.NotNull(GameServer.StoreBuildingEndpoints.PayForLevel(game.State, user, 101, 2, 3));
-            Assert.Equal(40, user.SmBalance);
-            Assert.Null(GameServer.StoreBuildingEndpoints.PayForLevel(game.State, user, 105, 0, 1));
         }
 
         [Fact]

@@ -14,8 +14,7 @@ namespace Game.Tests
         /// </summary>
         static GameServer.Shop PlayerWithSales(Game game)
         {
-            game.RegisteredPlayerOnMap();
-            game.State.FindUserByLogin("player@example.com").Map.Buildings[108] = new GameServer.MapBuilding { Level = 1, CellId = "point_2" };
+            game.RegisteredPlayerOnMap(setup: (user, shop) => user.Map.Buildings[108] = new GameServer.MapBuilding { Level = 1, CellId = "point_2" });
             var shop = game.State.Shops[0];
             using var http = new HttpClient();
             void Post(string path, string json) => http.PostAsync(game.Url + "/api/v1/shops/" + shop.Id + path, new StringContent(json)).Result.EnsureSuccessStatusCode();
@@ -25,7 +24,6 @@ namespace Game.Tests
             Post("/shipments", "{\"order_id\":\"A1\",\"delivery_status\":\"wc-completed\",\"sf_delivery_service\":\"DHL\",\"sf_tracking_number\":\"JD0146\","
                 + "\"tracking_url\":\"https://track.example.com/JD0146\",\"_billing_first_name\":\"Ana\",\"_billing_last_name\":\"Lopez\","
                 + "\"_billing_address\":\"Calle Mayor 5\",\"_billing_city\":\"Madrid\",\"_billing_state\":\"Madrid\",\"_billing_country\":\"ES\"}");
-            game.Run("call MapScreen.GetMapUserData", "wait");
             return shop;
         }
 
