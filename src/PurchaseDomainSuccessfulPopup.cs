@@ -19,6 +19,7 @@ public class PurchaseDomainSuccessfulPopup : BasePopup
 	public void OnOkClick()
 	{
 		ScreenController.Instance.HideCurrentPopup();
+		EconomyController.Instance.RefreshUserBalanceFromServer();
 		Environment.Instance.FakeClickOnBuilding(BuildingType.SHOP);
 	}
 }

@@ -48,6 +48,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AfterADomainPurchaseTheServersBalanceShowsAndAnUpgradeItCannotPayOpensTheMoneyShop()
+        {
+            using var game = new Game();
+            StoreOpen(game);
+            Search(game, "mystore", ".site");
+            Buy(game);
+            game.Run("call PurchaseDomainSuccessfulPopup.OnOkClick", "wait", "wait 1");
+            Assert.Contains("jalviDorMoneyWidget/currencyAmount: \"20.00\"", game.Show());
+
+            game.Run("call StoreBuildingLevelItem[1].OnItemClick", "wait 0.5", "call UpgradeBuildingPopup.OnConfirmClick", "wait");
+            Assert.Contains("popups: BuyJalvidorMoneyPopup", game.Show());
+            Assert.Equal(1, Player(game).Map.Buildings[101].Level);
+        }
+
+        [Fact]
         public void ATakenNameOffersOtherZonesAndTooLittleMoneyOrABadContactFieldIsRefused()
         {
             using var game = new Game();
