@@ -359,6 +359,7 @@ public class MapScreen : BaseScreen
         if (PlayerPrefsHelper.GetShop().Equals(string.Empty))
         {
             PlayerPrefsHelper.SaveShop(getShopResponse);
+            PlayerPrefsHelper.SaveShopName(getShopResponse.data.shop.name);
         }
     }
 

@@ -180,6 +180,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void OnALoggedInDeviceAnEmptiedStoreNameShowsTheEmptyNameHint()
+        {
+            using var game = new Game();
+            OpenStore(game);
+            game.Run("call StoreBuildingPopup.OnChangeStoreNameAndLogo", "wait 0.5",
+                "set ChangeStoreNameWidget.storeNameInputField \"\"", "call ChangeStoreNameWidget.OnConfirmClick", "wait");
+            Assert.Contains("inputHintText: \"registration_name_base_hint\"", game.Show());
+            Assert.Equal("My Store", Shop(game).Name);
+        }
+
+        [Fact]
         public void ANewDesignThemeIsSavedAndComesBackOnTheNextOpening()
         {
             using var game = new Game();
