@@ -47,6 +47,7 @@ public class DailyBonusPopup : BasePopup
         else
         {
             RestController.Instance.responseHandler.BaseResponseError(response);
+            ScreenController.Instance.HideCurrentPopup(true);
         }
     }
 }

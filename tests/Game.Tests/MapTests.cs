@@ -53,6 +53,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ABonusRedeemedOnAnotherDeviceIsRefusedWithAToastAndThePopupCloses()
+        {
+            using var game = new Game();
+            Assert.Contains("popups: DailyBonusPopup", game.RegisteredPlayerOnMap());
+            using var otherDevice = new System.Net.Http.HttpClient();
+            lock (game.State.Gate) otherDevice.DefaultRequestHeaders.Add("Authorization", "Bearer " + game.State.IssueToken(Player(game)));
+            otherDevice.GetStringAsync(game.Url + "/api/v1/daily-bonus/redeem").Wait();
+            game.Run("call DailyBonusPopup.OnRedeemClick", "wait", "wait 0.5");
+            var screen = game.Show();
+            Assert.Contains("toast warning: The daily bonus is already redeemed today", screen);
+            Assert.DoesNotContain("DailyBonusPopup", screen);
+            Assert.Equal(110, Player(game).SmBalance);
+        }
+
+        [Fact]
         public void AnEmptyPointBuildsABuildingThatTheNextMapLoadShows()
         {
             using var game = new Game();
