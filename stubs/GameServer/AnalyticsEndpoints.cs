@@ -66,7 +66,8 @@ namespace GameServer
             }));
 
             // The web store reports a sold product. Body: order_id, product_id, item_quantity and,
-            // for a sale it reports late, created_at (Unix seconds).
+            // for a sale it reports late, created_at (Unix seconds). The shop's first sale grants it
+            // a free domain (in a zone is_for_free_after_first_sale).
             app.MapPost("/api/v1/shops/{shopId:int}/sales", async (HttpContext context, int shopId) =>
             {
                 var body = await Reply.ReadBody(context.Request);
@@ -99,6 +100,10 @@ namespace GameServer
                         SellPrice = (float)Math.Round(price * float.Parse(margin, CultureInfo.InvariantCulture), 2),
                         CreatedAt = long.TryParse(Reply.Text(body, "created_at"), out long at) ? DateTimeOffset.FromUnixTimeSeconds(at).UtcDateTime : DateTime.UtcNow
                     };
+                    if (shop.Sales.Count == 0)
+                    {
+                        shop.Fields[DomainEndpoints.FreeDomainGrantedField] = 1;
+                    }
                     shop.Sales.Add(sale);
                     return Reply.Ok(new JsonObject { ["order_id"] = sale.OrderId, ["sell_price"] = sale.SellPrice });
                 }

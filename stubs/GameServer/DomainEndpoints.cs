@@ -1,6 +1,6 @@
 // Stand-in for the backend's own-domain and money-shop API: the domain check (free, or taken with
 // the other zones that are free for the same name), the domain purchase (charging the zone's price
-// in Jalvidor money, or free once the shop has a free domain granted, and storing the name on the
+// in Jalvidor money, or free once its first sale granted the shop one, and storing the name on the
 // shop), the money packs on sale (data.json sm_products) and the purchase check, which reads the
 // Google Play receipt the game sends and credits the pack once per order (transaction codes 1000,
 // 2030). Replies are shaped as CheckDomainResponse, PurchaseDomainResponse, GetSMProductsResponse

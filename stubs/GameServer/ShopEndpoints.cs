@@ -1,5 +1,5 @@
 // Stand-in for the backend's shop API: the store name check, the player's shop (create, get,
-// update, keeping every field the game sends), its categories tree with the margins saved, the
+// update, taking only the fields the game sets), its categories tree with the margins saved, the
 // catalog's subcategories and products, and the products the player disables. Replies are shaped
 // as BaseResponse, GetShopResponse, GetCategoriesTreeResponse, CategoryListResponse and
 // GetProductPreviewResponse read them.
@@ -246,7 +246,10 @@ namespace GameServer
                 && state.Shops.Any(s => (user == null || s.UserId != user.Id) && string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase));
         }
 
-        /// <summary>The body's name, categories and every other field it holds.</summary>
+        /// <summary>The fields of the shop the game sets (InitialShop's); the others (domains, the free domain's grant) are the server's.</summary>
+        static readonly string[] ClientFields = { "font_name", "font_color_hex", "is_font_stroke_used", "font_stroke_color_hex", "font_stroke_size", "logo_content_item_id", "theme_wp_id" };
+
+        /// <summary>The body's name, categories and the other fields the game sets.</summary>
         static void Apply(GameState state, Shop shop, JsonObject body)
         {
             foreach (var field in body.ToList())
@@ -260,7 +263,7 @@ namespace GameServer
                 {
                     ApplyCategories(state, shop, field.Value as JsonArray);
                 }
-                else
+                else if (ClientFields.Contains(field.Key))
                 {
                     shop.Fields[field.Key] = field.Value?.DeepClone();
                 }

@@ -1,3 +1,4 @@
+using System.Net.Http;
 using Newtonsoft.Json;
 using UnityEngine.Purchasing;
 using Xunit;
@@ -70,16 +71,21 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AFreeDomainIsTakenOnlyOnceTheShopIsGrantedOne()
+        public void AFreeDomainIsTakenOnlyOnceTheFirstSaleIsReportedNotForAGrantTheClientSends()
         {
             using var game = new Game();
             StoreOpen(game);
-            game.Run("call AddOwnDomainPopup.OnGetFreeDomainClick");
+            using var http = new HttpClient();
+            http.DefaultRequestHeaders.Add("Authorization", "Bearer " + PlayerPrefsHelper.GetToken());
+            http.PutAsync(game.Url + "/api/v1/shops/mine", new StringContent("{\"is_free_domain_granted\":1,\"final_domain_name\":\"free.com\"}")).Wait();
+            string[] reopen = { "call AddOwnDomainPopup.OnСloseButton", "wait", "wait 1", "call StoreBuildingPopup.OnPurchaseDomainButtonClick", "wait",
+                "call AddOwnDomainPopup.OnGetFreeDomainClick" };
+            game.Run(reopen);
             Assert.Contains("toast warning: own_domain_popup_make_first_sale", game.Show());
+            Assert.Null(Shop(game).Fields["final_domain_name"]);
 
-            Shop(game).Fields["is_free_domain_granted"] = 1;
-            game.Run("call AddOwnDomainPopup.OnСloseButton", "wait", "wait 1", "call StoreBuildingPopup.OnPurchaseDomainButtonClick", "wait",
-                "call AddOwnDomainPopup.OnGetFreeDomainClick");
+            http.PostAsync(game.Url + "/api/v1/shops/" + Shop(game).Id + "/sales", new StringContent("{\"order_id\":\"A1\",\"product_id\":\"1101\"}")).Wait();
+            game.Run(reopen);
             Assert.Contains("searchDomainBtnText: \"own_domain_free_button_search\"", game.Show());
             Assert.Contains("priceText: \"0.00\"", Search(game, "mystore", ".com"));
             Assert.Contains("PurchaseDomainSuccessfulPopup(Clone)/domainText: \"mystore.com\"", Buy(game));
