@@ -121,8 +121,8 @@ namespace GameServer
                 }
             });
 
-            // Every sold item is a "sell" row with its order; every withdrawal a "withdrowal" row
-            // with its status and the status's comment for the player.
+            // Every sold item is a "sell" row with its order and its payment's state; every withdrawal
+            // a "withdrowal" row with its status and the status's comment for the player.
             app.MapGet("/api/v1/wallet/history", (HttpContext context) =>
             {
                 lock (state.Gate)
@@ -140,6 +140,7 @@ namespace GameServer
                         {
                             ["user_id"] = shop.UserId.ToString(), ["shop_id"] = shop.Id.ToString(), ["transaction_type"] = "sell",
                             ["order_id"] = sale.OrderId, ["delivery_status"] = DeliveryStatus(shop, sale.OrderId),
+                            ["paypal_trans_status"] = PaymentStatus(shop, sale.OrderId),
                             ["item_name"] = sale.ItemName, ["item_quantity"] = sale.Quantity.ToString(),
                             ["sell_price"] = Money((decimal)sale.SellPrice * sale.Quantity), ["net_price"] = Money((decimal)sale.NetPrice * sale.Quantity),
                             ["margin"] = earned, ["amount"] = earned, ["amount_total"] = earned,
@@ -239,6 +240,10 @@ namespace GameServer
         /// <summary>The order's delivery status as its shipment tells; wc-processing until it is shipped.</summary>
         static string DeliveryStatus(Shop shop, string orderId) =>
             orderId != null && shop.Wallet.Shipments.TryGetValue(orderId, out JsonObject shipment) ? Reply.Text(shipment, "delivery_status") : "wc-processing";
+
+        /// <summary>The buyer's payment to the shop: held ("application") until the order is delivered, "rejected" when it is canceled.</summary>
+        static string PaymentStatus(Shop shop, string orderId) =>
+            DeliveryStatus(shop, orderId) switch { "wc-completed" => "completed", "wc-canceled" => "rejected", _ => "application" };
 
         static string Money(decimal amount) => amount.ToString("0.00", CultureInfo.InvariantCulture);
 

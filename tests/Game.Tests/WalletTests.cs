@@ -101,7 +101,7 @@ namespace Game.Tests
             Assert.Contains("BankHistoryItem(Clone)/amountText: \"-$20.00\"", screen);
             Assert.Contains("BankHistoryItem(Clone)/productCountText: \"3\"", screen);
             Assert.Contains("BankHistoryItem(Clone)/amountText: \"$291.20\"", screen);
-            Assert.Contains("BankHistoryItem(Clone)/productText: \"Wireless earbuds\"", screen);
+            Assert.Matches("productText: \"Wireless earbuds\"(\n.*){2}\n.*statusText: \"bank_log_order_status_processing\"", screen);
 
             game.Run("call BankHistoryItem[0].OnStatusLabelClick");
             Assert.Contains("toast warning: Your withdrawal request was received", game.Show());
