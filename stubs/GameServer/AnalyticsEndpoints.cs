@@ -47,6 +47,8 @@ namespace GameServer
         public string Referrer;
         /// <summary>The landing page's campaign source (mtm_source, pk_source, utm_source), or null.</summary>
         public string CampaignSource;
+        /// <summary>The landing page's campaign name (mtm_campaign, pk_campaign, utm_campaign), or null.</summary>
+        public string Campaign;
         public List<(string Url, DateTime Time)> Actions = new List<(string, DateTime)>();
         public DateTime First => Actions[0].Time;
         public DateTime Last => Actions[Actions.Count - 1].Time;
@@ -194,14 +196,15 @@ namespace GameServer
                     {
                         var landing = new Uri(q["url"].ToString(), UriKind.Absolute);
                         var query = Microsoft.AspNetCore.WebUtilities.QueryHelpers.ParseQuery(landing.Query);
-                        string source = new[] { "mtm_source", "pk_source", "utm_source" }.Select(k => query.TryGetValue(k, out var v) ? v.ToString() : null).FirstOrDefault(v => !string.IsNullOrEmpty(v));
+                        string Param(params string[] keys) => keys.Select(k => query.TryGetValue(k, out var v) ? v.ToString() : null).FirstOrDefault(v => !string.IsNullOrEmpty(v))?.ToLowerInvariant();
                         visit = new PiwikVisit
                         {
                             SiteId = site,
                             VisitorId = visitor,
                             Country = trusted && !string.IsNullOrEmpty(q["country"]) ? q["country"].ToString().ToLowerInvariant() : "xx",
                             Referrer = q["urlref"],
-                            CampaignSource = source?.ToLowerInvariant()
+                            CampaignSource = Param("mtm_source", "pk_source", "utm_source"),
+                            Campaign = Param("mtm_campaign", "pk_campaign", "utm_campaign")
                         };
                         state.Piwik.Visits.Add(visit);
                     }

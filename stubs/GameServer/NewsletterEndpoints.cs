@@ -104,6 +104,8 @@ namespace GameServer
             app.MapGet("/api/v1/campaigns/{type}/templates/{id:int}", (string type, int id) =>
                 Reply.Ok(new JsonObject { ["templates"] = new JsonArray(Templates(state, type).Where(t => (int)t["id"] == id).Select(t => t.DeepClone()).ToArray()) }));
 
+            // The player's campaigns; nof_users_come counts the visitors the Piwik stand-in tracked at
+            // the shop's site landing with the campaign's utm_campaign.
             app.MapGet("/api/v1/campaigns/{type}", (HttpContext context, string type) =>
             {
                 lock (state.Gate)
@@ -124,7 +126,7 @@ namespace GameServer
                             ["utm_campaign"] = campaign.Utm,
                             ["recipients"] = new JsonArray(campaign.Recipients.Select(r => r.DeepClone()).ToArray()),
                             ["nof_products_attached"] = campaign.Products.Count,
-                            ["nof_users_come"] = 0,
+                            ["nof_users_come"] = state.Piwik.Visits.Where(v => v.SiteId == shop?.Id && v.Campaign == campaign.Utm).Select(v => v.VisitorId).Distinct().Count(),
                             ["status"] = campaign.Status,
                             ["sent_date"] = campaign.SentDate,
                             ["status_message"] = campaign.Status == 3 ? "to be sent" : "new",

@@ -218,12 +218,16 @@ namespace Game.Tests
                                new System.Text.Json.Nodes.JsonObject { ["name"] = "Di Fox", ["email"] = "di@example.com" } }
             });
             user.Newsletter.Campaigns.Add(new GameServer.Campaign { Type = "email", Utm = "email_91", TemplateId = 2, CategoryId = "11", Name = "Phones campaign" });
+            using var http = new System.Net.Http.HttpClient();
+            http.GetAsync(game.Url + "/piwik.shopstats.example/piwik.php?idsite=" + game.State.Shops[0].Id + "&_id=v1&url="
+                + System.Uri.EscapeDataString("http://mystore.example.com/?utm_source=newsletter&utm_campaign=email_90")).Result.EnsureSuccessStatusCode();
             game.Run("call NewsletterSmsPopup.OnTabAchiveClick", "wait", "wait", "wait 1");
             var screen = game.Show();
             Assert.DoesNotContain("loader: shown", screen);
             Assert.Contains("emailArchiveBodyPanel/_content/NewsletterArchiveItem(Clone)/_title: \"1. New collection\"", screen);
             Assert.Contains("NewsletterArchiveItem(Clone)/_categoryName: \"Audio\"", screen);
             Assert.Contains("NewsletterArchiveItem(Clone)/_sentTo: \"2 title_newsletter_archive_people\"", screen);
+            Assert.Contains("NewsletterArchiveItem(Clone)/_cameToTheStore: \"1 title_newsletter_archive_people\"", screen);
             Assert.DoesNotContain("Weekly picks", screen);
 
             game.Run("call NewsletterArchiveItem[0].OnResendMessageClick", "wait 0.5");
