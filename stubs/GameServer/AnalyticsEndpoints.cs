@@ -47,6 +47,8 @@ namespace GameServer
         public string Referrer;
         /// <summary>The landing page's campaign source (mtm_source, pk_source, utm_source), or null.</summary>
         public string CampaignSource;
+        /// <summary>The landing page's campaign name (mtm_campaign, pk_campaign, utm_campaign), or null.</summary>
+        public string Campaign;
         public List<(string Url, DateTime Time)> Actions = new List<(string, DateTime)>();
         public DateTime First => Actions[0].Time;
         public DateTime Last => Actions[Actions.Count - 1].Time;
@@ -66,7 +68,8 @@ namespace GameServer
             }));
 
             // The web store reports a sold product. Body: order_id, product_id, item_quantity and,
-            // for a sale it reports late, created_at (Unix seconds).
+            // for a sale it reports late, created_at (Unix seconds). The shop's first sale grants it
+            // a free domain (in a zone is_for_free_after_first_sale).
             app.MapPost("/api/v1/shops/{shopId:int}/sales", async (HttpContext context, int shopId) =>
             {
                 var body = await Reply.ReadBody(context.Request);
@@ -99,6 +102,10 @@ namespace GameServer
                         SellPrice = (float)Math.Round(price * float.Parse(margin, CultureInfo.InvariantCulture), 2),
                         CreatedAt = long.TryParse(Reply.Text(body, "created_at"), out long at) ? DateTimeOffset.FromUnixTimeSeconds(at).UtcDateTime : DateTime.UtcNow
                     };
+                    if (shop.Sales.Count == 0)
+                    {
+                        shop.Fields[DomainEndpoints.FreeDomainGrantedField] = 1;
+                    }
                     shop.Sales.Add(sale);
                     return Reply.Ok(new JsonObject { ["order_id"] = sale.OrderId, ["sell_price"] = sale.SellPrice });
                 }
@@ -189,14 +196,15 @@ namespace GameServer
                     {
                         var landing = new Uri(q["url"].ToString(), UriKind.Absolute);
                         var query = Microsoft.AspNetCore.WebUtilities.QueryHelpers.ParseQuery(landing.Query);
-                        string source = new[] { "mtm_source", "pk_source", "utm_source" }.Select(k => query.TryGetValue(k, out var v) ? v.ToString() : null).FirstOrDefault(v => !string.IsNullOrEmpty(v));
+                        string Param(params string[] keys) => keys.Select(k => query.TryGetValue(k, out var v) ? v.ToString() : null).FirstOrDefault(v => !string.IsNullOrEmpty(v))?.ToLowerInvariant();
                         visit = new PiwikVisit
                         {
                             SiteId = site,
                             VisitorId = visitor,
                             Country = trusted && !string.IsNullOrEmpty(q["country"]) ? q["country"].ToString().ToLowerInvariant() : "xx",
                             Referrer = q["urlref"],
-                            CampaignSource = source?.ToLowerInvariant()
+                            CampaignSource = Param("mtm_source", "pk_source", "utm_source"),
+                            Campaign = Param("mtm_campaign", "pk_campaign", "utm_campaign")
                         };
                         state.Piwik.Visits.Add(visit);
                     }
