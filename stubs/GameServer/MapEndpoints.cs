@@ -87,7 +87,8 @@ namespace GameServer
             app.MapGet("/api/v1/settings/cooldowns", () => Reply.Ok(new JsonObject { ["settings"] = state.CopyOf("cooldowns") }));
 
             // Every group of data.items is an object keyed by building id; the social towers (ids
-            // that name no group) are under marketing_tools.
+            // that name no group) are under marketing_tools. The park (107) stands in every city,
+            // level 0 until built, with the followers of its Facebook page (network 15).
             app.MapGet("/api/v1/world", (HttpContext context) =>
             {
                 var groups = state.CopyOf("world_building_groups").AsObject();
@@ -98,22 +99,28 @@ namespace GameServer
                 }
                 lock (state.Gate)
                 {
-                    foreach (var pair in Server.CurrentUser(context).Map.Buildings)
+                    var buildings = Server.CurrentUser(context).Map.Buildings;
+                    foreach (var pair in buildings.ContainsKey(107) ? buildings : buildings.Append(new KeyValuePair<int, MapBuilding>(107, new MapBuilding())))
                     {
                         string id = pair.Key.ToString();
                         var building = new JsonObject { ["building_id"] = pair.Key, ["world_map_ceil_id"] = pair.Value.CellId };
+                        string followers = Server.CurrentUser(context).Social.Followers.TryGetValue(pair.Key == 107 ? 15 : pair.Key, out int count) ? count.ToString() : "0";
+                        var info = new JsonObject { ["nof_friends"] = followers, ["nof_followers"] = followers, ["unique_visitors"] = followers };
                         if (groups[id] is JsonNode group)
                         {
                             building["name"] = (string)group;
                             building["building_level"] = pair.Value.Level;
+                            if (pair.Key == 107)
+                            {
+                                building["social_network_info"] = info;
+                            }
                             items[(string)group][id] = building;
                         }
                         else
                         {
                             building["social_network_id"] = pair.Key;
                             building["building_level"] = pair.Value.Level.ToString();
-                            string followers = Server.CurrentUser(context).Social.Followers.TryGetValue(pair.Key, out int count) ? count.ToString() : "0";
-                            building["social_network_info"] = new JsonObject { ["nof_friends"] = followers, ["nof_followers"] = followers, ["unique_visitors"] = followers };
+                            building["social_network_info"] = info;
                             items["marketing_tools"][id] = building;
                         }
                     }

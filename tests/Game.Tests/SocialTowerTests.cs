@@ -39,6 +39,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheParkConnectsAPageShowsItsFollowersAndOpensItsMarketingWithoutAskingAgain()
+        {
+            using var game = OnMap();
+            game.Run("call CityBuilding[1].OnBuildingClick", "wait", "wait 0.5", "call SocialMediaBuldingPopup.OnYesClick", "wait", "wait",
+                "call FacebookChoosePagePopup.OnChoosePageClick", "wait", "wait", "call SocialMediaBuldingPopup.OnClosePopup", "wait 0.5",
+                "call CityBuilding[1].OnBuildingClick", "wait", "wait 0.5");
+            Assert.Contains("followerCountTxt: \"310\"", game.Show());
+            Assert.Equal(1, Player(game).Map.Buildings[107].Level);
+            game.Run("call SocialMediaBuldingPopup.OnMarketingActionsClick", "wait");
+            Assert.Contains("popups: SocialMediaBuldingPopup(Clone) > MarketingActionsPopup(Clone)", game.Show());
+        }
+
+        [Fact]
         public void TwitterAndVkConnectThroughTheirSignInPages()
         {
             using var game = OnMap();

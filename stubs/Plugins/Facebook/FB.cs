@@ -161,8 +161,9 @@ namespace Facebook.Unity
         static void LogIn(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
         {
             RequireInit();
-            // Asking for more permissions keeps those already granted, as Facebook does.
-            var wanted = (AccessToken.CurrentAccessToken?.Permissions ?? new string[0]).Union(permissions ?? new string[0]).ToList();
+            // Asking for more permissions keeps those already granted, and public_profile is
+            // granted with every login, as Facebook does.
+            var wanted = new[] { "public_profile" }.Union(AccessToken.CurrentAccessToken?.Permissions ?? new string[0]).Union(permissions ?? new string[0]).ToList();
             SignIn("permissions=" + Uri.EscapeDataString(string.Join(",", wanted)), wanted, (result, refused) => callback?.Invoke(result));
         }
 
