@@ -39,11 +39,18 @@ namespace GameServer
                     {
                         return Reply.Error(Codes.EmailTaken, "This e-mail is already registered");
                     }
-                    // The account a social sign-in made (its token is the temporary token) comes first.
-                    var user = state.FindUserByToken(Reply.Text(body, "temporary_token")) ?? Server.CurrentUser(context);
+                    // The account a social sign-in made (its token is the temporary token) comes first;
+                    // the shop the request's anonymous user made in the wizard goes with it.
+                    var anonymous = Server.CurrentUser(context);
+                    var user = state.FindUserByToken(Reply.Text(body, "temporary_token")) ?? anonymous;
                     if (user == null || !user.IsAnonymous)
                     {
                         user = state.CreateUser();
+                    }
+                    var wizardShop = anonymous != user && anonymous?.IsAnonymous == true ? ShopEndpoints.FindShop(state, anonymous) : null;
+                    if (wizardShop != null)
+                    {
+                        wizardShop.UserId = user.Id;
                     }
                     user.Email = email;
                     user.Password = password;

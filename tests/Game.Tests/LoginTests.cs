@@ -78,16 +78,18 @@ namespace Game.Tests
         public void SignUpThroughFacebookFillsTheFieldsAndLinksTheAccount()
         {
             using var game = new Game();
-            game.Run("wait", "call WelcomeScreen.ShowRegistrationScreen", "wait", "call RegistrationStepsScreen.SetCurrentStep 6 true",
-                     "call SocialMediaWidget.OnFacebookClick", "wait", "wait");
+            game.Run("wait", "call WelcomeScreen.ShowRegistrationScreen", "wait", "call CategoryItem[2].OnItemClick", "call CarouselDetailWidget.OnChooseToggle true",
+                     "set StoreNameWidget.storeNameInputField \"Phone Spot\"", "call StoreNameWidget.OnConfirmClick", "wait",
+                     "call RegistrationStepsScreen.SetCurrentStep 6 true", "call SocialMediaWidget.OnFacebookClick", "wait", "wait");
             var screen = game.Show();
             Assert.Contains("finalizeWidget/emailInputField: InputField \"" + SignInEmail + "\"", screen);
             Assert.Contains("finalizeWidget/userInputField: InputField \"Test Player\"", screen);
             game.Run("set FinalizeRegistrationWidget.passwordInputField secret1", "call FinalizeRegistrationWidget.OnRegisterAndStartClick",
-                     "call TermsAndConditionsPopup.OnConfirmButtonClick", "call FinalizeRegistrationWidget.OnRegisterAndStartClick", "wait");
-            Assert.Contains("screen: MapScreen", game.Show());
+                     "call TermsAndConditionsPopup.OnConfirmButtonClick", "call FinalizeRegistrationWidget.OnRegisterAndStartClick", "wait", "wait 3.5", "wait");
+            Assert.Contains("_shopName: \"Phone Spot\"", game.Show());
             var user = SignedInUser(game);
             Assert.Equal(SignInEmail, user.Email);
+            Assert.Equal(user.Id, game.State.Shops.Single().UserId);
             Assert.Single(game.State.Users, u => u.SocialIds.TryGetValue("facebook", out var id) && id == user.SocialIds["facebook"]);
         }
 
