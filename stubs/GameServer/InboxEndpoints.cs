@@ -7,8 +7,10 @@
 // GetInboxMessageDetailResponse read them; the feed is RSS 2.0 from data.json's system_news.
 // Pushes: POST /fcm.googleapis.com/fcm/send {"to": "/topics/<name>", "notification"?: {title, body},
 // "data"?: {k: v}} (the push service's send API) keeps the message for that topic; the Firebase
-// stand-in (stubs/Plugins/Firebase) polls GET /fcm.googleapis.com/__poll?token=..&topics=a,b and
-// is given each message of those topics once.
+// stand-in (stubs/Plugins/Firebase) subscribes its token to a topic at the Instance ID API,
+// POST /iid.googleapis.com/iid/v1/<token>/rel/topics/<name> (DELETE ends it),
+// polls GET /fcm.googleapis.com/__poll?token=..&topics=a,b and is given once each message sent to
+// those topics after it subscribed to them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,10 +38,14 @@ namespace GameServer
         public long? ViewedAt;
     }
 
-    /// <summary>What the push service holds: the messages sent per topic, and which a device token was given.</summary>
+    /// <summary>
+    /// What the push service holds: the messages sent per topic, each device token's topics with the
+    /// count of messages sent before it subscribed, and which messages a device token was given.
+    /// </summary>
     public class PushState
     {
         public readonly List<(string Topic, JsonObject Message)> Sent = new List<(string, JsonObject)>();
+        public readonly Dictionary<(string Token, string Topic), int> Subscribed = new Dictionary<(string, string), int>();
         public readonly Dictionary<string, HashSet<string>> Given = new Dictionary<string, HashSet<string>>();
     }
 
@@ -168,6 +174,24 @@ namespace GameServer
                 }
             });
 
+            // A token that subscribes again keeps its first subscription.
+            app.MapPost("/iid.googleapis.com/iid/v1/{token}/rel/topics/{topic}", (string token, string topic) =>
+            {
+                lock (state.Gate)
+                {
+                    state.Pushes.Subscribed.TryAdd((token, topic), state.Pushes.Sent.Count);
+                    return Reply.Json(new JsonObject());
+                }
+            });
+            app.MapDelete("/iid.googleapis.com/iid/v1/{token}/rel/topics/{topic}", (string token, string topic) =>
+            {
+                lock (state.Gate)
+                {
+                    state.Pushes.Subscribed.Remove((token, topic));
+                    return Reply.Json(new JsonObject());
+                }
+            });
+
             app.MapGet("/fcm.googleapis.com/__poll", (string token, string topics) =>
             {
                 var subscribed = (topics ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries);
@@ -178,11 +202,13 @@ namespace GameServer
                         given = state.Pushes.Given[token ?? ""] = new HashSet<string>();
                     }
                     var messages = new JsonArray();
-                    foreach (var sent in state.Pushes.Sent.Where(s => subscribed.Contains(s.Topic)))
+                    var sent = state.Pushes.Sent;
+                    for (int i = 0; i < sent.Count; i++)
                     {
-                        if (given.Add((string)sent.Message["message_id"]))
+                        if (subscribed.Contains(sent[i].Topic) && state.Pushes.Subscribed.TryGetValue((token ?? "", sent[i].Topic), out int before)
+                            && i >= before && given.Add((string)sent[i].Message["message_id"]))
                         {
-                            messages.Add(sent.Message.DeepClone());
+                            messages.Add(sent[i].Message.DeepClone());
                         }
                     }
                     return Reply.Json(new JsonObject { ["messages"] = messages });

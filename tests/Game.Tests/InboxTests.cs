@@ -83,6 +83,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void APushSentBeforeTheDeviceSubscribedIsNotGivenToIt()
+        {
+            using var game = new Game();
+            string push = "{\"to\":\"/topics/jalvidor_broadcast\",\"notification\":{\"title\":\"News\",\"body\":\"{0}\"},\"data\":{\"type\":\"new_order\"}}";
+            Post(game, "/fcm.googleapis.com/fcm/send", push.Replace("{0}", "early order"));
+            var screen = game.RegisteredPlayerOnMap();
+            Post(game, "/fcm.googleapis.com/fcm/send", push.Replace("{0}", "late order"));
+            game.Run("wait 4", "wait");
+            screen += game.Show();
+            Assert.Contains("toast warning: late order", screen);
+            Assert.DoesNotContain("early order", screen);
+        }
+
+        [Fact]
         public void EachPushTypeSentToThePlayersTopicDoesWhatItCodes()
         {
             using var game = new Game();

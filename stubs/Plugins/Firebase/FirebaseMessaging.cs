@@ -1,12 +1,15 @@
-// Stand-in for Firebase Cloud Messaging for Unity (Firebase, Firebase.Messaging). The device's
-// push channel is a poll: while topics are subscribed, every 3 seconds (from Engine.OnFrame) it
+// Stand-in for Firebase Cloud Messaging for Unity (Firebase, Firebase.Messaging). Subscribing to a
+// topic relates the registration token to it with the push service (its Instance ID API):
+//   POST (unsubscribing: DELETE) https://iid.googleapis.com/iid/v1/<token>/rel/topics/<topic>
+// The device's push channel is a poll: while topics are subscribed, every 3 seconds (from
+// Engine.OnFrame) it
 //   GET https://fcm.googleapis.com/__poll?token=<registration token>&topics=<a,b,...>
 // (topic names without the "/topics/" prefix)
 // which the engine routes to the GameServer stand-in, answered
 //   {"messages": [{"message_id", "from", "notification": {"title", "body"}?, "data": {"k": "v"}?}]}
-// with the messages sent to those topics that this token has not been given yet. Each message is
-// raised as MessageReceived on the main thread; the registration token is raised as TokenReceived
-// once a listener is added.
+// with the messages sent to those topics after this token subscribed that it has not been given
+// yet. Each message is raised as MessageReceived on the main thread; the registration token is
+// raised as TokenReceived once a listener is added.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -91,10 +94,17 @@ namespace Firebase.Messaging
         {
             topic = TopicName(topic);
             if (!string.IsNullOrEmpty(topic) && !topics.Contains(topic)) topics.Add(topic);
+            if (topics.Contains(topic)) Relate("POST", topic);
             Hook();
         }
 
-        public static void Unsubscribe(string topic) => topics.Remove(TopicName(topic));
+        public static void Unsubscribe(string topic)
+        {
+            if (topics.Remove(TopicName(topic))) Relate("DELETE", TopicName(topic));
+        }
+
+        static void Relate(string method, string topic) =>
+            WebLayer.Send(method, "https://iid.googleapis.com/iid/v1/" + token + "/rel/topics/" + Uri.EscapeDataString(topic), null, null, _ => { });
 
         static string TopicName(string topic) => topic != null && topic.StartsWith("/topics/") ? topic.Substring("/topics/".Length) : topic;
 
