@@ -83,7 +83,8 @@ namespace GameServer
                 }
             });
 
-            // An earned step's win is sent once unseen (the game then plays its reward), then as seen.
+            // An earned step's win is sent once unseen (the game then plays its reward, which is
+            // credited then), then as seen.
             app.MapGet("/api/v1/missions/{id:int}/steps", (HttpContext context, int id) =>
             {
                 lock (state.Gate)
@@ -109,9 +110,10 @@ namespace GameServer
                             ["is_achieved"] = earned ? 1 : 0,
                             ["is_win_seen_by_user"] = user.Progress.SeenStepWins.Contains(key) ? 1 : 0
                         });
-                        if (earned)
+                        if (earned && user.Progress.SeenStepWins.Add(key))
                         {
-                            user.Progress.SeenStepWins.Add(key);
+                            user.SmBalance += (int)step["sm"];
+                            MapEndpoints.AddExperience(state, user, (int)step["xp"]);
                         }
                     }
                     return Reply.Ok(new JsonObject { ["missionSteps"] = list });

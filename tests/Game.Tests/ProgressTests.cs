@@ -46,6 +46,10 @@ namespace Game.Tests
             screen = game.Show();
             Assert.Contains("mission_started_message", screen);
             Assert.Contains(1, Player(game).Progress.StartedMissions);
+
+            game.Run("call MissionsPopup.OnCloseClick", "wait", "call MapScreen.OnMissionsClick", "wait", "call MissionsPopup.OnCloseClick", "wait");
+            Assert.Contains("jalviDorMoneyWidget/currencyAmount: \"105.00\"", game.Show());
+            Assert.Equal((105, 10), (Player(game).SmBalance, Player(game).XpBalance));
         }
 
         [Fact]
