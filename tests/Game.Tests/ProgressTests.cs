@@ -40,6 +40,7 @@ namespace Game.Tests
         public void MissionsShowTheFirstOpenMissionsStepsAndAcceptStartsIt()
         {
             using var game = OnMapWithBuildings(105);
+            var (money, xp) = (Player(game).SmBalance, Player(game).XpBalance);
             game.Run("call MapScreen.OnMissionsClick", "wait", "wait 0.5");
             var screen = game.Show();
             Assert.Contains("popups: MissionsPopup", screen);
@@ -49,8 +50,8 @@ namespace Game.Tests
             Assert.Contains(1, Player(game).Progress.StartedMissions);
 
             game.Run("call MissionsPopup.OnCloseClick", "wait", "call MapScreen.OnMissionsClick", "wait", "call MissionsPopup.OnCloseClick", "wait");
-            Assert.Contains("jalviDorMoneyWidget/currencyAmount: \"105.00\"", game.Show());
-            Assert.Equal((105, 10), (Player(game).SmBalance, Player(game).XpBalance));
+            Assert.Contains("jalviDorMoneyWidget/currencyAmount: \"" + (money + 5) + ".00\"", game.Show());
+            Assert.Equal((money + 5, xp + 10), (Player(game).SmBalance, Player(game).XpBalance)); // the first step's reward, once
         }
 
         [Fact]
