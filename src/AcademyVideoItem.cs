@@ -25,6 +25,7 @@ public class AcademyVideoItem : MonoBehaviour
     public bool IsWatched { get; private set; }
 
     IDisposable disposable;
+    Texture2D previewTexture;
 
     public void Init(AcademyVideo data)
     {
@@ -62,6 +63,7 @@ public class AcademyVideoItem : MonoBehaviour
         disposable = ObservableWWW.GetWWW(AcademyVideo.previewImageUrl).Subscribe(x =>
         {
             var texture = x.texture;
+            previewTexture = texture;
             var sprite = Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f));
             previewImage.sprite = sprite;
         });
@@ -75,6 +77,11 @@ public class AcademyVideoItem : MonoBehaviour
         if (previewImage.sprite != null)
         {
             Destroy(previewImage.sprite);
+        }
+
+        if (previewTexture != null)
+        {
+            Destroy(previewTexture);
         }
     }
 
