@@ -50,6 +50,12 @@ public class AchivementsScrollRect : MonoBehaviour
         }
 
         Debug.Log("existsUrlCount: " + existsUrlCount);
+
+        if (existsUrlCount == 0)
+        {
+            ScreenController.Instance.HideLoader();
+            InitGrid();
+        }
     }
 
     IEnumerator LoadIconImageCoroutine(string url)
@@ -75,8 +81,7 @@ public class AchivementsScrollRect : MonoBehaviour
         }
         // Failed downloads still count, so the grid is built anyway.
         textureCount++;
-        // If no trophy has a URL, the count never reaches this point, and the loader stays up with
-        // no grid.
+        // If no trophy has a URL, the count never reaches this point; OnEnable builds the grid then.
         if (textureCount == existsUrlCount)
         {
             ScreenController.Instance.HideLoader();
