@@ -24,7 +24,7 @@ public class AnalyticCenterDetailPopup : BasePopup {
 
 	private string url;
 
-	private string baseUrl = "http://";
+	private string baseUrl = "https://";
 	private string basePiwikParams = "/?module=API&method=ImageGraph.get&idSite=";
 	private string periodParamKey = "&period=";
 	private string dateParamKey = "&date=";
