@@ -75,8 +75,9 @@ public class ArchivePanel : MonoBehaviour
 
     private void OnTabAchiveClick()
     {
-        // Handlers are added on each click; OnDestroy is the only place they are removed, so
-        // clicking twice before switching tabs adds them twice.
+        // Handlers and built items from an earlier click are removed before the handlers are added
+        // again, so each click leaves exactly one subscription.
+        OnDestroy();
         RestEvents.Instance.GetListOfCampaignsResponseAction += OnGetListOfCampaignsResponse;
         RestEvents.Instance.getCategoryTreeResponseAction += OnGetShopCategoriesDone;
 
