@@ -47,11 +47,10 @@ public class BankInfoPanel : MonoBehaviour
         if (withdrow!= 0)
         {
             // The input is rounded by the formatter and written back, so what the player sees is
-            // what is sent; parsing with the invariant culture expects a dot as the decimal
-            // separator.
+            // what is sent; the formatter writes in the device culture, so it is parsed back in it.
             string stringValue = StringFormatHelper.FormatDecimalCharsAfterPoint((float)withdrow);
             withdrawInputField.text = stringValue;
-            withdrow = float.Parse(stringValue, CultureInfo.InvariantCulture);
+            withdrow = float.Parse(stringValue);
         }
 
         double withdrowableAmount = 0;
@@ -80,7 +79,7 @@ public class BankInfoPanel : MonoBehaviour
             // entry.
             t.transaction_type = Enum.GetName(typeof(TransactionEnum), TransactionEnum.withdrowal);
             t.item_quantity = "1";
-            t.amount = withdrow.ToString();
+            t.amount = withdrow.ToString(CultureInfo.InvariantCulture);
             t.is_update = "0";
             list.Add(t);
 
