@@ -1,6 +1,7 @@
 using I2.Loc;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -438,20 +439,20 @@ public class LogPanel : MonoBehaviour
                     if (item1.amount != null)
                     {
                         var item1itemEarned = 0.0f;
-                        float.TryParse(item1.amount, out item1itemEarned);
+                        float.TryParse(item1.amount, NumberStyles.Float, CultureInfo.InvariantCulture, out item1itemEarned);
                         var itemEarned = 0.0f;
-                        float.TryParse(item.amount, out itemEarned);
-                        // Amounts are summed as float and written back with the default ToString,
-                        // so they can lose cents precision.
-                        item1.amount = string.Empty + (item1itemEarned + itemEarned);
+                        float.TryParse(item.amount, NumberStyles.Float, CultureInfo.InvariantCulture, out itemEarned);
+                        // Amounts are summed as float and written back as invariant text, so they
+                        // can lose cents precision.
+                        item1.amount = (item1itemEarned + itemEarned).ToString(CultureInfo.InvariantCulture);
                     }
                     if (item1.amount_total != null)
                     {
                         var item1itemEarned = 0.0f;
-                        float.TryParse(item1.amount_total, out item1itemEarned);
+                        float.TryParse(item1.amount_total, NumberStyles.Float, CultureInfo.InvariantCulture, out item1itemEarned);
                         var itemEarned = 0.0f;
-                        float.TryParse(item.amount_total, out itemEarned);
-                        item1.amount_total = string.Empty + (item1itemEarned + itemEarned);
+                        float.TryParse(item.amount_total, NumberStyles.Float, CultureInfo.InvariantCulture, out itemEarned);
+                        item1.amount_total = (item1itemEarned + itemEarned).ToString(CultureInfo.InvariantCulture);
                     }
                 }
             }
@@ -476,11 +477,11 @@ public class LogPanel : MonoBehaviour
                 if (item.sell_price != null)
                 {
                     var sellPrice = 0.0f;
-                    float.TryParse(item.sell_price, out sellPrice);
+                    float.TryParse(item.sell_price, NumberStyles.Float, CultureInfo.InvariantCulture, out sellPrice);
                     totalSum = totalSum + sellPrice;
                 }
             }
-            extendItem.sell_price_total = totalSum.ToString();
+            extendItem.sell_price_total = totalSum.ToString(CultureInfo.InvariantCulture);
         }
     }
 
@@ -492,7 +493,7 @@ public class LogPanel : MonoBehaviour
             if (item.amount_total != null)
             {
                 var itemAmount = 0.0f;
-                float.TryParse(item.amount_total, out itemAmount);
+                float.TryParse(item.amount_total, NumberStyles.Float, CultureInfo.InvariantCulture, out itemAmount);
                 totalSum = totalSum + itemAmount;
             }
         }
