@@ -82,8 +82,14 @@ public class ChangeLogoPreviewItem : MonoBehaviour
 
     private IEnumerator LoadIconImageCoroutine(string url)
     {
+        int requestIdx = idx;
         WWW www = new WWW(url);
         yield return www;
+        if (!string.IsNullOrEmpty(www.error) || requestIdx != idx)
+        {
+            www.Dispose();
+            yield break;
+        }
         // A pivot of (0,0) puts the origin at the bottom-left.
         Sprite sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
         iconImg.sprite = sprite;
