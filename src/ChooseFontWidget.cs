@@ -53,7 +53,7 @@ public class ChooseFontWidget : MonoBehaviour
 	{
 		// Guards against clicks before the font list has loaded only by the list being assigned;
 		// the upper bound is the list count because numbers are 1-based.
-		if(currentFontNumber < fontsList.Count)
+		if(fontsList != null && currentFontNumber < fontsList.Count)
 		{
 			currentFontNumber++;
 			SetFontPreview(currentFontNumber);
