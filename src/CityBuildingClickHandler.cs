@@ -348,8 +348,8 @@ public class CityBuildingClickHandler : MonoBehaviour
     public void GetInboxMessages()
     {
         ScreenController.Instance.ShowLoader();
-        // The request asks for up to 1000 messages starting at offset 0. On failure the exception
-        // is only logged, so the loader stays visible.
+        // The request asks for up to 1000 messages starting at offset 0. On failure the loader is
+        // hidden and the exception message is shown.
         ObservableWWW.Get(URLHelper.GetInboxPlayerURL(0, 1000)
                 , URLHelper.GetDefaultAuthoriazationHeaders())
             .Subscribe(
@@ -357,7 +357,12 @@ public class CityBuildingClickHandler : MonoBehaviour
                 {
                     ParseMessagesResponse(response);
                 },
-                ex => Debug.Log(ex)
+                ex =>
+                {
+                    Debug.Log(ex);
+                    ScreenController.Instance.HideLoader();
+                    ScreenController.Instance.toast.ShowToast(ex.Message, SFErrorType.warning, 2f);
+                }
             );
     }
 
@@ -445,8 +450,8 @@ public class CityBuildingClickHandler : MonoBehaviour
             {
                 Debug.Log(xs[0]);
                 Debug.Log(xs[1]);
-                // When a response reports an error, nothing happens and the loader is left
-                // showing.
+                // When a response reports an error, the loader is hidden and the first failed
+                // response is reported.
                 if (!RestController.Instance.GetResponseHandler().HasError(xs))
                 {
                     // The level defaults to 1 when no building data is passed.
@@ -479,6 +484,16 @@ public class CityBuildingClickHandler : MonoBehaviour
                 }
                 else
                 {
+                    ScreenController.Instance.HideLoader();
+                    foreach (var item in xs)
+                    {
+                        BaseResponse baseResponse = JsonConvert.DeserializeObject<BaseResponse>(item);
+                        if (!baseResponse.IsStatusOk())
+                        {
+                            RestController.Instance.responseHandler.BaseResponseError(baseResponse);
+                            break;
+                        }
+                    }
                 }
             }
             ,
