@@ -48,14 +48,15 @@ public class ConfirmLanguageChangePopup : BasePopup
         var hasLang = false;
         foreach (var lang in list)
         {
-            // This is a case-insensitive substring match, so every reference entry whose name
-            // contains the chosen name sends its own update request.
+            // This is a case-insensitive substring match; only the first reference entry whose name
+            // contains the chosen name sends an update request.
             if (lang.name.IndexOf(languageName, System.StringComparison.OrdinalIgnoreCase) != -1)
             {
                 hasLang = true;
                 UserInfoRequest request = new UserInfoRequest();
                 request.language_id = lang.id.ToString();
                 RestController.Instance.UpdateUserInfoRequest(request);
+                break;
             }
         }
 
