@@ -49,9 +49,12 @@ public class ConstructionPopup : BasePopup
             }
         }
 
-        // Runs even when the bundle had no data, so the list must already hold at least one item
-        // or this throws.
-        TutorialController.Instance.SetConstructionPopupItem(itemsList[0].GetComponent<RectTransform>());
+        // Runs even when the bundle had no data, so it is skipped unless the list holds a live
+        // first item.
+        if (itemsList != null && itemsList.Count > 0 && itemsList[0] != null)
+        {
+            TutorialController.Instance.SetConstructionPopupItem(itemsList[0].GetComponent<RectTransform>());
+        }
     }
 
     public override void OnOpenAnimationEnd()
