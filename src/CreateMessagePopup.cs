@@ -110,6 +110,9 @@ public class CreateMessagePopup : BasePopup
         ex =>
         {
             Debug.Log(ex);
+            ScreenController.Instance.HideLoader();
+            ScreenController.Instance.HideCurrentPopup(true);
+            ScreenController.Instance.toast.ShowToast(ex.Message, SFErrorType.error);
         }
        );
     }
