@@ -297,7 +297,7 @@ public class FacebookController : MonoBehaviour
 
     void GetFacebookUserPages(string response, bool showPopup, Action <string, string> pageCallback)
     {
-        Debug.Log("response: " + response);
+        Debug.Log("response received");
 
         ScreenController.Instance.HideLoader();
 
@@ -387,10 +387,9 @@ public class FacebookController : MonoBehaviour
         string fbUserId = facebookPageToken.UserId;
         string fbToken = facebookPageToken.TokenString;
 
-        string url = "https://graph.facebook.com/" + fbUserId + "/feed?link=" + link + "&access_token=" + fbToken;
-        // The whole URL, token included, is escaped after it is joined together. The link is not
-        // encoded separately as a query value.
-        url = Uri.EscapeUriString(url);
+        string url = "https://graph.facebook.com/" + fbUserId + "/feed?link=";
+        // The base URL is escaped, then the link is encoded separately as a query value.
+        url = Uri.EscapeUriString(url) + Uri.EscapeDataString(link) + "&access_token=" + fbToken;
         
         // The one-byte body makes this a POST. All the data travels in the query string.
         ObservableWWW.Post(url, new byte[1]).Subscribe(
@@ -406,8 +405,8 @@ public class FacebookController : MonoBehaviour
         Debug.Log("FacebookSharePark");
 
         // Posts as the saved page, using the stored page token and not the user token.
-        string url = "https://graph.facebook.com/" + PlayerPrefsHelper.GetFacebookPageId() + "/feed?link=" + link + "&access_token=" + PlayerPrefsHelper.GetFacebookPageAccessToken();
-        url = Uri.EscapeUriString(url);
+        string url = "https://graph.facebook.com/" + PlayerPrefsHelper.GetFacebookPageId() + "/feed?link=";
+        url = Uri.EscapeUriString(url) + Uri.EscapeDataString(link) + "&access_token=" + PlayerPrefsHelper.GetFacebookPageAccessToken();
 
         ObservableWWW.Post(url, new byte[1]).Subscribe(
             x =>
@@ -422,8 +421,8 @@ public class FacebookController : MonoBehaviour
     {
         if (FB.IsLoggedIn)
         {
-            // The loader is shown here but not hidden. The callback has to hide it.
-            FB.API("me/picture?type=square&height=160&width=160", HttpMethod.GET, callback);
+            // The loader is shown here but not hidden. A given callback has to hide it.
+            FB.API("me/picture?type=square&height=160&width=160", HttpMethod.GET, callback ?? new FacebookDelegate<IGraphResult>(r => ScreenController.Instance.HideLoader()));
             ScreenController.Instance.ShowLoader();
         }
         else
