@@ -54,7 +54,8 @@ public class FontController : MonoBehaviour
 	
 	void Awake ()
 	{
-		// Subscribed in Awake so font changes sent before Start are not missed.
+		// Cached and subscribed in Awake so font changes sent before Start are not missed.
+		CacheComponents();
 		NameLogoEvents.logoFontChangedEvent += SetTextPreviewFont;
 	}
 
