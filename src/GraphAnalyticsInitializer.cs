@@ -32,9 +32,8 @@ public class GraphAnalyticsInitializer : MonoBehaviour
 			Graph.DataSource.StartBatch();
 			Graph.DataSource.ClearCategory("Player 1");
 			float num = 0f;
-			// The loop stops at Count - 1, so the last value is never plotted; 30 values give 29
-			// points.
-			for (int i = 0; i < barChartData.Count - 1; i++)
+			// The loop covers every value; 30 values give 30 points.
+			for (int i = 0; i < barChartData.Count; i++)
 			{
 				// Point i is placed at i days after now, which makes x a plain index.
 				Graph.DataSource.AddPointToCategory("Player 1", DateTime.Now + TimeSpan.FromDays(num), barChartData[i].value);
