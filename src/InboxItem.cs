@@ -89,9 +89,14 @@ public class InboxItem : MonoBehaviour
         dateText.text = date.Day + "/" + date.Month + "/" + date.Year + "\n" + date.Hour + ":" + min2;
         descriptionText.text = message.message_preview;
 
+        StopAllCoroutines();
         if(message.avatar_url != null)
         {
             StartCoroutine(LoadIconImageCoroutine(message.avatar_url));
+        }
+        else
+        {
+            userIconImage.sprite = null;
         }
         
 
