@@ -177,7 +177,8 @@ public class LCGoogleController : MonoBehaviour {
 	{
 		WWWForm form = new WWWForm();
 		string googleToken = PlayerPrefsHelper.GetNetworkToken(PlayerPrefsHelper.GOOGLE_ACCESS_TOKEN);
-		string refreshToken = JsonConvert.DeserializeObject<GoogleExchangeResponse>(googleToken).refresh_token;
+		GoogleExchangeResponse storedToken = string.IsNullOrEmpty(googleToken) ? null : JsonConvert.DeserializeObject<GoogleExchangeResponse>(googleToken);
+		string refreshToken = storedToken == null ? null : storedToken.refresh_token;
 		if (string.IsNullOrEmpty (refreshToken)) {
 			SignOutServer();
 			StartCoroutine(SignInXSeconds());
