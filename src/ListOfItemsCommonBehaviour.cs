@@ -22,6 +22,7 @@ public class ListOfItemsCommonBehaviour : MonoBehaviour
     [SerializeField]
     public int pullRefreshOffset = 0;
     public bool refreshCell = false;
+    private string loadingContactsURL;
     public List<GetContactsResponse.Contact> deviceContactList;
 
     /// <summary>
@@ -122,6 +123,10 @@ public class ListOfItemsCommonBehaviour : MonoBehaviour
         string requestURLphone = URLHelper.GetContactsURL(channel, maxLimit, enteredValue, maxLimit, pullRefreshOffset);
         string requestURLgmail = URLHelper.GetContactsURL(channel, 2, enteredValue, maxLimit, pullRefreshOffset);
         string requestURLyahoo = URLHelper.GetContactsURL(channel, 12, enteredValue, maxLimit, pullRefreshOffset);
+        // A page still on its way is not asked for again, so it cannot be appended twice.
+        if (requestURLphone == loadingContactsURL)
+            return;
+        loadingContactsURL = requestURLphone;
         //Test purpose 
         Debug.Log("urlPhone: " + requestURLphone);
         Debug.Log("urlGmail: " + requestURLgmail);
@@ -142,7 +147,12 @@ public class ListOfItemsCommonBehaviour : MonoBehaviour
                     UnityMainThreadDispatcher.Instance().Enqueue(ThisWillBeExecutedOnTheMainThread(xs, refreshCell));
                 }).Start();
             }
+            else
+            {
+                loadingContactsURL = null;
+            }
         }, ex => {
+            loadingContactsURL = null;
             ScreenController.Instance.HideLoader();
             ScreenController.Instance.toast.ShowToast(ex.Message, SFErrorType.warning, 2f);
         });
@@ -157,6 +167,7 @@ public class ListOfItemsCommonBehaviour : MonoBehaviour
         Debug.Log(xs[0]);
         Debug.Log(xs[1]);
         Debug.Log(xs[2]);
+        loadingContactsURL = null;
 
         GetContactsResponse phoneList = JsonConvert.DeserializeObject<GetContactsResponse>(xs[0]);
         GetContactsResponse gmailList = JsonConvert.DeserializeObject<GetContactsResponse>(xs[1]);
