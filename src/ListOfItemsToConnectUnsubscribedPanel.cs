@@ -15,7 +15,6 @@ public class ListOfItemsToConnectUnsubscribedPanel : ListOfItemsCommonBehaviour
     private List<GetContactsResponse.Contact> _unsubscribed;
 
     private GetContactsResponse.Contact restoreContact;
-    private int restoredContactIndex;
 
     private void Start()
     {
@@ -56,10 +55,8 @@ public class ListOfItemsToConnectUnsubscribedPanel : ListOfItemsCommonBehaviour
     public override void MoveToSubscribed(int itemIndex, string contactEmail)
     {
         ScreenController.Instance.ShowLoader();
-        restoredContactIndex = itemIndex;
-        // The index counts into the full unsubscribed list, so it lines up with the shown row only
-        // while no search filter is active.
-        restoreContact = UserData.Instance.DeviceContactUnsubscrined[itemIndex];
+        // The index counts into the shown list, so it lines up with the shown row.
+        restoreContact = _unsubscribed[itemIndex];
 
         // Make a api called using rest to move contact to subscribed list
         DeleteContactRequest deleteContactReq = new DeleteContactRequest();
@@ -94,10 +91,9 @@ public class ListOfItemsToConnectUnsubscribedPanel : ListOfItemsCommonBehaviour
 
     private void OnContactRestored(BaseResponse response)
     {
-        // Both lists lose the same index; this assumes the filtered list and the full list are in
-        // the same order.
-        UserData.Instance.DeviceContactUnsubscrined.RemoveAt(restoredContactIndex);
-        _unsubscribed.RemoveAt(restoredContactIndex);
+        // Both lists lose the same restored contact, wherever it sits in each.
+        UserData.Instance.DeviceContactUnsubscrined.Remove(restoreContact);
+        _unsubscribed.Remove(restoreContact);
         SetUpListView(_unsubscribed.Count);
     }
 
