@@ -79,8 +79,14 @@ public class LogoPreviewItem : MonoBehaviour
 
     IEnumerator LoadIconImageCoroutine(string url)
     {
+        int loadIdx = idx;
         WWW www = new WWW(url);
         yield return www;
+        if (!string.IsNullOrEmpty(www.error) || loadIdx != idx)
+        {
+            www.Dispose();
+            yield break;
+        }
         var sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
         iconImg.sprite = sprite;
 
