@@ -230,20 +230,21 @@ public class MapScreen : BaseScreen
             List<MissionsResponse.Mission> missions = response.data.missions;
             // Only the first qualifying mission is used: an achieved mission whose win the user
             // has not seen yet, or a mission not achieved yet. If none qualifies the loader is
-            // never hidden, because only ParseStepsData hides it.
+            // hidden here, since no steps request will reach ParseStepsData.
             foreach (var mission in missions)
             {
                 if (mission.is_achieved == 1 && mission.is_win_seen_by_user == 0)
                 {
                     GetSteps(mission);
-                    break;
+                    return;
                 }
                 else if (mission.is_achieved == 0)
                 {
                     GetSteps(mission);
-                    break;
+                    return;
                 }
             }
+            ScreenController.Instance.HideLoader();
         }
         else
         {
