@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -41,13 +42,16 @@ public class MarginSliderWidget : MonoBehaviour
 		Debug.Log("max: " + currentBuildingLevelData.main_qualifier_max_value);
 		Debug.Log("min: " + currentBuildingLevelData.main_qualifier_min_value);
 		// If min and max differ, the limits come from the level's multipliers, e.g. "1.1" and
-		// "1.5" give 10% and 50%. If they are equal, both limits stay at the current margin.
-		if (!currentBuildingLevelData.main_qualifier_max_value.Equals(currentBuildingLevelData.main_qualifier_min_value))
+		// "1.5" give 10% and 50%. If they are equal or unreadable, both limits stay at the
+		// current margin.
+		float minValue;
+		float maxValue;
+		if (!currentBuildingLevelData.main_qualifier_max_value.Equals(currentBuildingLevelData.main_qualifier_min_value)
+			&& float.TryParse(currentBuildingLevelData.main_qualifier_min_value, NumberStyles.Float, CultureInfo.InvariantCulture, out minValue)
+			&& float.TryParse(currentBuildingLevelData.main_qualifier_max_value, NumberStyles.Float, CultureInfo.InvariantCulture, out maxValue))
 		{
-			float.TryParse(currentBuildingLevelData.main_qualifier_min_value, out baseLeftMargin);
-			float.TryParse(currentBuildingLevelData.main_qualifier_max_value, out baseRightMargin);
-			decimal value = (decimal)baseLeftMargin;
-			decimal value2 = (decimal)baseRightMargin;
+			decimal value = (decimal)minValue;
+			decimal value2 = (decimal)maxValue;
 			value = value * new decimal(100) - new decimal(100);
 			value2 = value2 * new decimal(100) - new decimal(100);
 			baseLeftMargin = (float)value;
