@@ -53,6 +53,8 @@ public class MissionStepsItem : MonoBehaviour {
     public void InitItem(StepsResponse.MissionStep stepData)
     {
 
+        CancelInvoke("PlayAnimation");
+
         // The index cycles the styles. For example, idx 5 gives modF 1, the second sprite set, and
         // the cell is labelled 6.
         modF = idx % 4;
