@@ -149,8 +149,8 @@ public class NewsletterArchiveItem : MonoBehaviour, IArchiveItem
 
         Bundle bundle = new Bundle();
         bundle.AddKey("newsletter_archive_utm_campaign_bundle_key", _utmCampaign);
-        // The resend popup is always told the type is email, whatever the building type.
-        bundle.AddKey("newsletter_archive_type_bundle_key", "email");
+        // The resend popup is told the type that matches the building type.
+        bundle.AddKey("newsletter_archive_type_bundle_key", socialNetworkType.ToString());
         ScreenController.Instance.ShowPopupOnMapOver("NewsletterArchiveResendPopup", bundle);
     }
 
