@@ -26,12 +26,12 @@ public class PayPalPanel : MonoBehaviour
     }
 
     /// <summary>
-    /// The panel always starts as connected, even with an empty email; the second call changes
-    /// nothing.
+    /// The panel starts as disconnected and becomes connected only when a stored email is
+    /// present.
     /// </summary>
     public void SetData(GetBalanceWithdrawResponse.PaymentMethod paymentMethod)
     {
-        SetDataConnected(true);
+        SetDataConnected(false);
         paymentMethodEmail.text = paymentMethod.value;
         if (!string.IsNullOrEmpty(paymentMethod.value))
         {
