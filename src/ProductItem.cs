@@ -116,6 +116,7 @@ public class ProductItem : MonoBehaviour
 
     void OnEnable()
     {
+        isEnable = true;
         if (isNeedRefreshUI && !string.IsNullOrEmpty(category.thumbnail))
         {
             StartCoroutine(LoadIconImageCoroutine(category.thumbnail));
