@@ -117,9 +117,11 @@ public class ProductStuffPanel : MonoBehaviour {
 		} else {
 			toggleLable.text = ScriptLocalization.button_choose_products_choose;
 		}
-		RegistrationEvents.Instance.OnStoreProductStuffItemClick (category, isEnable);
+		if (isUserTogg) {
+			RegistrationEvents.Instance.OnStoreProductStuffItemClick (category, isEnable);
 
-		OnClosePanelClick ();
+			OnClosePanelClick ();
+		}
 	}
 
 	public void OnProductPreviewResposne(GetProductPreviewResponse response){
