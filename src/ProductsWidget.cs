@@ -88,6 +88,7 @@ public class ProductsWidget : MonoBehaviour, RegistrationWidgetsInterface {
 	public void OnSubCategoriesResposneErr(string message){
 		Debug.Log (message);
 		productsGridPanel.ClearList ();
+		ScreenController.Instance.HideLoader ();
 	}
 
 	public void OnGetUserInfoResponse(UserGetInfoResponse response){
