@@ -72,6 +72,7 @@ public class RegistrationStepsScreen : BaseScreen
     /// </summary>
     public void InitRegistrationStepsData()
     {
+        stepsWidgetList.Clear();
         stepsWidgetList.Add(categoryWidget.gameObject);
         stepsWidgetList.Add(nameWidget.gameObject);
         stepsWidgetList.Add(logoEditorWidget.gameObject);
