@@ -245,7 +245,7 @@ public class RegistrationTutorial : MonoBehaviour
         staticKellyTurorPanel.gameObject.SetActive(true);
         staticKellyText.gameObject.SetActive(true);
 
-        LocalizationController.Instance.AdjustRTL(localizedText);
+        LocalizationController.Instance.AdjustRTL(staticKellyText);
     }
 
     /// <summary>
