@@ -163,7 +163,7 @@ public class ResponseHandler : MonoBehaviour
     {
         Debug.Log(response);
         var result = JsonConvert.DeserializeObject<BaseResponse>(response);
-        if (!result.IsStatusOk() && result.error.code == 2001)
+        if (!result.IsStatusOk() && result.error != null && result.error.code == 2001)
         {
             BaseResponseError(result);
         }
@@ -310,7 +310,7 @@ public class ResponseHandler : MonoBehaviour
         {
             RestEvents.Instance.GetShopResponse(result);
         }
-        else if (result.error.code == 2001)
+        else if (result.error != null && result.error.code == 2001)
         {
             BaseResponseError(result);
         }
