@@ -480,13 +480,13 @@ public class RestController : MonoBehaviour
     IEnumerator UpdateCategoryRequestCoroutine(int id, float maginalityCoof)
     {
         CategoryRefreshData categoryRef = new CategoryRefreshData();
-        categoryRef.MarginalityCoof = maginalityCoof.ToString();
+        categoryRef.MarginalityCoof = maginalityCoof.ToString(System.Globalization.CultureInfo.InvariantCulture);
       
         using (UnityWebRequest www = UnityWebRequest.Put(URLHelper.GetUpdateOrDeleteCategoryUrl(id), JsonConvert.SerializeObject(categoryRef)))
         {          
 
             www.SetRequestHeader(URLHelper.CONTENT_TYPE_KEY, URLHelper.CONTENT_TYPE);
-            www.SetRequestHeader(URLHelper.AUTHORIZATION_KEY, URLHelper.TEST_AUTHORIZATION_VALUE);
+            www.SetRequestHeader(URLHelper.AUTHORIZATION_KEY, URLHelper.ANONYM_TOKEN_PREFIX + PlayerPrefsHelper.GetToken());
 
             yield return www.Send();
         }
@@ -497,8 +497,9 @@ public class RestController : MonoBehaviour
         // Update and delete share one URL per category id and differ only by HTTP method.
         using (UnityWebRequest www = UnityWebRequest.Delete(URLHelper.GetUpdateOrDeleteCategoryUrl(id)))
         {
+            www.downloadHandler = new DownloadHandlerBuffer();
             www.SetRequestHeader(URLHelper.CONTENT_TYPE_KEY, URLHelper.CONTENT_TYPE);
-            www.SetRequestHeader(URLHelper.AUTHORIZATION_KEY, URLHelper.TEST_AUTHORIZATION_VALUE);
+            www.SetRequestHeader(URLHelper.AUTHORIZATION_KEY, URLHelper.ANONYM_TOKEN_PREFIX + PlayerPrefsHelper.GetToken());
 
             yield return www.Send();
 
