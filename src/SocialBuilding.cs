@@ -811,10 +811,11 @@ public class SocialBuilding : MonoBehaviour
     /// </summary>
     int GetFollowersCount(){
         int followersCount = 0;
-        // The twitter result here is overwritten by the checks below whenever one of them parses.
-        // For twitter, nof_friends, if present, is used instead.
+        // For twitter, nof_followers, if present, is returned directly and the checks below are
+        // skipped.
         if(buildingType == SocialNetworkType.twitter && nof_followers != null){
             Int32.TryParse(this.nof_followers, out followersCount);
+            return followersCount;
         }
         
         // Pages use only nof_followers. Every other network prefers nof_friends and falls back to
