@@ -306,7 +306,7 @@ public class StoreBuildingPopup : BasePopup {
     /// <summary>
     /// Sends only the clicked subcategory with its new margin under the current category. The
     /// server response then triggers OnAddOrUpdateResponse, which reloads the tree. The margin is
-    /// sent as text from float.ToString, so it follows the current culture's format.
+    /// sent as text from float.ToString in the invariant culture's format.
     /// </summary>
     public void UpdateSubCategoryMargin(float marginCoof) {
         subcategoryClicked.marginality_coof = marginCoof;
@@ -314,7 +314,7 @@ public class StoreBuildingPopup : BasePopup {
         List<InitialShop.SubCategoryChooseData> subCategories = new List<InitialShop.SubCategoryChooseData>();
         InitialShop.SubCategoryChooseData subCategory = new InitialShop.SubCategoryChooseData();
         subCategory.id = subcategoryClicked.category_id.ToString();
-        subCategory.marginality_coof = marginCoof.ToString();
+        subCategory.marginality_coof = marginCoof.ToString(System.Globalization.CultureInfo.InvariantCulture);
         subCategories.Add(subCategory);
 
         List<InitialShop.CategoryChooseData> categoryDataList = new List<InitialShop.CategoryChooseData>();
