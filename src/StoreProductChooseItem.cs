@@ -66,9 +66,13 @@ public class StoreProductChooseItem : MonoBehaviour
                 ParseResponse(x);
             }, ex =>
                 {
-                    // Assumes every error is a WWWErrorException; the loader is not hidden on this
-                    // path.
-                    RestController.Instance.responseHandler.BaseResponseError((WWWErrorException)ex);
+                    // Web errors go to the shared handler; other errors are logged.
+                    ScreenController.Instance.HideLoader();
+                    var wwwError = ex as WWWErrorException;
+                    if (wwwError != null)
+                        RestController.Instance.responseHandler.BaseResponseError(wwwError);
+                    else
+                        Debug.LogException(ex);
                 });
     }
 
