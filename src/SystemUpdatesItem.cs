@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -18,9 +19,9 @@ public class SystemUpdatesItem : MonoBehaviour
         newsData = newsItem;
         titleText.text = newsData.Title;
         descriptionText.text = newsData.Description;
-        // DateTime.Parse uses the device culture, so the same date string can read differently on
-        // different devices.
-        DateTime postDate = DateTime.Parse(newsData.Date);
+        // DateTime.Parse uses the invariant culture, so the same date string reads the same on
+        // every device.
+        DateTime postDate = DateTime.Parse(newsData.Date, CultureInfo.InvariantCulture);
         dateText.text = postDate.ToString("dd/MM/yyyy HH:mm");
     }
 
