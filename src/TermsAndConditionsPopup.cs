@@ -30,7 +30,7 @@ public class TermsAndConditionsPopup : BasePopup
 
     private void InitUi(TermsConditionsResponse termsResponse)
     {
-        string text = termsResponse.data.settings.terms_conditions;
+        string text = termsResponse.data?.settings?.terms_conditions;
         // Create WebView component dynamically via a GameObject.
         GameObject webViewObject = new GameObject("UniWebView");
         this.webView = webViewObject.AddComponent<UniWebView>();
