@@ -235,6 +235,7 @@ public class TutorialController : MonoBehaviour
         {
             AutocompletePendingScenario();
             DebugLogError("Pending scenario was skipped cuz was no transform to show hand");
+            return;
         }
 
         // The tap-zone offset is applied after placement, relative to the target's center.
