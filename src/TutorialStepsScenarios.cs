@@ -708,7 +708,7 @@ public class TutorialStepsScenarios : MonoBehaviour
             stepsInProgress = stepsToShow;
         }
 
-        foreach (var s in stepsToShow)
+        foreach (var s in stepsInProgress ?? new List<string>())
         {
             bool played = ShowTutorialStepIfAvailable(s);
             if (played)
