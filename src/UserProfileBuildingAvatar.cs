@@ -57,6 +57,10 @@ public class UserProfileBuildingAvatar : MonoBehaviour
 					avatarWidget.UpdateAvatarImage(userProfile.data.user.avatar_type_id, userProfile.data.user.avatar_url);
 				}
 			}
+		}, ex =>
+		{
+			Debug.LogException(ex);
+			ScreenController.Instance.HideLoader();
 		});
 	}
 }
