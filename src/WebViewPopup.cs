@@ -107,6 +107,7 @@ public class WebViewPopup : BasePopup
         Debug.Log("strUrl: " + strUrl);
 
         webView = webViewGameObject.AddComponent<UniWebView>();
+        subscribed = false;
        
         webView.SetUseWideViewPort(true);
         webView.Frame = new Rect(0, 0, Screen.width, Screen.height);
