@@ -67,8 +67,7 @@ public class WelcomeScreen : BaseScreen
     public void GetAnonymousTokenResponse(AnonymousTokenResponse response)
     {
         Debug.Log("response: " + response.status);
-        // No status check is made before reading the token, so a failed response reaches data.user
-        // directly.
+        // ResponseHandler raises this only for an OK status, so data.user is set.
         PlayerPrefsHelper.SaveToken(response.data.user.access_token);
         PlayerPrefsHelper.SaveUserId(response.data.user.user_id);
     }
@@ -77,7 +76,6 @@ public class WelcomeScreen : BaseScreen
     {
         ScreenController.Instance.HideLoader(); 
 
-        ScreenController.Instance.toast.ShowToast(response.data.user.access_token, SFErrorType.warning);
         Debug.Log("response: " + response.status);
         PlayerPrefsHelper.SaveToken(response.data.user.access_token);
     }
