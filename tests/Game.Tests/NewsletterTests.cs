@@ -236,6 +236,18 @@ namespace Game.Tests
             Assert.True(user.Newsletter.Campaigns[0].SentDate > 1797000000);
         }
 
+        [Fact]
+        public void TappingTheArchiveTabAgainListsEachCampaignOnce()
+        {
+            using var game = new Game();
+            var user = InTheNewsletterBuilding(game);
+            user.Newsletter.Campaigns.Add(new GameServer.Campaign { Type = "email", Utm = "email_90", TemplateId = 1, CategoryId = "12", Name = "Audio campaign", Status = 10, SentDate = 1797000000 });
+            game.Run("call NewsletterSmsPopup.OnTabAchiveClick", "wait", "wait", "wait 1", "call NewsletterSmsPopup.OnTabAchiveClick", "wait", "wait", "wait 1");
+            var screen = game.Show();
+            Assert.DoesNotContain("loader: shown", screen);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(screen, "NewsletterArchiveItem\\(Clone\\)/_title"));
+        }
+
         /// <summary>A confirmed player with contacts, in the SMS building (the map's third building), on the "Sale" template's campaign.</summary>
         static GameServer.User WithAnSmsCampaign(Game game)
         {
