@@ -43,6 +43,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheEmailBuildingTappedWhileTheServerIsDownHidesTheLoader()
+        {
+            using var game = new Game();
+            game.RegisteredPlayerOnMap(setup: (user, shop) => user.Map.Buildings[105] = new GameServer.MapBuilding { Level = 1, CellId = "point_4" });
+            game.Server.StopAsync().Wait();
+            game.Run("call CityBuilding[2].OnBuildingClick", "wait");
+            var screen = game.Show();
+            Assert.DoesNotContain("loader: shown", screen);
+            Assert.DoesNotContain("EmailInboxPopup", screen);
+        }
+
+        [Fact]
         public void AComposedMessageIsRefusedWithoutASubjectOrALatinLetterThenSent()
         {
             using var game = new Game();
