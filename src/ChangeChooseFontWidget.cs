@@ -35,8 +35,8 @@ public class ChangeChooseFontWidget : MonoBehaviour {
 
     public void OnNextFontClick()
     {
-        // Throws if clicked before the font list has loaded, since fontsList is still null.
-        if (currentFontNumber < fontsList.Count)
+        // A click before the font list has loaded, while fontsList is still null, does nothing.
+        if (fontsList != null && currentFontNumber < fontsList.Count)
         {
             currentFontNumber++;
             SetFontPreview(currentFontNumber);
