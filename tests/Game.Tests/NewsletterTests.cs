@@ -205,6 +205,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AContactFoundBySearchAmongTheUnsubscribedIsTheOneRestored()
+        {
+            using var game = new Game();
+            var user = InTheNewsletterBuilding(game);
+            WithContacts(user);
+            user.Newsletter.Contacts.ForEach(c => c.Deleted = c.FullName is "Ann Lee" or "Bob Ray");
+            game.Run("call ConnectToPanel.OnListOfContactsClick", "wait", "wait 0.5", "call NewsletterLOCToSubscribePanel.OnUnsubscribedClick", "wait", "wait 0.5",
+                     "set NewsletterLOCSearchPanel._inputField bob", "call NewsletterLOCSearchPanel.OnSearchClick", "wait", "wait 0.5",
+                     "call ListOfContactsUnsubscribedItem[0].OnSubscribeChange", "wait", "wait 0.5");
+            Assert.False(user.Newsletter.Contacts.Single(c => c.FullName == "Bob Ray").Deleted);
+            Assert.True(user.Newsletter.Contacts.Single(c => c.FullName == "Ann Lee").Deleted);
+        }
+
+        [Fact]
         public void TheArchiveListsTheSentCampaignsAndResendsOneIntoTheQueue()
         {
             using var game = new Game();
