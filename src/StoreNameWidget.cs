@@ -205,7 +205,7 @@ public class StoreNameWidget : MonoBehaviour, RegistrationWidgetsInterface {
 			UserData.Instance.initialShopData.Name = GetInputStoreName();
 			PlayerPrefsHelper.SaveShopName(GetInputStoreName());
 			RestController.Instance.GetShopRequest();
-		} else if (resposne.error_description.Equals("shop name taken")){
+		} else if ("shop name taken".Equals(resposne.error_description)){
 			ShowInputHintState(HintStates.WRONG, this.wrongNameHint);
 		} else {
 			var errorMessage = I2.Loc.ScriptLocalization.popup_check_shop_name_incorrect_name;
@@ -221,7 +221,7 @@ public class StoreNameWidget : MonoBehaviour, RegistrationWidgetsInterface {
 	public void OnGetShopResponseError(BaseResponse response) {
 		ScreenController.Instance.HideLoader();
 		// Only SHOP_NOT_FOUND leads to creating the shop; other errors hide the loader and stop.
-		if (response.error.code == ErrorCodes.SHOP_NOT_FOUND) {
+		if (response.error != null && response.error.code == ErrorCodes.SHOP_NOT_FOUND) {
 			RestController.Instance.CreateShopRequest(UserData.Instance.initialShopData);
 		}
 	}
