@@ -55,6 +55,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void MissionsWithEveryWinAlreadySeenLeaveNoLoaderUp()
+        {
+            using var game = new Game();
+            game.RegisteredPlayerOnMap(setup: (user, shop) =>
+            {
+                user.Map.Buildings[105] = new GameServer.MapBuilding { Level = 1, CellId = "point_1" };
+                (user.XpBalance, user.LevelId) = (100, 2);
+                user.Map.TrackedActions.Add("101/game_internal_visit");
+                user.Progress.SeenStepWins.UnionWith(new[] { "1/1", "1/2", "1/3" });
+            });
+            game.Run("call MapScreen.OnMissionsClick", "wait", "wait 0.5");
+            var screen = game.Show();
+            Assert.DoesNotContain("MissionsPopup", screen);
+            Assert.DoesNotContain("loader: shown", screen);
+        }
+
+        [Fact]
         public void FirstPlayTutorialRunsAfterTheDailyBonusAndASeenStepIsNotShownAgain()
         {
             using var game = new Game();
