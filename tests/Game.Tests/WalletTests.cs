@@ -66,6 +66,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AStoredPayPalMethodWithAnEmptyEmailShowsDisconnected()
+        {
+            using var game = new Game();
+            var shop = PlayerWithSales(game);
+            shop.Wallet.PaymentMethods["1"] = new System.Text.Json.Nodes.JsonObject { ["payment_method_id"] = "1", ["is_active"] = "1", ["is_by_default"] = "1", ["value"] = "" };
+            game.Run("call CurrencyPanel.OnRealMoneyClick", "wait");
+            Assert.Contains("payPalPanel/statusText: \"title_bank_disconnected\"", game.Show());
+            game.Run("set BankInfoPanel.withdrawInputField 20", "call BankInfoPanel.OnWithdrawClick", "wait");
+            Assert.Contains("toast warning: bank_popup_no_email", game.Show());
+            Assert.Empty(shop.Wallet.Withdrawals);
+        }
+
+        [Fact]
         public void AWithdrawalBeyondTheAmountOrBelowOneIsRefusedAndAPartOneLowersTheBalance()
         {
             using var game = new Game();
