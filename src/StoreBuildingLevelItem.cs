@@ -1,6 +1,7 @@
 using I2.Loc;
 using Newtonsoft.Json;
 using System;
+using System.Globalization;
 using UniRx;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -172,9 +173,9 @@ public class StoreBuildingLevelItem : MonoBehaviour
         float value = 0, min = 0, max = 0;
 
         // Unparsable strings leave the value at 0, which skips the conversion below.
-        float.TryParse(buildingLevel.main_qualifier_default_value, out value);
-        float.TryParse(buildingLevel.main_qualifier_min_value, out min);
-        float.TryParse(buildingLevel.main_qualifier_max_value, out max);
+        float.TryParse(buildingLevel.main_qualifier_default_value, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+        float.TryParse(buildingLevel.main_qualifier_min_value, NumberStyles.Float, CultureInfo.InvariantCulture, out min);
+        float.TryParse(buildingLevel.main_qualifier_max_value, NumberStyles.Float, CultureInfo.InvariantCulture, out max);
 
         if(value != 0)
         {
