@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using System.Collections;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -100,7 +101,7 @@ public class StoreStuffItem : MonoBehaviour
     {
         float val = 0;
         // Unparseable or null prices come out as 0 and show as $0.00.
-        float.TryParse(value, out val);
+        float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out val);
 
         return val;
     }
