@@ -63,8 +63,8 @@ public class MarketingProductItem : MonoBehaviour
         ScreenController.Instance.HideCurrentPopup(true);
         ScreenController.Instance.ShowLoader();
 
-        // Requests the first page of previews for this subcategory (arguments 0 and 200); failures
-        // are cast to WWWErrorException, so any other exception type would throw in the handler.
+        // Requests the first page of previews for this subcategory (arguments 0 and 200). Web errors
+        // go to the shared handler; other errors are logged.
         ObservableWWW.Get(URLHelper.GetProductPreviewURL(id, 0, 200, "-"), headers: URLHelper.GetDefaultAuthoriazationHeaders()).Subscribe(
             x =>
             {
@@ -72,8 +72,12 @@ public class MarketingProductItem : MonoBehaviour
             },
             (ex) =>
             {
-                RestController.Instance.responseHandler
-                            .BaseResponseError((WWWErrorException)ex);
+                ScreenController.Instance.HideLoader();
+                var wwwError = ex as WWWErrorException;
+                if (wwwError != null)
+                    RestController.Instance.responseHandler.BaseResponseError(wwwError);
+                else
+                    Debug.LogException(ex);
             });
     }
 
