@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Xunit;
 
@@ -87,6 +88,23 @@ namespace Game.Tests
             screen = game.Show();
             Assert.Contains("StoreProductItem(Clone)/itemCountTxt: \"1/3 ", screen);
             Assert.Contains("StoreProductItem(Clone)/marginTxt: \"25% ", screen);
+        }
+
+        [Fact]
+        public void OnADeviceWritingDecimalsWithACommaTheMarginIsSavedWithAPoint()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                using var game = new Game();
+                OpenStore(game);
+                game.Run("call StoreProductItem.OnItemClick", "wait", "wait 0.5",
+                    "set MarginSliderWidget.marginSilder 50", "call MarginSliderWidget.OnMarginValueChanged 50",
+                    "call StoreBuildingStuffListPopup.OnSaveProductsClick", "wait", "wait");
+                Assert.Equal("1.25", Shop(game).Categories["1"]["11"]);
+            }
+            finally { CultureInfo.CurrentCulture = culture; }
         }
 
         [Fact]
