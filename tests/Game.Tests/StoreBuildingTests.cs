@@ -108,6 +108,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void OnADeviceWritingDecimalsWithACommaTheProductsShowTheirPrices()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                using var game = new Game();
+                OpenStore(game);
+                game.Run("call StoreProductItem.OnItemClick", "wait", "wait 0.5");
+                Assert.Contains("StoreStuffItem(Clone)/priceText: \"$258,70\"", game.Show());
+            }
+            finally { CultureInfo.CurrentCulture = culture; }
+        }
+
+        [Fact]
         public void AProductsShareLinkIsMadeAndHandedToTheShareSheet()
         {
             using var game = new Game();
