@@ -393,7 +393,7 @@ public class WebViewPopup : BasePopup
 
     private void GetFacebookUserPages(string response)
     {
-        Debug.Log("response: " + response);
+        Debug.Log("response received");
 
         FacebookPageListResponse pageListResponse = JsonConvert.DeserializeObject<FacebookPageListResponse>(response);
         OnClosePopup();
