@@ -167,7 +167,11 @@ public class ProductStuffPanel : MonoBehaviour {
 					ParseAdditional(x);
 				}, 
 				ex => {
-					RestController.Instance.responseHandler.BaseResponseError((WWWErrorException)ex);
+					var wwwError = ex as WWWErrorException;
+					if (wwwError != null)
+						RestController.Instance.responseHandler.BaseResponseError(wwwError);
+					else
+						Debug.LogException(ex);
 				} );
 		}
 	}
