@@ -10,34 +10,34 @@ public class BestPerformingMarketingHandler : BarChartBaseHandler
 {
 	public override List<BarChartData> GetBarChartValues(string data)
 	{
-		List<string> list = data.Split(AnalyticCenterBarDetailPopup.DATA_SEPARATOR).ToList();
-		List<BarChartData> list2 = new List<BarChartData>();
+		List<string> parts = data.Split(AnalyticCenterBarDetailPopup.DATA_SEPARATOR).ToList();
+		List<BarChartData> bars = new List<BarChartData>();
 		// With fewer than two parts there is nothing to pair, so an empty chart is returned.
-		if (list.Count <= 1)
+		if (parts.Count <= 1)
 		{
-			return list2;
+			return bars;
 		}
-		string text = list[0];
-		string text2 = list[1];
-		List<BestPerformMarketingCmpResponse> list3 = JsonConvert.DeserializeObject<List<BestPerformMarketingCmpResponse>>(text);
-		BestPerformMarketingVisitorsResponse bestPerformMarketingVisitorsResponse = JsonConvert.DeserializeObject<BestPerformMarketingVisitorsResponse>(text2);
+		string campaignsJson = parts[0];
+		string visitorsJson = parts[1];
+		List<BestPerformMarketingCmpResponse> campaigns = JsonConvert.DeserializeObject<List<BestPerformMarketingCmpResponse>>(campaignsJson);
+		BestPerformMarketingVisitorsResponse bestPerformMarketingVisitorsResponse = JsonConvert.DeserializeObject<BestPerformMarketingVisitorsResponse>(visitorsJson);
 		// The positive visit total is summed here but never put into the returned bars.
-		int num = 0;
-		if (list3.Count <= 0)
+		int totalVisits = 0;
+		if (campaigns.Count <= 0)
 		{
-			return list2;
+			return bars;
 		}
-		foreach (BestPerformMarketingCmpResponse item in list3)
+		foreach (BestPerformMarketingCmpResponse item in campaigns)
 		{
 			BarChartData barChartData = new BarChartData();
 			barChartData.name = item.label;
 			barChartData.value = item.nb_visits;
 			if (item.nb_visits > 0)
 			{
-				num += item.nb_visits;
+				totalVisits += item.nb_visits;
 			}
-			list2.Add(barChartData);
+			bars.Add(barChartData);
 		}
-		return list2;
+		return bars;
 	}
 }

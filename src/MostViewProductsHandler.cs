@@ -9,36 +9,36 @@ public class MostViewProductsHandler : BarChartBaseHandler
 {
 	public override List<BarChartData> GetBarChartValues(string data)
 	{
-		List<MostViewedProductsResponse> list = JsonConvert.DeserializeObject<List<MostViewedProductsResponse>>(data);
-		List<BarChartData> list2 = new List<BarChartData>();
-		List<MostViewedProductsResponse.Subtable> list3 = new List<MostViewedProductsResponse.Subtable>();
-		if (list.Count > 0)
+		List<MostViewedProductsResponse> rows = JsonConvert.DeserializeObject<List<MostViewedProductsResponse>>(data);
+		List<BarChartData> bars = new List<BarChartData>();
+		List<MostViewedProductsResponse.Subtable> products = new List<MostViewedProductsResponse.Subtable>();
+		if (rows.Count > 0)
 		{
-			foreach (MostViewedProductsResponse item in list)
+			foreach (MostViewedProductsResponse item in rows)
 			{
 				// Only rows labelled exactly "product" that have a non-empty subtable add bars;
 				// every other row is skipped.
 				if (item.subtable != null && item.subtable.Count > 0 && item.label.Equals("product"))
 				{
-					foreach (MostViewedProductsResponse.Subtable item2 in item.subtable)
+					foreach (MostViewedProductsResponse.Subtable product in item.subtable)
 					{
-						list3.Add(item2);
+						products.Add(product);
 					}
 				}
 			}
 		}
-		if (list3.Count > 0)
+		if (products.Count > 0)
 		{
-			foreach (MostViewedProductsResponse.Subtable item3 in list3)
+			foreach (MostViewedProductsResponse.Subtable product in products)
 			{
 				BarChartData barChartData = new BarChartData();
 				// Dashes become spaces for display, so "blue-shirt" shows as "blue shirt".
-				barChartData.name = item3.label.Replace("-", " ");
-				barChartData.value = item3.nb_hits;
-				list2.Add(barChartData);
+				barChartData.name = product.label.Replace("-", " ");
+				barChartData.value = product.nb_hits;
+				bars.Add(barChartData);
 				Debug.Log("chart value: " + barChartData.name);
 			}
 		}
-		return list2;
+		return bars;
 	}
 }

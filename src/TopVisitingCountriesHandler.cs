@@ -8,18 +8,18 @@ public class TopVisitingCountriesHandler : BarChartBaseHandler
 {
 	public override List<BarChartData> GetBarChartValues(string data)
 	{
-		List<TopVisitingCoutriesResponse> list = JsonConvert.DeserializeObject<List<TopVisitingCoutriesResponse>>(data);
-		List<BarChartData> list2 = new List<BarChartData>();
-		if (list.Count > 0)
+		List<TopVisitingCoutriesResponse> countries = JsonConvert.DeserializeObject<List<TopVisitingCoutriesResponse>>(data);
+		List<BarChartData> bars = new List<BarChartData>();
+		if (countries.Count > 0)
 		{
-			foreach (TopVisitingCoutriesResponse item in list)
+			foreach (TopVisitingCoutriesResponse item in countries)
 			{
 				BarChartData barChartData = new BarChartData();
 				barChartData.name = item.label;
 				barChartData.value = item.nb_visits;
-				list2.Add(barChartData);
+				bars.Add(barChartData);
 			}
 		}
-		return list2;
+		return bars;
 	}
 }
