@@ -374,19 +374,18 @@ public class AddOwnDomainPopup : BasePopup
 			ScreenController.Instance.ShowPopupOnMapOver("NotEnoughJalvidorMoneyPopup");
 			return;
 		}
-		OwnDomainContactInput[] array = new OwnDomainContactInput[9] { cityInput, countryInput, emailInput, nameInput, phoneInput, phoneCountryInput, stateInput, streetInput, postalCodeInput };
-		bool flag = true;
-		OwnDomainContactInput[] array2 = array;
+		OwnDomainContactInput[] contactInputs = new OwnDomainContactInput[9] { cityInput, countryInput, emailInput, nameInput, phoneInput, phoneCountryInput, stateInput, streetInput, postalCodeInput };
+		bool allValid = true;
 		// Every field is checked without stopping at the first failure, so all invalid fields get
 		// their wrong-state visual.
-		foreach (OwnDomainContactInput ownDomainContactInput in array2)
+		foreach (OwnDomainContactInput ownDomainContactInput in contactInputs)
 		{
 			if (!ownDomainContactInput.Check())
 			{
-				flag = false;
+				allValid = false;
 			}
 		}
-		if (!flag)
+		if (!allValid)
 		{
 			string text = ScriptLocalization.Get("own_domain_popup_empty_fields");
 			ScreenController.Instance.toast.ShowToast(text);

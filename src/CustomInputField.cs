@@ -52,16 +52,16 @@ public class CustomInputField : MonoBehaviour
 	/// </summary>
 	public bool Check(bool updateVisual = true)
 	{
-		bool flag = true;
+		bool isValid = true;
 		if (checkPredicate != null)
 		{
-			flag = checkPredicate(TextValue);
+			isValid = checkPredicate(TextValue);
 		}
 		if (updateVisual)
 		{
-			SetVisualState(flag);
+			SetVisualState(isValid);
 		}
-		return flag;
+		return isValid;
 	}
 
 	public void SetCharacterLimit(int limit)

@@ -46,9 +46,9 @@ public class OwnDomainContactInput : MonoBehaviour
 	/// </summary>
 	public bool Check()
 	{
-		bool flag = checkPredicate == null || checkPredicate(TextValue);
-		SetWrongState(!flag);
-		return flag;
+		bool isValid = checkPredicate == null || checkPredicate(TextValue);
+		SetWrongState(!isValid);
+		return isValid;
 	}
 
 	public string TextValue
