@@ -82,8 +82,7 @@ public class AirportDeliveryPopup : BasePopup
 		itemWidth = Screen.width - 170;
 		var percentageList = new List<float> () {50f, 50f, 0f, 0f,0f,0f};
 		foreach (var sp in percentageList) {
-			var spraip = (float)(itemWidth*sp / 100f);
-			sizeOfTextItem.Add (spraip);		
+			sizeOfTextItem.Add (itemWidth*sp / 100f);		
 		}
 	}
 }

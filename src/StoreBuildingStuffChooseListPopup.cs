@@ -73,8 +73,7 @@ public class StoreBuildingStuffChooseListPopup : BasePopup
 		stuffList = new List<GetProductPreviewResponse.ProductStuff>();
 		foreach (KeyValuePair<string, GetProductPreviewResponse.ProductStuff> product in products)
 		{
-			GetProductPreviewResponse.ProductStuff value = product.Value;
-			stuffList.Add(value);
+			stuffList.Add(product.Value);
 		}
 		// totalCount must be set after stuffList is filled, because RefreshCells makes cells read
 		// items by index.

@@ -94,8 +94,7 @@ public class StoreBuildingStuffListPopup : BasePopup
 				float valueFloat = bundle.GetValueFloat("store_building_subcategory_margin_bundle_key");
 				// The bundle holds a multiplier and the slider holds a percent. For example, 1.25
 				// becomes 25, and anything under 0.5 is raised to 0.5.
-				float num = valueFloat * 100f;
-				marginalityCoof = num - 100f;
+				marginalityCoof = valueFloat * 100f - 100f;
 				marginalityCoof = ((!(marginalityCoof < 0.5f)) ? marginalityCoof : 0.5f);
 			}
 			subCategoryId = bundle.GetValueStr("store_building_stuff_subcategory_id_bundle_key");
@@ -276,11 +275,11 @@ public class StoreBuildingStuffListPopup : BasePopup
 			}
 			else
 			{
-				foreach (ManageProductsRequest.ExcludedProduct excludedProduct2 in excludedProductList)
+				foreach (ManageProductsRequest.ExcludedProduct excludedProduct in excludedProductList)
 				{
-					if (excludedProduct2.product_id.Equals(productId))
+					if (excludedProduct.product_id.Equals(productId))
 					{
-						excludedProduct2.is_disabled = isEnable;
+						excludedProduct.is_disabled = isEnable;
 						break;
 					}
 				}
@@ -288,10 +287,10 @@ public class StoreBuildingStuffListPopup : BasePopup
 		}
 		else
 		{
-			ManageProductsRequest.ExcludedProduct excludedProduct3 = new ManageProductsRequest.ExcludedProduct();
-			excludedProduct3.product_id = productId;
-			excludedProduct3.is_disabled = isEnable;
-			excludedProductList.Add(excludedProduct3);
+			ManageProductsRequest.ExcludedProduct newExcludedProduct = new ManageProductsRequest.ExcludedProduct();
+			newExcludedProduct.product_id = productId;
+			newExcludedProduct.is_disabled = isEnable;
+			excludedProductList.Add(newExcludedProduct);
 		}
 		// An isEnable of 1 counts as disabling and lowers the selected count; any other value
 		// raises it.

@@ -84,7 +84,7 @@ public class StoreProductItem : MonoBehaviour
 
     private void SetMarginText()
     {
-        float marginality_coof = (float)subCategory.marginality_coof;
+        float marginality_coof = subCategory.marginality_coof;
 
         // A coefficient of 1.235 gives 23.5 after rounding to one decimal.
         float value = marginality_coof * 100 - 100;
