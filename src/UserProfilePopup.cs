@@ -216,14 +216,14 @@ public class UserProfilePopup : BasePopup {
         // Economy Info
         levelText.text = EconomyController.Instance.userBalanceInfo.level.ToString();
 
-        float likePercent = EconomyController.Instance.userBalanceInfo.level_percent;
+        float levelPercent = EconomyController.Instance.userBalanceInfo.level_percent;
 		// level_percent is a fraction from 0 to 1; for example 0.37 shows as 37% and fills 0.37 of
 		// the bar.
-		int likePrc = (int) (likePercent * 100f);
-		levelPercentageText.text = likePrc.ToString() + "%";
+		int levelPrc = (int) (levelPercent * 100f);
+		levelPercentageText.text = levelPrc.ToString() + "%";
 
-		levelFillImage.fillAmount = likePercent;
-		experienceFillImage.fillAmount = likePercent;
+		levelFillImage.fillAmount = levelPercent;
+		experienceFillImage.fillAmount = levelPercent;
 
 		// Target experience is experience divided by the fraction; for example 740 at 0.37 gives
 		// 2000. At a fraction of 0 the float division gives infinity and the int cast gives an

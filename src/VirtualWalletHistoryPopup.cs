@@ -9,10 +9,10 @@ public class VirtualWalletHistoryPopup : BasePopup
     {
         // Casts without checks; a missing or wrongly typed bundle value fails here. true forces
         // LogPanel to rebuild its list.
-        BaseRefBookResponse cposResponse = (BaseRefBookResponse)bundle.GetValueObject("log_history_rfb_bundle_key");
+        BaseRefBookResponse refBookResponse = (BaseRefBookResponse)bundle.GetValueObject("log_history_rfb_bundle_key");
         GetSalesAndWithdrawHistoryResponse callbackResponse = (GetSalesAndWithdrawHistoryResponse)bundle.GetValueObject("log_history_hst_bundle_key");
 
-        logPanel.SetData(cposResponse, callbackResponse, true);
+        logPanel.SetData(refBookResponse, callbackResponse, true);
 
         base.OnStartPopup(bundle);
     }
