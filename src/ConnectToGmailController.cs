@@ -171,7 +171,7 @@ public class ConnectToGmailController : MonoBehaviour
 
 						 // Source id 2 marks these contacts as Gmail imports; the Yahoo and phone
 						 // screens send 12 and 100.
-						 RestController.Instance.SaveContactsOnServerRequest(2, contactList);
+						 RestController.Instance.SaveContactsOnServerRequest(NewsletterSmsConstants.GmailContactsID, contactList);
 					 },
 						ex => {
 							print("+++ Error "+ ex.Message);

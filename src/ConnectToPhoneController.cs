@@ -130,7 +130,7 @@ public class ConnectToPhoneController : MonoBehaviour
 
         Debug.Log("LoadContactsFromDevice7: " + phoneContactList.Count);
         // Source id 100 marks these as device contacts.
-        RestController.Instance.SaveContactsOnServerRequest(100, phoneContactList);
+        RestController.Instance.SaveContactsOnServerRequest(NewsletterSmsConstants.PhoneContactsID, phoneContactList);
     }
 
     private void OnSavedContactsOnServer(BaseResponse response)

@@ -126,7 +126,7 @@ public class ConnectToYahooController : MonoBehaviour
         }
 
         // Source id 12 marks these as Yahoo contacts.
-        RestController.Instance.SaveContactsOnServerRequest(12, contactList);
+        RestController.Instance.SaveContactsOnServerRequest(NewsletterSmsConstants.YahooContactsID, contactList);
     }
 
     private void OnSavedContactsOnServer(BaseResponse response)

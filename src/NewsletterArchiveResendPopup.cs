@@ -41,7 +41,7 @@ public class NewsletterArchiveResendPopup : BasePopup
         UpdateCampaignPutIntoQueueRequest req = new UpdateCampaignPutIntoQueueRequest()
         {
             utmCampaign = _utmCampaign,
-            status = 3
+            status = NewsletterSmsConstants.PUT_INTO_QUEUE_STATUS
         };
 
         RestController.Instance.UpdateCampaignPutIntoQueue(req);

@@ -371,7 +371,7 @@ public class NewsletterNewCampaignCreatedPanel : MonoBehaviour
         UpdateCampaignPutIntoQueueRequest request = new UpdateCampaignPutIntoQueueRequest
         {
             utmCampaign = NewsletterAddCollectionPopup.Instance.UtmCampaign,
-            status = 3
+            status = NewsletterSmsConstants.PUT_INTO_QUEUE_STATUS
         };
 
         RestController.Instance.UpdateCampaignPutIntoQueue(request);

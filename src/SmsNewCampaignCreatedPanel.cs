@@ -232,7 +232,7 @@ public class SmsNewCampaignCreatedPanel : MonoBehaviour
         UpdateCampaignPutIntoQueueRequest updateCampaignPutIntoQueueRequest = new UpdateCampaignPutIntoQueueRequest()
         {
             utmCampaign = _utmCampaign,
-            status = 3
+            status = NewsletterSmsConstants.PUT_INTO_QUEUE_STATUS
         };
         
         RestController.Instance.UpdateCampaignPutIntoQueue(updateCampaignPutIntoQueueRequest);
