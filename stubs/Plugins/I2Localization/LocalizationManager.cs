@@ -1,7 +1,7 @@
 // Stand-in for I2 Localization's runtime LocalizationManager (I2.Loc). The game's language source
 // asset (its term table) is not here: a term with no translation is returned as it is, the term
 // itself. Translations come from src/Resources/I2Languages.json ({"German": {"term": "text", ...},
-// ...}): only the terms a job shows. The languages are a small fixed list; the current one is
+// ...}): only the terms the game shows here. The languages are a small fixed list; the current one is
 // chosen as I2 does when the app starts on a device (the saved "I2 Language" setting, else the
 // device language, else the first) and switched through CurrentLanguage, which re-localizes
 // every Localize.
