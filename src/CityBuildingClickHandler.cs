@@ -421,9 +421,9 @@ public class CityBuildingClickHandler : MonoBehaviour
             else
             {
                 ScreenController.Instance.HideLoader();
-                Bundle bundle2 = new Bundle();
-                bundle2.AddKey("confirm_email_detail_bundle_key", baseResponse.data.user.email);
-                ScreenController.Instance.ShowPopupOnMap("EmailResendConfirmationPopup", bundle2, true);
+                Bundle bundle = new Bundle();
+                bundle.AddKey("confirm_email_detail_bundle_key", baseResponse.data.user.email);
+                ScreenController.Instance.ShowPopupOnMap("EmailResendConfirmationPopup", bundle, true);
                 
             }
         }
@@ -461,11 +461,11 @@ public class CityBuildingClickHandler : MonoBehaviour
                         levelCount = buildingData.building_level;
                     }
 
-                    Bundle bundle2 = new Bundle();
-                    bundle2.AddKey("newsletter_building_level_data_bundle_key", xs[0]);
-                    bundle2.AddKey("newsletter_available_upgrades_bundle_key", xs[1]);
-                    bundle2.AddKey("building_level_count_bundle_key", levelCount);
-                    bundle2.AddKey("newsletter_buidling_type_bundle_key", buildingType);
+                    Bundle bundle = new Bundle();
+                    bundle.AddKey("newsletter_building_level_data_bundle_key", xs[0]);
+                    bundle.AddKey("newsletter_available_upgrades_bundle_key", xs[1]);
+                    bundle.AddKey("building_level_count_bundle_key", levelCount);
+                    bundle.AddKey("newsletter_buidling_type_bundle_key", buildingType);
                     
                     // The NewsletterSmsPopup is shared by both building types; the type string
                     // stored in UserData tells the window which one it serves. For any other
@@ -473,12 +473,12 @@ public class CityBuildingClickHandler : MonoBehaviour
                     if (buildingType == BuildingServerEnum.newsletter)
                     {
                         UserData.Instance.NewsletterSmsBuildingType = "email";
-                        ScreenController.Instance.ShowPopupOnMap("NewsletterSmsPopup", bundle2, true);
+                        ScreenController.Instance.ShowPopupOnMap("NewsletterSmsPopup", bundle, true);
                     }
                     else if (buildingType == BuildingServerEnum.sms)
                     {
                         UserData.Instance.NewsletterSmsBuildingType = "sms";
-                        ScreenController.Instance.ShowPopupOnMap("NewsletterSmsPopup", bundle2, true);
+                        ScreenController.Instance.ShowPopupOnMap("NewsletterSmsPopup", bundle, true);
                     }
                    
                 }

@@ -230,10 +230,10 @@ public class FacebookController : MonoBehaviour
             return;
         }
 
-        AccessToken facebookRawResult = AccessToken.CurrentAccessToken;
+        AccessToken accessToken = AccessToken.CurrentAccessToken;
 
-        string user_id = facebookRawResult.UserId;
-        string access_token = facebookRawResult.TokenString;
+        string user_id = accessToken.UserId;
+        string access_token = accessToken.TokenString;
         
         Debug.Log("facebookRawResult.user_id: " + user_id);
 

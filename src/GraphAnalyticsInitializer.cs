@@ -31,14 +31,14 @@ public class GraphAnalyticsInitializer : MonoBehaviour
 			List<Vector2> list = new List<Vector2>();
 			Graph.DataSource.StartBatch();
 			Graph.DataSource.ClearCategory("Player 1");
-			float num = 0f;
+			float day = 0f;
 			// The loop covers every value; 30 values give 30 points.
 			for (int i = 0; i < barChartData.Count; i++)
 			{
 				// Point i is placed at i days after now, which makes x a plain index.
-				Graph.DataSource.AddPointToCategory("Player 1", DateTime.Now + TimeSpan.FromDays(num), barChartData[i].value);
-				list.Add(new Vector2(num, barChartData[i].value));
-				num += 1f;
+				Graph.DataSource.AddPointToCategory("Player 1", DateTime.Now + TimeSpan.FromDays(day), barChartData[i].value);
+				list.Add(new Vector2(day, barChartData[i].value));
+				day += 1f;
 			}
 			for (int j = 0; j < textList.Count; j++)
 			{

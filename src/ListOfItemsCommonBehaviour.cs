@@ -120,9 +120,9 @@ public class ListOfItemsCommonBehaviour : MonoBehaviour
             channel = "phone_number";
         }
 
-        string requestURLphone = URLHelper.GetContactsURL(channel, maxLimit, enteredValue, maxLimit, pullRefreshOffset);
-        string requestURLgmail = URLHelper.GetContactsURL(channel, 2, enteredValue, maxLimit, pullRefreshOffset);
-        string requestURLyahoo = URLHelper.GetContactsURL(channel, 12, enteredValue, maxLimit, pullRefreshOffset);
+        string requestURLphone = URLHelper.GetContactsURL(channel, NewsletterSmsConstants.PhoneContactsID, enteredValue, maxLimit, pullRefreshOffset);
+        string requestURLgmail = URLHelper.GetContactsURL(channel, NewsletterSmsConstants.GmailContactsID, enteredValue, maxLimit, pullRefreshOffset);
+        string requestURLyahoo = URLHelper.GetContactsURL(channel, NewsletterSmsConstants.YahooContactsID, enteredValue, maxLimit, pullRefreshOffset);
         // A page still on its way is not asked for again, so it cannot be appended twice.
         if (requestURLphone == loadingContactsURL)
             return;

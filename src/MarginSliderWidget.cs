@@ -80,15 +80,15 @@ public class MarginSliderWidget : MonoBehaviour
 	{
 		if (IsBorderMarginsAllow(value))
 		{
-			float num = 0f;
+			float halfStep = 0f;
 			// An odd slider value adds the half percent. For example, 25 gives 12 + 0.5, shown as
 			// 12.5%.
 			if (value % 2f == 1f)
 			{
-				num = 0.5f;
+				halfStep = 0.5f;
 			}
 			valueNormilizer = (int)(value / 2f);
-			slideValue = (float)valueNormilizer + num;
+			slideValue = (float)valueNormilizer + halfStep;
 			string text = $"{slideValue:0.0}";
 			marginText.text = text + "% " + I2.Loc.ScriptLocalization.title_store_margin_collection;
 			if (marginCoofChangedAction != null)

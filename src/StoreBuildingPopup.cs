@@ -187,8 +187,8 @@ public class StoreBuildingPopup : BasePopup {
         if (UserData.Instance.refBookClipart != null && shopResponse.data.shop.logo_content_item_id != null) {
             for (int i = 0; i < UserData.Instance.refBookClipart.Count; i++) {
                 string content_item_bundle = UserData.Instance.refBookClipart[i].content_item_id.ToString();
-                string shopOligo = shopResponse.data.shop.logo_content_item_id.ToString();
-                if (shopOligo.Equals(content_item_bundle)) {
+                string shopLogoId = shopResponse.data.shop.logo_content_item_id.ToString();
+                if (shopLogoId.Equals(content_item_bundle)) {
                     logoPath = UserData.Instance.refBookClipart[i].url;
                 }
             }

@@ -104,7 +104,7 @@ public class TutorialStepsScenarios : MonoBehaviour
         /// The tap size defaults to 350 by 350.
         /// </summary>
         public Step(int index, bool autocomplete, TransformType transformType, TutorialController.HandMoveDirection handMoveDirection, int loops, float delay = 0,
-            float xCorrectment = 0, float yCorrectment = 0, float xCorrectmentTapZone = 0, float yCorrectmentTapZone = 0, float tapSizeX = 350, float tapSizeY = 350)
+            float xCorrectment = 0, float yCorrectment = 0, float xCorrectmentTapZone = 0, float yCorrectmentTapZone = 0, float tapSizeX = TutorialController.DefaultTapZoneSizeX, float tapSizeY = TutorialController.DefaultTapZoneSizeY)
         {
             Type = StepType.Hand;
             Index = index;
@@ -126,7 +126,7 @@ public class TutorialStepsScenarios : MonoBehaviour
         /// so the text and the hand are shown together.
         /// </summary>
         public Step(int index, bool autoComplete, string localizedText, string replaceToken, string replaceValue, TransformType transformType, TutorialController.HandMoveDirection handMoveDirection, int loops, float delay = 0,
-            float xCorrectment = 0, float yCorrectment = 0, float xCorrectmentTapZone = 0, float yCorrectmentTapZone = 0, float tapSizeX = 350, float tapSizeY = 350)
+            float xCorrectment = 0, float yCorrectment = 0, float xCorrectmentTapZone = 0, float yCorrectmentTapZone = 0, float tapSizeX = TutorialController.DefaultTapZoneSizeX, float tapSizeY = TutorialController.DefaultTapZoneSizeY)
         {
             Type = StepType.TextAndHand;
             Index = index;
@@ -947,12 +947,12 @@ public class TutorialStepsScenarios : MonoBehaviour
                 break;
 
             case TransformType.FacebookSelectPageOkButton:
-                FacebookChoosePagePopup marketingActionsStuffPopup3 = FindObjectOfType<FacebookChoosePagePopup>();
+                FacebookChoosePagePopup facebookChoosePagePopup = FindObjectOfType<FacebookChoosePagePopup>();
 
-                if (marketingActionsStuffPopup3 == null) return null;
+                if (facebookChoosePagePopup == null) return null;
 
-                rt = marketingActionsStuffPopup3.GetConfirmButton();
-                TutorialController.Instance.ExecutionAction = marketingActionsStuffPopup3.OnChoosePageClick;
+                rt = facebookChoosePagePopup.GetConfirmButton();
+                TutorialController.Instance.ExecutionAction = facebookChoosePagePopup.OnChoosePageClick;
                 break;
 
             case TransformType.PostToFacebookButton:
