@@ -91,24 +91,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void OnADeviceWritingDecimalsWithACommaTheMarginIsSavedWithAPoint()
-        {
-            var culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-            try
-            {
-                using var game = new Game();
-                OpenStore(game);
-                game.Run("call StoreProductItem.OnItemClick", "wait", "wait 0.5",
-                    "set MarginSliderWidget.marginSilder 50", "call MarginSliderWidget.OnMarginValueChanged 50",
-                    "call StoreBuildingStuffListPopup.OnSaveProductsClick", "wait", "wait");
-                Assert.Equal("1.25", Shop(game).Categories["1"]["11"]);
-            }
-            finally { CultureInfo.CurrentCulture = culture; }
-        }
-
-        [Fact]
-        public void OnADeviceWritingDecimalsWithACommaTheProductsShowTheirPrices()
+        public void OnADeviceWritingDecimalsWithACommaPricesShowAndTheMarginIsSavedWithAPoint()
         {
             var culture = CultureInfo.CurrentCulture;
             CultureInfo.CurrentCulture = new CultureInfo("de-DE");
@@ -118,6 +101,9 @@ namespace Game.Tests
                 OpenStore(game);
                 game.Run("call StoreProductItem.OnItemClick", "wait", "wait 0.5");
                 Assert.Contains("StoreStuffItem(Clone)/priceText: \"$258,70\"", game.Show());
+                game.Run("set MarginSliderWidget.marginSilder 50", "call MarginSliderWidget.OnMarginValueChanged 50",
+                    "call StoreBuildingStuffListPopup.OnSaveProductsClick", "wait", "wait");
+                Assert.Equal("1.25", Shop(game).Categories["1"]["11"]);
             }
             finally { CultureInfo.CurrentCulture = culture; }
         }
