@@ -82,8 +82,6 @@ public class ConnectToPhoneController : MonoBehaviour
     public void OnConnectClick()
     {
         ScreenController.Instance.ShowLoader();
-        // The loader is hidden by neither callback shown here; on failure only the message is
-        // printed.
         Contacts.LoadContactsFromDevice(OnContactsFromDeviceLoaded, OnContactsFromDeviceFailed);
     }
 
@@ -159,5 +157,6 @@ public class ConnectToPhoneController : MonoBehaviour
     private void OnContactsFromDeviceFailed(string errorMessage)
     {
         print("OnContactsFromDeviceFailed: " + errorMessage);
+        ScreenController.Instance.HideLoader();
     }
 }

@@ -140,11 +140,11 @@ public class NewsletterNewCampaignCreatedPanel : MonoBehaviour
     private void OnGetListOfProductsDone(GetProductPreviewResponse response)
     {
         var values = response.data.values;
+        // This is the popup's own list, not a copy, so enabled products are appended to it and
+        // entries from earlier calls stay there.
+        _totalListOfProducts = NewsletterAddCollectionPopup.Instance.TotalListOfProducts;
         if (values.Count > 0)
         {
-            // This is the popup's own list, not a copy, so enabled products are appended to it and
-            // entries from earlier calls stay there.
-            _totalListOfProducts = NewsletterAddCollectionPopup.Instance.TotalListOfProducts;
             foreach (KeyValuePair<string, GetProductPreviewResponse.ProductStuff> item in values)
             {
                 if (item.Value.is_disabled == 0)

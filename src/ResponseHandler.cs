@@ -481,7 +481,6 @@ public class ResponseHandler : MonoBehaviour
         buildingList.Add(GetBulding(gameWorldResposne.data.items.template_designsDictionary));
         buildingList.Add(GetBulding(gameWorldResposne.data.items.facebook_page_parkDictionary));
         buildingList.Add(GetBulding(gameWorldResposne.data.items.emailDictionary));
-        buildingList.Add(GetBulding(gameWorldResposne.data.items.template_designsDictionary));
         buildingList.Add(GetBulding(gameWorldResposne.data.items.virtual_walletDictionary));
         buildingList.Add(GetBulding(gameWorldResposne.data.items.trophy_roomDictionary));
         buildingList.Add(GetBulding(gameWorldResposne.data.items.your_profileDictionary));

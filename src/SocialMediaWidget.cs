@@ -289,7 +289,7 @@ public class SocialMediaWidget : MonoBehaviour {
 				// Here the token is stored as the app token, ending the social login.
 				PlayerPrefsHelper.SaveToken(loginResponse.data.user.access_token);
 			}
-			PlayerPrefsHelper.SaveEmail("test@gmail.com");
+			PlayerPrefsHelper.SaveEmail(loginResponse.data.user.email);
 			ScreenController.Instance.ShowScreen("MapScreen");
 		}
 		else {

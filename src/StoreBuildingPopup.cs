@@ -146,7 +146,7 @@ public class StoreBuildingPopup : BasePopup {
     public void InitSubcategoryList(string response, List<GetCategoriesTreeResponse.SubCategory> categoriesTree, int maxSubcategories) {
         subCategoryList =
             JsonConvert.DeserializeObject<SubCategoryListResponse>(response);
-        storeProductChooseScrollRect.InitCategoryItems(subCategoryList, categoriesTree, maxSubcategories);
+        storeProductChooseScrollRect.InitCategoryItems(subCategoryList, categoriesTree, maxSubcategories, int.Parse(category.category_id));
     }
 
     public void RefreshSubcategoryList(string response) {

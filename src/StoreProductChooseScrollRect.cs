@@ -40,7 +40,7 @@ public class StoreProductChooseScrollRect : MonoBehaviour {
         UpdateCollectionOnServer();
     }
 
-    public void InitCategoryItems(SubCategoryListResponse subCategoriesList, List<GetCategoriesTreeResponse.SubCategory> categoriesTree, int maxCategories) {
+    public void InitCategoryItems(SubCategoryListResponse subCategoriesList, List<GetCategoriesTreeResponse.SubCategory> categoriesTree, int maxCategories, int categoryId) {
         // The added flags must be set before items are created, since InitItem reads them.
         MarkAddedCategories(subCategoriesList, categoriesTree);
         this.subCategoriesList = subCategoriesList;
@@ -56,11 +56,9 @@ public class StoreProductChooseScrollRect : MonoBehaviour {
             storeProductItem.gameObject.SetActive(true);
         }
 
-        if(categoriesTree.Count > 0) {
-            // The parent id of the first owned subcategory is used for every save. If no
-            // subcategory is owned, categoryId keeps its previous value, which is 0 at first.
-            categoryId = categoriesTree[0].parent_id;
-        }
+        // Every save goes to the category whose subcategories are listed, also while none of them
+        // is owned.
+        this.categoryId = categoryId;
 
         UpdateMaxLimit();
     }

@@ -52,7 +52,7 @@ public class UserProfileBuildingAvatar : MonoBehaviour
 				bundle.AddKey("user_profile_data_key", xs[0]);
 
 				GetUserProfileResponse userProfile = JsonConvert.DeserializeObject<GetUserProfileResponse>(xs[0]);
-				if (userProfile != null)
+				if (userProfile != null && userProfile.data.user != null)
 				{
 					avatarWidget.UpdateAvatarImage(userProfile.data.user.avatar_type_id, userProfile.data.user.avatar_url);
 				}

@@ -81,11 +81,11 @@ public class UserProfilePopup : BasePopup {
 
 			if (bundle.IsContainKey ("user_profile_data_key")) {
 				GetUserProfileResponse profileResponse = JsonConvert.DeserializeObject<GetUserProfileResponse> (bundle.GetValueStr ("user_profile_data_key"));
-				// Init runs before the dropdown is set and reads countries, so the country data
-				// must be handled first.
-				Init(profileResponse.data.user);
                 if(profileResponse.data.user != null)
                 {
+                    // Init runs before the dropdown is set and reads countries, so the country
+                    // data must be handled first.
+                    Init(profileResponse.data.user);
                     // This needs the countries key in the same bundle; otherwise countries is null
                     // here.
                     for (int i = 0; i < countries.Count; i++)

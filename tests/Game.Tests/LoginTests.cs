@@ -59,6 +59,7 @@ namespace Game.Tests
             Assert.Contains("screen: MapScreen", game.Show());
             var user = SignedInUser(game);
             Assert.Equal(SignInEmail, user.Email);
+            Assert.Equal(SignInEmail, PlayerPrefsHelper.GetEmail());
             Assert.True(user.SocialIds.ContainsKey(network));
         }
 

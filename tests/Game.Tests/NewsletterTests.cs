@@ -154,6 +154,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ACampaignForACollectionWithNoProductsYetIsSentWithoutThem()
+        {
+            using var game = new Game();
+            var user = PlayerWithNewsletter(game);
+            user.Newsletter.EmailConfirmed = true;
+            game.State.Data["categories"][0]["subcategories"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["id"] = "13", ["name"] = "Chargers" });
+            game.State.Shops.Single().Categories["1"] = new Dictionary<string, string> { ["13"] = "1.3" };
+            WithContacts(user);
+            game.Run("call CityBuilding[2].OnBuildingClick", "wait", "wait 0.5", "call NewsletterMarketingMessageItem[0].OnItemClick", "wait", "wait 0.5");
+            Assert.Contains("NewsletterCollectionItem(Clone)/_categoryNameText: \"Chargers\"", game.Show());
+            game.Run("call NewsletterCollectionItem[0].OnItemClick", "wait", "wait", "wait 0.5",
+                     "call NewsletterNewCampaignCreatedPanel.OnListOfContactsClick", "wait", "wait 0.5", "call NewsletterRecipientItem[0].OnItemClick",
+                     "call NewsletterAddRecipientsSelectedPanel.OnDoneClick", "wait 0.5", "call NewsletterNewCampaignCreatedPanel.OnSendMessageClick", "wait", "wait", "wait 0.5");
+            Assert.Contains("NewsletterMessagesSentPopup(Clone)/_messagesSentText: \"1 sms_newsletter_message_str\"", game.Show());
+            Assert.Empty(Assert.Single(user.Newsletter.Campaigns).Products);
+        }
+
+        [Fact]
         public void AddressBooksAreImportedFromThePhoneGmailAndYahooAndSavedOnTheServer()
         {
             using var game = new Game();
@@ -176,6 +194,18 @@ namespace Game.Tests
             game.Run("call ConnectToYahooController.OnUpdateContactsClick", "wait", "wait", "wait 0.5");
             Assert.Contains("popups: NewsletterSmsPopup(Clone) > NewsletterConnectToYahooPopup(Clone) > NewsletterSmsContactsUpdatedPopup(Clone)", game.Show());
             Assert.Equal(5, user.Newsletter.Contacts.Count);
+        }
+
+        [Fact]
+        public void AnUnreadableAddressBookOnThePhoneLeavesNoLoaderUp()
+        {
+            using var game = new Game();
+            InTheNewsletterBuilding(game);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, "contacts.json"), "not a list");
+            game.Run("call ConnectToPanel.OnPhoneClick", "wait 0.5", "call ConnectToPhoneController.OnConnectClick", "wait", "wait 0.5");
+            var screen = game.Show();
+            Assert.DoesNotContain("loader: shown", screen);
+            Assert.Contains("NewsletterConnectToPhonePopup(Clone)/_updateContactsButton: Button (disabled)", screen);
         }
 
         [Fact]

@@ -69,6 +69,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WithEveryCollectionRemovedTheNextOneAddedIsSavedInTheStoresCategory()
+        {
+            using var game = new Game();
+            OpenStore(game);
+            game.Run("call StoreProductChooseItem[0].OnAddClick", "call StoreProductChooseScrollRect.OnSaveClick", "wait",
+                     "call StoreBuildingPopup.OnClosePopup", "wait");
+            OpenStore(game, false);
+            game.Run("call StoreProductChooseItem[1].OnAddClick", "call StoreProductChooseScrollRect.OnSaveClick", "wait");
+            Assert.Equal(new[] { "12" }, Shop(game).Categories["1"].Keys);
+        }
+
+        [Fact]
         public void TwoProductsDisabledAndTheMarginMovedChangeCountsAndPrices()
         {
             using var game = new Game();
